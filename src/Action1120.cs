@@ -1,0 +1,141 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Reads four lists in order: activity progress, two sets of per-price reward flags, and the
+/// cumulative reward tiers.
+/// </summary>
+public class Action1120 : GameAction
+{
+	private ActionResult actionResult;
+	public Action1120()
+		: base(1120)
+	{
+	}
+	protected override void SendParameter(NetWriter writer, ActionParam actionParam)
+	{
+	}
+	protected override void DecodePackage(NetReader reader)
+	{
+		int num = reader.getInt();
+		for (int i = 0; i < num; i++)
+		{
+			// Each entry is wrapped in recordBegin and recordEnd, which bound one record in the
+			// stream.
+			reader.recordBegin();
+			int num2 = reader.getInt();
+			int num3 = reader.getInt();
+			int num4 = reader.getInt();
+			reader.recordEnd();
+			// Type 1 is leiji, 2 chengzhang, 3 fuli, and 4 the second chengzhang; any other type
+			// is read and then dropped.
+			switch (num2)
+			{
+			case 1:
+				// The last reward id is stored one lower, so 1 becomes 0.
+				Game_Data.leiji_last_reward_id = num3 - 1;
+				Game_Data.leiji_finished_count = num4;
+				break;
+			case 2:
+				Game_Data.chengzhang_last_reward_id = num3 - 1;
+				Game_Data.chengzhang_finished_count = num4;
+				break;
+			case 3:
+				Game_Data.fuli_last_reward_id = num3 - 1;
+				Game_Data.fuli_finished_count = num4;
+				break;
+			case 4:
+				Game_Data.chengzhang_last_reward_id2 = num3 - 1;
+				Game_Data.chengzhang_finished_count2 = num4;
+				break;
+			}
+		}
+		num = reader.getInt();
+		for (int j = 0; j < num; j++)
+		{
+			reader.recordBegin();
+			int num5 = reader.getInt();
+			bool flag = Convert.ToBoolean(reader.getByte());
+			reader.recordEnd();
+			// The amount is matched against the first six price list entries; an amount that
+			// matches none is ignored.
+			if (num5 == int.Parse(Define.diamond_price_list[0]))
+			{
+				// Each flag is stored at the index of the matching price.
+				Game_Data.danbi_can_reward[0] = flag;
+			}
+			else if (num5 == int.Parse(Define.diamond_price_list[1]))
+			{
+				Game_Data.danbi_can_reward[1] = flag;
+			}
+			else if (num5 == int.Parse(Define.diamond_price_list[2]))
+			{
+				Game_Data.danbi_can_reward[2] = flag;
+			}
+			else if (num5 == int.Parse(Define.diamond_price_list[3]))
+			{
+				Game_Data.danbi_can_reward[3] = flag;
+			}
+			else if (num5 == int.Parse(Define.diamond_price_list[4]))
+			{
+				Game_Data.danbi_can_reward[4] = flag;
+			}
+			else if (num5 == int.Parse(Define.diamond_price_list[5]))
+			{
+				Game_Data.danbi_can_reward[5] = flag;
+			}
+		}
+		// Same matching as above, but it fills the has-reward flags.
+		num = reader.getInt();
+		for (int k = 0; k < num; k++)
+		{
+			reader.recordBegin();
+			int num6 = reader.getInt();
+			bool flag2 = Convert.ToBoolean(reader.getByte());
+			reader.recordEnd();
+			if (num6 == int.Parse(Define.diamond_price_list[0]))
+			{
+				Game_Data.danbi_has_reward[0] = flag2;
+			}
+			else if (num6 == int.Parse(Define.diamond_price_list[1]))
+			{
+				Game_Data.danbi_has_reward[1] = flag2;
+			}
+			else if (num6 == int.Parse(Define.diamond_price_list[2]))
+			{
+				Game_Data.danbi_has_reward[2] = flag2;
+			}
+			else if (num6 == int.Parse(Define.diamond_price_list[3]))
+			{
+				Game_Data.danbi_has_reward[3] = flag2;
+			}
+			else if (num6 == int.Parse(Define.diamond_price_list[4]))
+			{
+				Game_Data.danbi_has_reward[4] = flag2;
+			}
+			else if (num6 == int.Parse(Define.diamond_price_list[5]))
+			{
+				Game_Data.danbi_has_reward[5] = flag2;
+			}
+		}
+		// Both lists are cleared together so they stay the same length and aligned by index.
+		Game_Data.leiji_reward.Clear();
+		Game_Data.leiji_condition.Clear();
+		num = reader.getInt();
+		for (int l = 0; l < num; l++)
+		{
+			reader.recordBegin();
+			// The first integer is read only to keep the stream aligned.
+			int num7 = reader.getInt();
+			int item = reader.getInt();
+			string itemString = reader.readString();
+			reader.recordEnd();
+			Game_Data.leiji_condition.Add(item);
+			Game_Data.leiji_reward.Add(Game_Data.convert_string_to_item_list(itemString));
+		}
+	}
+	public override ActionResult GetResponseData()
+	{
+		return actionResult;
+	}
+}

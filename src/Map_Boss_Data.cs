@@ -1,0 +1,25 @@
+using UnityEngine;
+using Model.ConstDefine;
+using System.Collections.Generic;
+
+public class Map_Boss_Data : Csv_Data_With_Map_Index
+{
+	public List<int> monster_list { get; set; }
+    public int monster_level { get; set; }
+    public float hp_factor { get; set; }
+    public float attack_factor { get; set; }
+    public List<int> default_skill_level { get; set; }
+
+    public override void parse_with_string(string data_string)
+    {
+		string[] str_list = data_string.Split (','); 
+        index = int.Parse(str_list[Csv_Data.value_index["Index"]]);
+		stage_index   = int.Parse (str_list [Csv_Data.value_index ["Stage_Index"]]);
+		diff_index	  = int.Parse (str_list [Csv_Data.value_index ["Difficulty_Index"]]);
+		monster_list  = String_Tool.prase_to_int_list (str_list [Csv_Data.value_index ["Monster_List"]], '|');
+		monster_level = int.Parse (str_list [Csv_Data.value_index ["Monster_Level"]]);
+		hp_factor	  = float.Parse (str_list [Csv_Data.value_index ["Hp_Factor"]]);
+		attack_factor = float.Parse (str_list [Csv_Data.value_index ["Attack_Factor"]]);
+		default_skill_level = String_Tool.prase_to_int_list (str_list [Csv_Data.value_index ["Default_Skill_Level"]], '|');
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using Model.ConstDefine;
+
+public class RiverGodFinishedReward_Data : Csv_Data
+{
+    public string Reward { get; set; }
+    public override void parse_with_string(string data_string)
+    {
+        string[] str_list = data_string.Split(',');
+        index = int.Parse(str_list[Csv_Data.value_index["Index"]]);
+        Reward = str_list[Csv_Data.value_index["Reward"]];
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+using System.Collections;
+
+public class Streaming_Assets_Reader : MonoBehaviour
+{
+	public delegate void StrDelegate(string str);
+	public StrDelegate onComplete;
+	public Streaming_Assets_Reader(string path)
+	{
+		StartCoroutine(LoadCsv(path));
+	}
+
+	public string str { get; set; }
+
+    #region 加载Csv
+
+    private IEnumerator LoadCsv(string path)
+    {
+		string dt_path = path;
+
+        WWW www = new WWW(dt_path);
+        yield return www;
+        if (www.error == null)
+        {
+            str = www.text;
+        }
+		onComplete(str);
+	}
+
+    #endregion
+}
