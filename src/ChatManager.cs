@@ -76,7 +76,7 @@ public class ChatManager {
 	}
 
 	public bool getLoginState (){
-		return loginState;
+		return observer.LoginState;
 	}
 
 	public class ChatObserver : DrareVikObserver

@@ -321,10 +321,10 @@ public class Action1153:GameAction
 			data.conditions.type_index = condition_id;
 			data.conditions.amount = condition_amount;
 			
-			// The condition name is read as "class_type_amount". For example, "3_12_5" gives
+			// The reward is read as "class_type_amount". For example, "3_12_5" gives
 			// reward class 5, type 12 and amount 5. Fewer than three parts or non-numeric parts
 			// make int.Parse or the indexing throw, and the rest of the packet stays unread.
-			string[] temp = condi_name.Split('_');
+			string[] temp = reaward.Split('_');
 			int reward_class_id = int.Parse(temp[0]);
 			// Server class ids are mapped onto local class indexes: 3 to 5, 4 to 4 and 6 to 3. Any
 			// other id leaves class_index at whatever Activity_Exchange gives it by default.
