@@ -737,10 +737,8 @@ public class Game_Data : MonoBehaviour {
 					break;
 				}
 			case (int)Define.Reward_Type.Faith: {
-					// add_reward has no branch for class 6, so faith packs built here are not
-					// credited there.
-					ip.class_index = 6;
-					ip.type_index = 1;
+					ip.class_index = (int)Define.Item_Category.kProperty;
+					ip.type_index = (int)Define.Property_Id.kPurple;
 					ip.amount = int.Parse(ipss[2]);
 					break;
 				}

@@ -5,7 +5,7 @@ public class Streaming_Assets_Reader : MonoBehaviour
 {
 	public delegate void StrDelegate(string str);
 	public StrDelegate onComplete;
-	public Streaming_Assets_Reader(string path)
+	public void Load(string path)
 	{
 		StartCoroutine(LoadCsv(path));
 	}

@@ -1,0 +1,7 @@
+public class Clan_Apply
+{
+	public string name;
+	public int level;
+	// an icon index held as text
+	public string avatar;
+}

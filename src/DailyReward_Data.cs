@@ -1,0 +1,7 @@
+public class DailyReward_Data
+{
+	public int index;
+	public int count;
+	public bool canget;
+	public bool rewarded;
+}

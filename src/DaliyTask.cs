@@ -1,0 +1,4 @@
+public class DaliyTask
+{
+	public int count;
+}

@@ -1,0 +1,6 @@
+public class ForeverTask
+{
+	// a Define.ForEverTaskType
+	public int id;
+	public int count;
+}

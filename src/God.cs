@@ -1,0 +1,5 @@
+public class God
+{
+	public int type;
+	public int level;
+}

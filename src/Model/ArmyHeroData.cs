@@ -1,0 +1,8 @@
+namespace Model.DataModel
+{
+	public class ArmyHeroData
+	{
+		public int ArmyHeroId;
+		public int HeroId;
+	}
+}

@@ -1,0 +1,7 @@
+namespace Model.DataModel
+{
+	public class FriendsData
+	{
+		public string RoleName;
+	}
+}

@@ -1,0 +1,8 @@
+namespace Model.DataModel
+{
+	public class GodEquipment
+	{
+		public int Index;
+		public int GodId;
+	}
+}

@@ -1,0 +1,8 @@
+namespace Model.DataModel
+{
+	public class HeroSkillData
+	{
+		public int SkillIndex;
+		public int Level;
+	}
+}

@@ -1,0 +1,5 @@
+public class Resource_Cost
+{
+	public int gold;
+	public int exp;
+}
