@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Boots the game once per test process, as the scene would: "XXX" with UI_Root_manager, then
+/// frames until the start is done. What the start brought up is kept, since later tests change it.
+/// </summary>
+public static class Boot
+{
+	public static Define.UI_submenu ui_after_start;
+	public static int gold_after_start, diamond_after_start;
+
+	public static UI_Root_manager Start()
+	{
+		if (Define.UI_Root_mngr == null) {
+			new GameObject("XXX").AddComponent<UI_Root_manager>();
+			EngineLoop.RunUntil(() => Define.UI_Root_mngr.is_started, 1000);
+			ui_after_start = UI_Root_manager.get_current_ui();
+			gold_after_start = Game_Data.tribe.gold;
+			diamond_after_start = Game_Data.tribe.diamond;
+		}
+		return Define.UI_Root_mngr;
+	}
+}
