@@ -56,7 +56,7 @@ public class BindPhoneNub_popmenu:MonoBehaviour {
             return;
         }
 
-        NetWriter.SetUrl("http://203.0.113.10:101/default.ashx", ResponseContentType.Json, true);
+        NetWriter.SetUrl(GameSetting.PassportUrl, ResponseContentType.Json, true);
         ActionParam actionParam = new ActionParam();
         actionParam["Handler"] = "BindVerificationCode";
         actionParam["PassportId"] = GameSetting.Instance.Pid;
@@ -113,7 +113,7 @@ public class BindPhoneNub_popmenu:MonoBehaviour {
             return;
         }
 
-        NetWriter.SetUrl("http://203.0.113.10:101/default.ashx", ResponseContentType.Json, true);
+        NetWriter.SetUrl(GameSetting.PassportUrl, ResponseContentType.Json, true);
         ActionParam actionParam = new ActionParam();
         actionParam["Handler"] = "BindPhone";
         actionParam["Mobile"] = userphone;

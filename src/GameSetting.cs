@@ -11,6 +11,9 @@ public class GameSetting
 	// the game server; set GAME_HTTP_URL to point elsewhere
 	public static string GameHttpUrl = Environment.GetEnvironmentVariable("GAME_HTTP_URL") ?? "http://127.0.0.1:18093/";
 
+	// the passport (account) server; set GAME_PASSPORT_URL to point elsewhere
+	public static string PassportUrl = Environment.GetEnvironmentVariable("GAME_PASSPORT_URL") ?? GameHttpUrl;
+
 	public static GameSetting Instance = new GameSetting();
 
 	public string Pid;

@@ -72,7 +72,8 @@ public class Google_manager : MonoBehaviour
 		
     public void init_login(System.Action<ActionResult> callback, bool is_g_account)
     {
-        
+        loading_callback = callback;
+        is_google_account = is_g_account;
         Debug.Log("登陆谷歌" + is_g_account);
     }
 
@@ -93,7 +94,7 @@ public class Google_manager : MonoBehaviour
             GameSetting.Instance.RetailID = "0083";
             GameSetting.Instance.FB_UID = uid;
             GameSetting.Instance.FB_Session = session;
-            NetWriter.SetUrl("http://203.0.113.10:101/default.ashx", ResponseContentType.Json);
+            NetWriter.SetUrl(GameSetting.PassportUrl, ResponseContentType.Json);
             Net.Instance.Send((int)ClientOpcode.OtherPlatformCheck, loading_callback, null);
 
             Define.has_call_back = false;
@@ -183,13 +184,13 @@ public class Google_manager : MonoBehaviour
     public void VerifyLostPays(GameObject go){
         Debug.Log ("处理丢单1");
 
+        currentProductId = PurchaseInfoList [index].productId;
         if (PurchaseInfoList[index].purchaseState != 0) {
             VerifyLostPaysCallback (null);
             return;
         }
         ActionParam param=new ActionParam();
         param["purchaseInfo"]=PurchaseJsonList[index];
-        currentProductId = PurchaseInfoList [index].productId;
         NetWriter.SetUrl(GameSetting.GameHttpUrl, ResponseContentType.Stream);
         Net.Instance.Send((int)ClientOpcode.ClientOpcode_VerifyPurchase, VerifyLostPaysCallback, param);
     }

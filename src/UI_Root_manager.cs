@@ -235,10 +235,13 @@ public class UI_Root_manager : MonoBehaviour
 		blocker.SetActive(false);
 	}
 
-	// TODO: field `Zaldevex_Purchase.PurchaseCallBack zaldevex_callback` (Zaldevex_manager.cs:125)
-	// waits for the billing stand-in that declares the delegate.
+	public Zaldevex_Purchase.PurchaseCallBack zaldevex_callback;
+
+	// 支付回调: the store's success, handed to the stored callback on the main thread
 	public void ready_to_callback()
 	{
+		Zaldevex_Purchase.PurchaseCallBack callback = zaldevex_callback;
+		MainThread.Post(() => callback(string.Empty));
 	}
 
 	public void backto_login()

@@ -80,7 +80,7 @@ public class Zaldevex_manager : MonoBehaviour {
                 GameSetting.Instance.FB_UID = _uid;
                 GameSetting.Instance.FB_Session = _session;
 
-                NetWriter.SetUrl("http://203.0.113.10:101/default.ashx", ResponseContentType.Json, true);
+                NetWriter.SetUrl(GameSetting.PassportUrl, ResponseContentType.Json, true);
                 Net.Instance.Send(10017, loading_callback, null, true);
                 Define.has_call_back = false;
                 TimeOutManager.getInstance().start_timer();
@@ -151,10 +151,10 @@ public class Zaldevex_manager : MonoBehaviour {
 			Debug.Log("loginOK");			
 			Debug.Log(_sid+":"+_uid);
 			GameSetting.Instance.RetailID = "0085";
-			GameSetting.Instance.FB_UID = _sid;
-			GameSetting.Instance.FB_Session = _uid;
+			GameSetting.Instance.FB_UID = _uid;
+			GameSetting.Instance.FB_Session = _sid;
 			
-			NetWriter.SetUrl("http://203.0.113.10:101/default.ashx", ResponseContentType.Json, true);
+			NetWriter.SetUrl(GameSetting.PassportUrl, ResponseContentType.Json, true);
 			Net.Instance.Send(10017, loading_callback, null, true);
 			Define.has_call_back = false;
 			TimeOutManager.getInstance().start_timer();

@@ -1,0 +1,72 @@
+// Stand-in for Unity's Android bridge (AndroidJavaClass / AndroidJavaObject). There is no Java side:
+// every Call is recorded in AndroidJavaObject.calls. The store SDK behind it answers as the real
+// one does, by a message to the game object named in "setGameObjectName", posted to the next frame:
+// "pay" answers UNPAID (purchaseFailedEvent "1") unless a test called answer_next_pay_paid();
+// "login" answers LoginCallBackEvent with login_reply, "0,0,1" (no account) unless a test sets one.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public class AndroidJavaObject
+	{
+		public class CallRecord
+		{
+			public string method;
+			public object[] args;
+		}
+
+		// Test-visible: every call made through the bridge, oldest first.
+		public static readonly List<CallRecord> calls = new List<CallRecord>();
+		// Test-only: the SDK's answer to the next "login" ("session,uid,type"; type "0" = signed in).
+		public static string login_reply = "0,0,1";
+		static bool next_pay_paid;
+		static string receiver;
+
+		// Test-only: the next "pay" answers paid.
+		public static void answer_next_pay_paid()
+		{
+			next_pay_paid = true;
+		}
+
+		public void Call(string methodName, params object[] args)
+		{
+			calls.Add(new CallRecord { method = methodName, args = args });
+			if (methodName == "setGameObjectName") receiver = (string)args[0];
+			else if (methodName == "pay")
+			{
+				send_message(next_pay_paid ? "purchaseSuccessfulEvent" : "purchaseFailedEvent", next_pay_paid ? "0" : "1");
+				next_pay_paid = false;
+			}
+			else if (methodName == "login") send_message("LoginCallBackEvent", login_reply);
+		}
+
+		// The SDK's message to the game: the named object's script method that takes the string.
+		static void send_message(string method, string arg)
+		{
+			string target = receiver;
+			MainThread.Post(() =>
+			{
+				GameObject go = GameObject.Find(target);
+				foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true))
+				{
+					MethodInfo m = mb.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { typeof(string) }, null);
+					if (m != null && mb.gameObject == go) m.Invoke(mb, new object[] { arg });
+				}
+			});
+		}
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className)
+		{
+		}
+
+		public T GetStatic<T>(string fieldName)
+		{
+			return (T)Activator.CreateInstance(typeof(T));
+		}
+	}
+}
