@@ -100,7 +100,8 @@ public static class Define
 	public enum UI_popmenu
 	{
 		Huodong_popmenu, Huodong_popmenu_wide, shangcheng_popmenu, Tip_popmenu, Big_Show_popmenu,
-		Setting_Popmenu, chongzhi_popmenu, chongzhi_popmenu_2, Tujian_popmenu, Warehouse_Item_Popmenu
+		Setting_Popmenu, chongzhi_popmenu, chongzhi_popmenu_2, Tujian_popmenu, Warehouse_Item_Popmenu,
+		ChangeName_popmenu, Change_god_popmenu, Clan_Contribute_popmenu
 	}
 
 	public enum IconType { ICON_MATERIAL, ICON_ITEM, ICON_TOTEM, ICON_FISH, ICON_HERO, ICON_SAMLL_HERO, ICON_BOSS }

@@ -123,6 +123,6 @@ public class PVP_info_manager : MonoBehaviour {
         TimeOutManager.getInstance().start_timer();
     }
 
-    void blank(ActionResult r) { }
+    void blank(ActionResult r) { Define.has_call_back = true; TimeOutManager.getInstance().stop_timer(); }
 
 }

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Deletes a mail by its id; the reply body carries nothing.
+/// </summary>
+public class Action1052 : GameAction
+{
+	private ActionResult actionResult;
+	public Action1052()
+		: base(1052)
+	{
+	}
+	protected override void SendParameter(NetWriter writer, ActionParam actionParam)
+	{
+		writer.writeInt32("ID", actionParam.Get<int>("ID"));
+	}
+	protected override void DecodePackage(NetReader reader)
+	{
+	}
+	public override ActionResult GetResponseData()
+	{
+		return actionResult;
+	}
+}
