@@ -306,6 +306,7 @@ namespace UnityEngine
 	}
 
 	// Fills a new component's public Object fields the way a blank scene object would be deserialized.
+	// A [HideInInspector] field cannot be set in a scene, so it stays null.
 	static class Autofill
 	{
 		static readonly HashSet<Type> filling = new HashSet<Type>();
