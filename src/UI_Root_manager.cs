@@ -236,7 +236,8 @@ public class UI_Root_manager : MonoBehaviour
 	}
 
 	// TODO: field `Zaldevex_Purchase.PurchaseCallBack zaldevex_callback` (Zaldevex_manager.cs:125)
-	// waits for the billing stand-in that declares the delegate.
+	// waits for the billing stand-in that declares the delegate; then this posts
+	// zaldevex_callback(receipt) to MainThread.
 	public void ready_to_callback()
 	{
 	}
