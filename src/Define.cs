@@ -70,11 +70,13 @@ public static class Define
 	public static bool is_crow_mode = false;
 	public static bool is_donkey_mode = false;
 	public static bool is_calf_mode = false;
+	public static List<FightUnit> current_boss = new List<FightUnit>();
 	public static int boss_start = 900;
 	public static Age_Type panel_age;
 	public static int FARMAER_ID = 101;
 	public static string UI_color_str_red = "#ff0000";
 	public static GameObject item_element_list;
+	public static Scroll_list_element_container item_element_container = new Scroll_list_element_container();
 	public static bool is_console_mode = false;
 	public static PVP_Mode pvp_mode;
 

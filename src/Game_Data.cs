@@ -322,6 +322,11 @@ public class Game_Data : MonoBehaviour {
 			fields.Add(field);
 		}
 
+		// 河神任务: row i takes the first task of task table i
+		for (int i = 1; i <= 3; i++) {
+			river_data[i] = new RiverGodInfo { task_table_id = i, table_task_id = 1, complete_reward_id = 1 };
+		}
+
 		// 初始化英雄排序列表
 		sort_hero_list();
 

@@ -462,7 +462,7 @@ public class Op_menu_manager : MonoBehaviour
         
         Net.Instance.Send(CMD_LUCKY_DRAW_DISPLAY, this.luckeyinfo_callback, null,true);
 
-        Define.has_call_back = true;
+        Define.has_call_back = false;
             TimeOutManager.getInstance().start_timer();
     }
 

@@ -186,7 +186,7 @@ public class Rivergod_menu_manager : MonoBehaviour {
             btn_mask.SetActive(false);
             BtnObj.SetActive(false);
             okObj.SetActive(false);
-            TimeText.gameObject.SetActive(false);
+            TimeText.gameObject.SetActive(true);
             timer_state = true;
         }
     }
@@ -318,7 +318,7 @@ public class Rivergod_menu_manager : MonoBehaviour {
         //关闭领取对话框
         btn_mask.SetActive(true);
         is_day_rewarded = true;
-        TimeText.gameObject.SetActive(false);
+        TimeText.gameObject.SetActive(true);
         timer_state = true;
 
         // Marks every task as claimed today so a later init() keeps the bonus area hidden.
@@ -342,9 +342,7 @@ public class Rivergod_menu_manager : MonoBehaviour {
                 TimeText.gameObject.SetActive(false);
                 return;
             }
-            string time = leg.ToString();
-            // TimeSpan.ToString gives "hh:mm:ss..." only below one day; at a day or more the
-            // format starts "d.hh..." and the first eight characters are wrong.
+            string time = string.Format("{0:00}:{1:00}:{2:00}", (int)leg.TotalHours, leg.Minutes, leg.Seconds);
             TimeText.text = time.Substring(0, 8);
         }
     }

@@ -23,6 +23,8 @@ public class UI_Root_manager : MonoBehaviour
 	public Text faith_text;
 
 	public GameObject blocker;
+	// the item grid shared by the warehouse and totem screens
+	public GameObject item_element_list;
 	public Home_manager home_mngr = new Home_manager();
 	// The Info_value of the icon last shown by show_info.
 	public Info_value shown_info;
@@ -36,6 +38,7 @@ public class UI_Root_manager : MonoBehaviour
 	void Awake()
 	{
 		Define.UI_Root_mngr = this;
+		Define.item_element_list = item_element_list;
 	}
 
 	void Start()

@@ -327,6 +327,7 @@ public class heroUpgrade_item : MonoBehaviour
 		Game_Data.tribe.exp -= ten_glory_cost;
 		Define.UI_Root_mngr.refresh_date();
 		int num3 = Common.get_attack_count(hero);
+		int num5 = ten_add_level;
 		hero.level += ten_add_level;
 		levelText.text = "Lv." + hero.level;
 		// A multi-level upgrade still counts as a single daily-task step.
@@ -346,7 +347,7 @@ public class heroUpgrade_item : MonoBehaviour
 		{
 			refresh_ten_ui();
 		}
-		play_up_effect(ten_add_level);
+		play_up_effect(num5);
 		Audio_manager.Ins().play_hero_lvup_sound();
 		Define.has_call_back = true;
 		TimeOutManager.getInstance().stop_timer();
@@ -358,6 +359,7 @@ public class heroUpgrade_item : MonoBehaviour
 	private void tutoral_callback()
 	{
 		int num = Common.get_attack_count(hero);
+		int num3 = ten_add_level;
 		hero.level += ten_add_level;
 		levelText.text = "Lv." + hero.level;
 		int num2 = Common.get_attack_count(hero);
@@ -376,7 +378,7 @@ public class heroUpgrade_item : MonoBehaviour
 		}
 		Define.has_call_back = true;
 		TimeOutManager.getInstance().stop_timer();
-		play_up_effect(ten_add_level);
+		play_up_effect(num3);
 		Audio_manager.Ins().play_hero_lvup_sound();
 	}
 
