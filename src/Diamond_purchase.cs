@@ -176,7 +176,7 @@ public class Diamond_purchase : MonoBehaviour {
                     }
                     else
                     {
-                        Google_manager.Ins().init_login(google_login_callback);
+                        Google_manager.Ins().init_login(google_login_callback, false);
                     }
 
                     break;

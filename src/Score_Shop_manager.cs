@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 
     /// <summary>
-    /// Score exchange page; rows are rebuilt only when the score_sales count grows beyond the
+    /// Score exchange page; rows are rebuilt whenever the score_sales count differs from the
     /// existing row count.
     /// </summary>
     public class Score_Shop_manager : MonoBehaviour {
@@ -21,7 +21,7 @@ using System.Collections.Generic;
         {
             refresh();
             int count = Game_Data.score_sales.Count;
-            if (element_list.Count < count)
+            if (element_list.Count != count)
             {
                 // Rows are 120 high with 4 spacing minus the trailing gap, for example 5 rows give
                 // 596; at least 460 so short lists still fill the view.

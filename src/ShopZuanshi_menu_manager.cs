@@ -126,13 +126,13 @@ public class ShopZuanshi_menu_manager : MonoBehaviour {
     {
         Define.has_call_back = true;
         TimeOutManager.getInstance().stop_timer();
-        // The first-purchase bonus is decided from the local isFirst flag; it is cleared after the
+        // The first-purchase bonus is decided from the local isFirst flag; it is set after the
         // first success, so later buys give count only.
         DiamondShop_Data data = Game_Data.shop_diamon[select_id];
-        if (data.isFirst)   //首次购买额外赠送
+        if (!data.isFirst)   //首次购买额外赠送
         {
             Define.UI_Root_mngr.add_diamond(data.count + data.first_reward);
-            Game_Data.shop_diamon[select_id].isFirst = false;   //将道具购买设置为非首次购买
+            Game_Data.shop_diamon[select_id].isFirst = true;   //将道具购买设置为非首次购买
         }
         else
         {
