@@ -1,0 +1,536 @@
+// Area 4: the shop, the score shop, the diamond and activity purchases, phone binding and the store
+// sign-in, driven through the screens' own buttons against the server stand-in.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class Area4_ShopTests
+{
+	static GameServerStandIn server()
+	{
+		Boot.Start();
+		GameServerStandIn s = Server.get();
+		GameSetting.PassportUrl = GameSetting.GameHttpUrl;
+		Define.has_call_back = true;
+		Define.is_purchasing = false;
+		return s;
+	}
+
+	static void records(ReplyWriter w, int count, Action<ReplyWriter, int> record)
+	{
+		w.writeInt(count);
+		for (int i = 0; i < count; i++) { w.recordBegin(); record(w, i); w.recordEnd(); }
+	}
+
+	// Runs frames until the pending request's callback released the lock.
+	static void answered()
+	{
+		Assert.True(EngineLoop.RunUntil(() => Define.has_call_back, 30), "no answer: " + Net.Instance.LastError);
+	}
+
+	static void click(GameObject go)
+	{
+		MyButton.Get(go).OnPointerClick();
+	}
+
+	// The store SDK's message to a script (as the engine delivers it), private handlers included.
+	static void sdk(object target, string method, string arg)
+	{
+		target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, new object[] { arg });
+	}
+
+	static T child<T>(Component parent, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent.transform);
+		return go.AddComponent<T>();
+	}
+
+	// The submenu's object as the scene has it: its manager on it, laid out before it first wakes.
+	static T prepare<T>(Define.UI_submenu menu, Action<T> layout) where T : Component
+	{
+		UI_Root_manager root = Define.UI_Root_mngr;
+		Transform t = root.switch_to_submenu_and_get_menu_manager<Transform>(menu);
+		root.switch_to_submenu(menu == Define.UI_submenu.Op_Menu ? Define.UI_submenu.Manor_Menu : Define.UI_submenu.Op_Menu);
+		T manager = t.GetComponent<T>();
+		if (manager == null) {
+			manager = t.gameObject.AddComponent<T>();
+			layout(manager);
+		}
+		return manager;
+	}
+
+	static void diamond_purchase_layout(Diamond_purchase dp)
+	{
+		for (int i = 0; i < 6; i++) {
+			dp.btns.Add(child<RectTransform>(dp, "btn" + i).gameObject);
+			dp.first_purchase_tip.Add(child<RectTransform>(dp, "first" + i).gameObject);
+			dp.money_img.Add(child<Image>(dp, "money" + i));
+			dp.price_txt.Add(child<Text>(dp, "price" + i));
+			dp.bouns_txt_list.Add(child<Text>(dp, "bouns" + i));
+		}
+	}
+
+	static void shop_layout(Shop_menu_manager shop)
+	{
+		foreach (shop_contaner_item c in new[] { shop.black_market_contaner, shop.seed_contaner, shop.item1_contaner, shop.item2_contaner }) {
+			for (int i = 0; i < 6; i++) {
+				c.item_list.Add(child<shopitem>(c, "item" + i));
+				c.item_count_list.Add(child<Text>(c, "count" + i));
+			}
+		}
+		diamond_purchase_layout(shop.diamond_purchase);
+		shop.mask_rect.gameObject.AddComponent<ScrollRect>();
+	}
+
+	// 1037: a discounted material for gold, a fish for diamonds bought once before, a totem for gold.
+	static void write_1037(ReplyWriter w)
+	{
+		int[][] slots = { new[] { 1, 1, 1, 1, 0 }, new[] { 2, 3, 3, 2, 1 }, new[] { 3, 2, 1, 1, 0 } };
+		double[] discount = { 0.5, 1, 1 };
+		records(w, 3, (r, i) => {
+			foreach (int v in slots[i]) r.writeInt(v);
+			r.writeDouble(discount[i]);
+		});
+		w.writeDouble(3600);
+		w.writeInt(0);
+	}
+
+	// 1034: packs 1..6; pack 1 never bought (its bonus is due), the others bought before.
+	static void write_1034(ReplyWriter w)
+	{
+		int[] count = { 60, 300, 680, 1280, 3280, 6480 };
+		records(w, 6, (r, i) => {
+			r.writeInt(i + 1); r.writeInt(count[i]); r.writeString("pack " + (i + 1)); r.writeInt(count[i] / 10);
+			r.writeByte((byte)(i == 0 ? 0 : 1)); r.writeInt(count[i]);
+		});
+	}
+
+	// The shop as the home screen opens it: 1037, then 1034, then the shop screen.
+	static Shop_menu_manager open_shop(GameServerStandIn s)
+	{
+		s.SetReply(1037, write_1037);
+		s.SetReply(1034, write_1034);
+		Server.send(1037);
+		Server.send(1034);
+		prepare<Shop_menu_manager>(Define.UI_submenu.Shop_menu, shop_layout);
+		Shop_menu_manager shop = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Shop_menu_manager>(Define.UI_submenu.Shop_menu, false, false);
+		EngineLoop.Step();
+		return shop;
+	}
+
+	static Shop_popomenu_manager shop_popmenu()
+	{
+		return Define.UI_Root_mngr.open_popmenu_and_get_manager<Shop_popomenu_manager>(Define.UI_popmenu.shangcheng_popmenu);
+	}
+
+	[Fact]
+	public void Black_market_lists_1037_buys_with_1038_and_a_paid_refresh_charges_the_next_tier()
+	{
+		GameServerStandIn s = server();
+		Shop_menu_manager shop = open_shop(s);
+		List<shopitem> slots = shop.black_market_contaner.item_list;
+
+		Assert.Equal("50", slots[0].offcostText.text);
+		Assert.Equal("100", slots[0].basecostText.text);
+		Assert.Equal("50%", slots[0].offcountText.text);
+		Assert.True(slots[0].DisCountObj.activeSelf);
+		Assert.Equal("12", slots[1].cost.text);		// 10 diamonds, +20% for the one earlier buy
+		Assert.Same(shop.diamon_icon, slots[1].costImg.sprite);
+		Assert.Equal("1,000", slots[2].cost.text);
+		Assert.True(shop.black_market_contaner.zuanshiRestObj.activeSelf);
+
+		int gold = Game_Data.tribe.gold;
+		int stock = Game_Data.warehouse_stock.materials[1];
+		s.SetReply(1038, w => { });
+		click(slots[0].gameObject);
+		Assert.Equal("50", shop_popmenu().cost_text.text);
+		shop_popmenu().sure();
+		answered();
+		Assert.Equal("1", s.LastRequest(1038).Params["ID"]);
+		Assert.Equal(gold - 50, Game_Data.tribe.gold);
+		Assert.Equal(stock + 1, Game_Data.warehouse_stock.materials[1]);
+		Assert.Equal("110", slots[0].cost.text);	// full price now, +10% for the buy
+		Assert.False(slots[0].DisCountObj.activeSelf);
+
+		// The paid refresh quotes tier 1 (10 diamonds); too few diamonds are refused before sending.
+		s.SetReply(1084, write_1037_slots);
+		Game_Data.tribe.diamond = 5;
+		shop.diamon_rest_click();
+		Tip_popmenu tip = Define.UI_Root_mngr.open_popmenu_and_get_manager<Tip_popmenu>(Define.UI_popmenu.Tip_popmenu);
+		Assert.Contains("10", tip.content_text.text);
+		tip.sure();
+		Assert.Equal(Language_manager.get_value(Define.string_type.Tip, "notenough_diamond"), Common.last_tip);
+		Assert.Null(s.LastRequest(1084));
+
+		Game_Data.tribe.diamond = 100;
+		shop.diamon_rest_click();
+		Define.UI_Root_mngr.open_popmenu_and_get_manager<Tip_popmenu>(Define.UI_popmenu.Tip_popmenu).sure();
+		answered();
+		Assert.Equal(90, Game_Data.tribe.diamond);
+		Assert.Equal(1, Game_Data.DailyFreashCount);
+		Assert.Equal("100", slots[0].offcostText.text);
+
+		// The next paid refresh costs tier 2.
+		shop.diamon_rest_click();
+		Define.UI_Root_mngr.open_popmenu_and_get_manager<Tip_popmenu>(Define.UI_popmenu.Tip_popmenu).sure();
+		answered();
+		Assert.Equal(70, Game_Data.tribe.diamond);
+		s.Clear();
+	}
+
+	// 1084: the refilled market, the material now at 200 gold half off.
+	static void write_1037_slots(ReplyWriter w)
+	{
+		records(w, 1, (r, i) => { r.writeInt(1); r.writeInt(1); r.writeInt(2); r.writeInt(1); r.writeInt(0); r.writeDouble(0.5); });
+	}
+
+	[Fact]
+	public void Seeds_and_items_are_bought_with_1036_a_seed_shows_the_harvest_message()
+	{
+		GameServerStandIn s = server();
+		Shop_menu_manager shop = open_shop(s);
+		shopitem carrot = shop.seed_contaner.item_list[0];
+		Assert.Equal(501, carrot.id);
+		Assert.Equal("500", carrot.cost.text);
+
+		int gold = Game_Data.tribe.gold;
+		s.SetReply(1036, w => w.writeString("carrot x3"));
+		click(carrot.gameObject);
+		shop_popmenu().sure();
+		answered();
+		Assert.Equal("501", s.LastRequest(1036).Params["ID"]);
+		Assert.True(shop.harvestAnim.gameObject.activeSelf);
+		Assert.Equal("carrot x3", shop.harvestAnim.info_text.text);
+		Assert.Equal(gold - 500, Game_Data.tribe.gold);
+		Assert.Equal(gold - 500 + "", Define.UI_Root_mngr.gold_text.text);
+
+		// item 2: 2 diamonds for a pack of 3
+		shopitem item = shop.item1_contaner.item_list[0];
+		Assert.Equal("3", shop.item1_contaner.item_count_list[0].text);
+		int diamond = Game_Data.tribe.diamond;
+		int owned;
+		Game_Data.warehouse_stock.items.TryGetValue(2, out owned);
+		s.SetReply(1036, w => w.writeString(""));
+		click(item.gameObject);
+		shop_popmenu().sure();
+		answered();
+		Assert.Equal("2", s.LastRequest(1036).Params["ID"]);
+		Assert.Equal(diamond - 2, Game_Data.tribe.diamond);
+		Assert.Equal(owned + 3, Game_Data.warehouse_stock.items[2]);
+		Assert.Equal(Language_manager.get_value(Define.string_type.Tip, "shop_buy_succ"), Common.last_tip);
+		s.Clear();
+	}
+
+	[Fact]
+	public void Diamond_packs_list_1034_and_only_the_first_buy_of_a_pack_pays_the_bonus()
+	{
+		GameServerStandIn s = server();
+		Shop_menu_manager shop = open_shop(s);
+		Assert.True(shop.diamond_purchase.first_purchase_tip[0].activeSelf);
+		Assert.Equal(Language_manager.get_value(Define.string_type.Ui, "ui_shop_0"), shop.diamond_purchase.bouns_txt_list[0].text);
+		Assert.False(shop.diamond_purchase.first_purchase_tip[1].activeSelf);
+
+		GameObject row = new GameObject("shop_element");
+		Resources.Register("Prefabs/UI/shop_element", row);
+		row.AddComponent<shop_item>();
+		ShopZuanshi_menu_manager packs = prepare<ShopZuanshi_menu_manager>(Define.UI_submenu.ShopZuanshi_menu, m => { });
+		Define.UI_Root_mngr.switch_to_submenu(Define.UI_submenu.Shop_menu, false);
+		shop.shop_type_btn_click(1);
+		answered();
+		Assert.Equal(Define.UI_submenu.ShopZuanshi_menu, UI_Root_manager.get_current_ui());
+		shop_item first = packs.grid_rect.GetComponentsInChildren<shop_item>()[0];
+		Assert.Equal("60" + Language_manager.get_value(Define.string_type.Item, "diamond_name"), first.nameText.text);
+		Assert.Equal("pack 1", first.infoText.text);
+		Assert.Equal("6", first.spriceText.text);
+
+		int diamond = Game_Data.tribe.diamond;
+		s.SetReply(Net.NetType.kBuyDiamond, w => { });
+		click(first.ButtonObj);
+		answered();
+		Assert.Equal("1", s.LastRequest(Net.NetType.kBuyDiamond).Params["DiamondID"]);
+		Assert.Equal(diamond + 120, Game_Data.tribe.diamond);
+		click(first.ButtonObj);
+		answered();
+		Assert.Equal(diamond + 180, Game_Data.tribe.diamond);
+		s.Clear();
+	}
+
+	// 1302: 100 points; 500 gold for 30, 20 faith for 40, one item 2 for 200.
+	static void write_1302(ReplyWriter w, int count)
+	{
+		w.writeInt(100);
+		string[] items = { "0_0_500", "8_0_20", "6_2_1" };
+		int[] cost = { 30, 40, 200 };
+		records(w, count, (r, i) => { r.writeInt(11 + i); r.writeString(items[i]); r.writeInt(cost[i]); });
+		w.writeInt(0);
+		w.writeInt(1000);
+	}
+
+	[Fact]
+	public void Score_shop_exchanges_with_1303_refuses_short_score_and_drops_rows_when_the_list_shrinks()
+	{
+		GameServerStandIn s = server();
+		GameObject prefab = new GameObject("score_element");
+		Resources.Register("Prefabs/UI/score_element", prefab);
+		prefab.AddComponent<score_element>();
+		s.SetReply(1302, w => write_1302(w, 3));
+		Server.send(1302);
+		GameObject page = new GameObject("Score_Shop");
+		page.transform.SetParent(Define.UI_Root_mngr.transform);
+		Score_Shop_manager shop = page.AddComponent<Score_Shop_manager>();
+
+		score_element[] rows = shop.container_trans.GetComponentsInChildren<score_element>();
+		Assert.Equal(3, rows.Length);
+		Assert.Equal("100", shop.total_score.text);
+		Assert.Equal("500", rows[0].amount.text);
+		Assert.Same(Preload.getInstance().FaithSprite, rows[1].icon.sprite);
+
+		int faith = Game_Data.tribe.faith;
+		s.SetReply(Net.NetType.kExchangeByScore, w => { });
+		click(rows[1].btn);
+		answered();
+		Assert.Equal("12", s.LastRequest(Net.NetType.kExchangeByScore).Params["ID"]);
+		Assert.Equal(60, Game_Data.seed_score);
+		Assert.Equal(faith + 20, Game_Data.tribe.faith);
+		Assert.Equal("60", shop.total_score.text);
+
+		s.Clear();
+		click(rows[2].btn);
+		Assert.Equal(Language_manager.get_value(Define.string_type.Ui, "ui_exchange_need_score"), Common.last_tip);
+		Assert.Null(s.LastRequest(Net.NetType.kExchangeByScore));
+
+		// The list shrinks to one sale: one row is left, and it exchanges that sale.
+		s.SetReply(1302, w => write_1302(w, 1));
+		Server.send(1302);
+		page.SetActive(false);
+		page.SetActive(true);
+		rows = shop.container_trans.GetComponentsInChildren<score_element>();
+		Assert.Single(rows);
+		s.SetReply(Net.NetType.kExchangeByScore, w => { });
+		click(rows[0].btn);
+		answered();
+		Assert.Equal("11", s.LastRequest(Net.NetType.kExchangeByScore).Params["ID"]);
+		Assert.Equal(70, Game_Data.seed_score);
+		page.SetActive(false);
+		s.Clear();
+	}
+
+	static readonly Define.Channel_Type[] store_channels = {
+		Define.Channel_Type.kMIStory, Define.Channel_Type.kVIVOStory, Define.Channel_Type.kTencentQQStory,
+		Define.Channel_Type.kBaidu, Define.Channel_Type.kUC, Define.Channel_Type.kKoreaOneStore, Define.Channel_Type.kWideA
+	};
+
+	static void with_channel(Define.Channel_Type channel, Action run)
+	{
+		Define.Channel_Type kept = GameSetting.CHANNEL_TYPE;
+		GameSetting.CHANNEL_TYPE = channel;
+		try { run(); } finally { GameSetting.CHANNEL_TYPE = kept; }
+	}
+
+	static Diamond_purchase recharge_packs()
+	{
+		GameObject go = new GameObject("Diamond_purchase");
+		go.SetActive(false);
+		Diamond_purchase dp = go.AddComponent<Diamond_purchase>();
+		diamond_purchase_layout(dp);
+		go.SetActive(true);
+		return dp;
+	}
+
+	[Fact]
+	public void Every_store_answers_unpaid_nothing_is_credited_and_the_lock_is_released()
+	{
+		GameServerStandIn s = server();
+		s.SetReply(1034, write_1034);
+		Server.send(1034);
+		s.Clear();
+		Define.purchasing_id = "p|q|7";
+		Diamond_purchase dp = recharge_packs();
+		Activity_purchase ap = new GameObject("Activity_purchase").AddComponent<Activity_purchase>();
+		string fails = Language_manager.get_value(Define.string_type.Ui, "tip_purchase_fails");
+		int diamond = Game_Data.tribe.diamond;
+		int calls = AndroidJavaObject.calls.Count;
+		int requested = IapSample.Ins().requested.Count;
+		foreach (Define.Channel_Type channel in store_channels) {
+			with_channel(channel, () => {
+				click(dp.btns[2]);
+				Assert.False(Define.has_call_back);
+				answered();
+				Assert.Equal(fails, Common.last_tip);
+				Assert.False(Define.is_purchasing);
+				Assert.False(Define.UI_Root_mngr.blocker.activeSelf);
+
+				bool granted = false;
+				ap.success_call_back = () => granted = true;
+				ap.apply_buy_activity(7);
+				answered();
+				Assert.False(granted, channel.ToString());
+			});
+		}
+		Assert.Equal(diamond, Game_Data.tribe.diamond);
+		Assert.Equal(requested + 2, IapSample.Ins().requested.Count);
+		Assert.Contains(AndroidJavaObject.calls.GetRange(calls, AndroidJavaObject.calls.Count - calls), c => c.method == "pay" && (string)c.args[0] == "128");
+		Assert.Empty(s.Requests);
+	}
+
+	[Fact]
+	public void A_verified_receipt_credits_the_servers_diamonds_once()
+	{
+		GameServerStandIn s = server();
+		s.SetReply(1034, write_1034);
+		Server.send(1034);
+		Diamond_purchase dp = recharge_packs();
+		s.SetReply(1158, w => w.writeInt(600));
+		s.SetReply(1160, w => w.writeInt(300));
+		s.SetReply(1103, w => w.writeInt(60));
+		int diamond = Game_Data.tribe.diamond;
+
+		// one store: the store's receipt, checked by 1158
+		with_channel(Define.Channel_Type.kKoreaOneStore, () => {
+			IapSample.Ins().answer_next_paid("tx-1", "signed-1");
+			click(dp.btns[0]);
+			answered();
+		});
+		Assert.Equal("signed-1", s.LastRequest(1158).Params["signdata"]);
+		Assert.Equal(diamond + 600, Game_Data.tribe.diamond);
+		Assert.True(Game_Data.shop_diamon[1].isFirst);
+		Assert.False(dp.first_purchase_tip[0].activeSelf);
+
+		// the default path: the SDK's order, checked by 1103
+		GameStatsManager.getInstance().answer_next_pay_paid("order-1");
+		click(dp.btns[1]);
+		answered();
+		Assert.Equal("order-1", s.LastRequest(1103).Params["OrderInfo"]);
+		Assert.Equal(diamond + 660, Game_Data.tribe.diamond);
+
+		// Google: the SDK signs in, opens billing, finds no lost order, then hands over the receipt for 1160
+		with_channel(Define.Channel_Type.kKoreaGoogle, () => {
+			click(dp.btns[1]);
+			Google_manager google = Google_manager.Ins();
+			sdk(google, "OnSuccess", "");
+			sdk(google, "onInitBillSuccess", "");
+			sdk(google, "noVerifyPurchase", "");
+			sdk(google, "verifyPurchase", "receipt-json");
+			answered();
+		});
+		Assert.Equal("receipt-json", s.LastRequest(1160).Params["purchaseInfo"]);
+		Assert.Equal(diamond + 960, Game_Data.tribe.diamond);
+
+		// an activity pack: the caller's grant runs once
+		int granted = 0;
+		Activity_purchase ap = new GameObject("Activity_purchase").AddComponent<Activity_purchase>();
+		ap.success_call_back = () => granted++;
+		with_channel(Define.Channel_Type.kKoreaOneStore, () => {
+			IapSample.Ins().answer_next_paid("tx-2", "signed-2");
+			ap.apply_buy_activity(8);
+			answered();
+		});
+		Assert.Equal(1, granted);
+		Assert.Equal("tx-2", s.LastRequest(1158).Params["txid"]);
+		s.Clear();
+	}
+
+	static Text_tip last_text_tip()
+	{
+		GameObject go = GameObject.Find("TextTip(Clone)");
+		Text_tip tip = go.GetComponent<Text_tip>();
+		UnityEngine.Object.Destroy(go);
+		return tip;
+	}
+
+	[Fact]
+	public void Phone_binding_requests_a_code_then_binds_and_refuses_a_bad_number_before_sending()
+	{
+		GameServerStandIn s = server();
+		GameObject prefab = new GameObject("TextTip");
+		Resources.Register("Prefabs/UI/Tips/TextTip", prefab);
+		prefab.AddComponent<Text_tip>();
+		GameSetting.Instance.Pid = "pid-9";
+		NetWriter.setSessionID("session-9");
+		BindPhoneNub_popmenu bind = new GameObject("BindPhoneNub_popmenu").AddComponent<BindPhoneNub_popmenu>();
+		string illegal = Language_manager.get_value(Define.string_type.Tip, "phonenumber_illegal");
+
+		foreach (string phone in new[] { "", "12812345678", "1381234567" }) {
+			bind.userphone_input.text = phone;
+			bind.user_input_change();
+			bind.get_checkcode();
+			Assert.Equal(illegal, last_text_tip().tip_text.text);
+		}
+		Assert.Empty(s.Requests);
+
+		s.SetReply(10011, w => { });
+		s.SetReply(10013, w => { });
+		bind.userphone_input.text = "13812345678";
+		bind.user_input_change();
+		bind.get_checkcode();
+		answered();
+		Assert.Equal(Language_manager.get_value(Define.string_type.Tip, "checkcode"), last_text_tip().tip_text.text);
+		ServerRequest code = s.LastRequest(10011);
+		Assert.Equal("BindVerificationCode", code.Params["Handler"]);
+		Assert.Equal("pid-9", code.Params["PassportId"]);
+		Assert.Equal("13812345678", code.Params["Mobile"]);
+		Assert.Equal("", code.Params["Sid"]);
+		Assert.Equal("session-9", NetWriter.SessionID);
+
+		bind.checkcode_input.text = "204816";
+		bind.checkcode_input_change();
+		bind.sure_click();
+		answered();
+		ServerRequest bound = s.LastRequest(10013);
+		Assert.Equal("BindPhone", bound.Params["Handler"]);
+		Assert.Equal("204816", bound.Params["Code"]);
+		Assert.Equal("13812345678", bound.Params["Mobile"]);
+		Assert.Equal(Language_manager.get_value(Define.string_type.Tip, "bindphonenum_succ"), last_text_tip().tip_text.text);
+		s.Clear();
+	}
+
+	[Fact]
+	public void Store_sign_in_answers_through_the_stand_in_and_sends_10017_with_the_account()
+	{
+		GameServerStandIn s = server();
+		s.SetReply(10017, w => { });
+		Zaldevex_manager zaldevex = Zaldevex_manager.Ins();
+
+		// no account: back to the login scene
+		Application.loadedLevelName = "";
+		zaldevex.login(r => { });
+		EngineLoop.Step();
+		Assert.Equal("new_game", Application.loadedLevelName);
+		Assert.Null(s.LastRequest(10017));
+
+		Application.loadedLevelName = "login";
+		bool signed_in = false;
+		AndroidJavaObject.login_reply = "sess-1,uid-1,0";
+		zaldevex.login(r => signed_in = true);
+		EngineLoop.Step();
+		Define.has_call_back = false;
+		Assert.True(EngineLoop.RunUntil(() => signed_in, 30));
+		ServerRequest sent = s.LastRequest(10017);
+		Assert.Equal("0084", sent.Params["RetailID"]);
+		Assert.Equal("uid-1", sent.Params["FB_UID"]);
+		Assert.Equal("sess-1", sent.Params["FB_Session"]);
+
+		// the second SDK's message is "sid,uid" too
+		sdk(zaldevex, "LoginCallBackEventDH", "sid-2,uid-2");
+		EngineLoop.Run(3);
+		sent = s.LastRequest(10017);
+		Assert.Equal("0085", sent.Params["RetailID"]);
+		Assert.Equal("uid-2", sent.Params["FB_UID"]);
+		Assert.Equal("sid-2", sent.Params["FB_Session"]);
+
+		bool google_signed_in = false;
+		Google_manager.Ins().init_login(r => google_signed_in = true, true);
+		sdk(Google_manager.Ins(), "OnSuccess", "uid-3|sess-3");
+		Assert.True(EngineLoop.RunUntil(() => google_signed_in, 30));
+		sent = s.LastRequest((int)Model.ConstDefine.ClientOpcode.OtherPlatformCheck);
+		Assert.Equal("0083", sent.Params["RetailID"]);
+		Assert.Equal("uid-3", sent.Params["FB_UID"]);
+		Define.has_call_back = true;
+		AndroidJavaObject.login_reply = "0,0,1";
+		s.Clear();
+	}
+}
