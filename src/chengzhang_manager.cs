@@ -82,7 +82,7 @@ public class chengzhang_manager : Icon_container {
 	public void buy_plan() {
 		if(!Define.has_call_back)
 			return;
-		if(GameSetting.CHANNEL_TYPE==Define.Channel_Type.kRel) {
+		if(GameSetting.CHANNEL_TYPE==Define.Channel_Type.kTest) {
 			Define.has_call_back = false;
 			ActionParam param = new ActionParam();
 			param["ID"] = 10;

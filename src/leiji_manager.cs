@@ -99,7 +99,7 @@ public class leiji_manager : MonoBehaviour
 
     void add_reward()
     {
-        if(GameSetting.CHANNEL_TYPE == Define.Channel_Type.kWide|| GameSetting.CHANNEL_TYPE == Define.Channel_Type.kWideA|| GameSetting.CHANNEL_TYPE == Define.Channel_Type.kHeroCN || GameSetting.CHANNEL_TYPE == Define.Channel_Type.kHeroEN)
+        if(GameSetting.CHANNEL_TYPE == Define.Channel_Type.kWide|| GameSetting.CHANNEL_TYPE == Define.Channel_Type.kWideA|| GameSetting.CHANNEL_TYPE == Define.Channel_Type.kHeroCN || GameSetting.CHANNEL_TYPE == Define.Channel_Type.kHeroEN || GameSetting.CHANNEL_TYPE == Define.Channel_Type.kRALTAFEN)
         {
             Game_Data.add_reward(Game_Data.leiji_reward[click_index - 1]);
         }
