@@ -1,0 +1,632 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Area 3: the daily sign-in screen and the activities popup with its tabs. The screens are opened
+/// as the game opens them; the prefabs and scene slots the game expects (rows, day slots, tier
+/// buttons) are laid out here, as the scene and its assets would provide them.
+/// </summary>
+public class Area3_ActivityTests : IDisposable
+{
+	static bool assets_registered;
+
+	readonly GameServerStandIn server;
+	readonly int tribe_level;
+
+	public Area3_ActivityTests()
+	{
+		Boot.Start();
+		server = Server.get();
+		server.Clear();
+		register_assets();
+		Define.has_call_back = true;
+		tribe_level = Game_Data.tribe.level;
+	}
+
+	public void Dispose()
+	{
+		GameSetting.CHANNEL_TYPE = Define.Channel_Type.kMIStory;
+		Game_Data.festival_activity.has_festival = false;
+		Game_Data.tribe.level = tribe_level;
+		Define.UI_Root_mngr.close_all_popmenus();
+		EngineLoop.Run(2);
+		Define.has_call_back = true;
+		Define.is_purchasing = false;
+		server.Clear();
+	}
+
+	// ---- the assets and scene slots -------------------------------------------------------
+
+	static void register_assets()
+	{
+		if (assets_registered)
+			return;
+		assets_registered = true;
+		reward_row("Prefabs/UI/activity_element_small");
+		reward_row("Prefabs/UI/activity_element_large");
+		GameObject festival_row = new GameObject("festival_element");
+		Resources.Register("Prefabs/UI/festival_element", festival_row);
+		festival_row.AddComponent<festival_reward_item>();
+		GameObject bg = new GameObject("activity_bg_1");
+		Resources.Register("Prefabs/UI/Activity/activity_bg_1", bg);
+		bg.AddComponent<Liberty_Bg>();
+	}
+
+	// A reward row with three icon slots (icon with its Info_value, and an amount text).
+	static void reward_row(string path)
+	{
+		GameObject row = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+		Resources.Register(path, row);
+		activity_item_small item = row.AddComponent<activity_item_small>();
+		for (int i = 0; i < 3; i++) {
+			GameObject icon = new GameObject("icon_" + i);
+			icon.transform.SetParent(row.transform);
+			item.icon_list.Add(icon.AddComponent<Image>());
+			item.info_list.Add(icon.AddComponent<Info_value>());
+			GameObject amount = new GameObject("amount_" + i);
+			amount.transform.SetParent(row.transform);
+			item.amount_list.Add(amount.AddComponent<Text>());
+		}
+	}
+
+	// The activities popup as Op_menu_manager opens it. The scene's slots are laid out the first
+	// time, with no festival running: the growth plan and welfare tier buttons (27 and 17) and
+	// the festival gift slots.
+	static Huodong_popmenu_manager open_popup()
+	{
+		UI_Root_manager ui = Define.UI_Root_mngr;
+		bool festival = Game_Data.festival_activity.has_festival;
+		Game_Data.festival_activity.has_festival = false;
+		Huodong_popmenu_manager pop = ui.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu, true, true, false);
+		if (pop.chengzhang_mngr.btn_list.Count == 0) {
+			add_buttons(pop.chengzhang_mngr.gameObject, pop.chengzhang_mngr.btn_list, pop.chengzhang_mngr.get_list, 27);
+			add_buttons(pop.quanmin_mngr.gameObject, pop.quanmin_mngr.btn_list, pop.quanmin_mngr.get_list, 17);
+			for (int i = 0; i < 3; i++) {
+				pop.jieri_mngr.gift_info.Add(child<Info_value>(pop.jieri_mngr.gameObject, "gift_" + i));
+				pop.jieri_mngr.gift_item_amount_txt.Add(child<Text>(pop.jieri_mngr.gameObject, "gift_amount_" + i));
+			}
+		}
+		Game_Data.festival_activity.has_festival = festival;
+		if (festival) {
+			ui.close_popmenu();
+			pop = ui.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu, true, true, false);
+		}
+		EngineLoop.Run(1);
+		return pop;
+	}
+
+	static void add_buttons(GameObject page, List<GameObject> btn_list, List<GameObject> get_list, int count)
+	{
+		for (int i = 0; i < count; i++) {
+			GameObject btn = new GameObject("btn_" + i);
+			btn.transform.SetParent(page.transform);
+			btn_list.Add(btn);
+			GameObject got = new GameObject("get_" + i);
+			got.transform.SetParent(page.transform);
+			get_list.Add(got);
+		}
+	}
+
+	static void click(GameObject go)
+	{
+		MyButton.Get(go).OnPointerClick();
+		EngineLoop.Run(2);
+	}
+
+	static List<activity_item_small> rows(Component page)
+	{
+		return new List<activity_item_small>(page.GetComponentsInChildren<activity_item_small>());
+	}
+
+	static List<List<Item_Pack>> packs(params string[] rewards)
+	{
+		List<List<Item_Pack>> list = new List<List<Item_Pack>>();
+		foreach (string r in rewards)
+			list.Add(Game_Data.convert_string_to_item_list(r));
+		return list;
+	}
+
+	static void set_list<T>(List<T> list, IEnumerable<T> values)
+	{
+		list.Clear();
+		list.AddRange(values);
+	}
+
+	// ---- daily sign-in -------------------------------------------------------------------------
+
+	// The sign-in screen as Op_menu_manager.apply_sign shows it (switch_to_submenu(Qiandao_menu));
+	// the scene's screen holds six day slots named qiandao_element_1..6 and the day-7 panel.
+	static Qiandao_menu_manager open_qiandao()
+	{
+		UI_Root_manager ui = Define.UI_Root_mngr;
+		Transform screen = find_child(ui.transform, "Qiandao_menu");
+		if (screen == null) {
+			ui.switch_to_submenu(Define.UI_submenu.Qiandao_menu, false, false);
+			ui.switch_to_submenu(Define.UI_submenu.Op_Menu, false, false);
+			screen = find_child(ui.transform, "Qiandao_menu");
+		}
+		Qiandao_menu_manager m = screen.GetComponent<Qiandao_menu_manager>();
+		if (m == null) {
+			m = screen.gameObject.AddComponent<Qiandao_menu_manager>();
+			for (int i = 0; i < 6; i++) {
+				GameObject slot = new GameObject("qiandao_element_" + (i + 1));
+				slot.transform.SetParent(m.Contaner);
+				slot.AddComponent<qiandao_item>();
+				m.item_list.Add(slot);
+			}
+			for (int i = 0; i < 3; i++) {
+				m.seven_item_list.Add(child<Image>(m.seven_bg.gameObject, "seven_item_" + i));
+				m.seven_item_count_list.Add(child<Text>(m.seven_bg.gameObject, "seven_count_" + i));
+				m.seven_anim_list.Add(child<UGUISpriteAnimation>(m.seven_bg.gameObject, "seven_anim_" + i));
+			}
+		}
+		ui.switch_to_submenu(Define.UI_submenu.Qiandao_menu, false, false);
+		return m;
+	}
+
+	static T child<T>(GameObject parent, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent.transform);
+		return go.AddComponent<T>();
+	}
+
+	static Transform find_child(Transform parent, string name)
+	{
+		for (int i = 0; i < parent.childCount; i++)
+			if (parent.GetChild(i).name == name)
+				return parent.GetChild(i);
+		return null;
+	}
+
+	[Fact]
+	public void Sign_in_shows_the_seven_days_claims_today_through_1032_and_refuses_a_second_claim()
+	{
+		server.SetReply(1032, w => { });
+		Game_Data.TotalSignDay = 3;		// as 1033 answered: three days signed
+		Red_Dot.has_sign_in = false;
+		int fish_2 = Game_Data.warehouse_stock.fishes[2];
+
+		Qiandao_menu_manager m = open_qiandao();
+
+		qiandao_item day1 = m.item_list[0].GetComponent<qiandao_item>();
+		qiandao_item day4 = m.item_list[3].GetComponent<qiandao_item>();
+		qiandao_item day5 = m.item_list[4].GetComponent<qiandao_item>();
+		Assert.Equal("GoldSprite", day1.itemImg.sprite.name);	// Sign row 1: 0_0_1000
+		Assert.Equal("1000", day1.countText.text);
+		Assert.Equal("ICON_FISH_" + Base_Data.fish[2].icon_index, day4.itemImg.sprite.name);	// 3_2_1
+		Assert.Equal("ICON_TOTEM_" + Base_Data.totem[1].icon_index, day5.itemImg.sprite.name);	// 4_1_1
+		Assert.True(m.item_list[2].GetComponent<qiandao_item>().duihao.activeSelf);
+		Assert.False(day4.duihao.activeSelf);
+		Assert.True(day4.anim.gameObject.activeSelf);
+		Assert.False(day5.anim.gameObject.activeSelf);
+		Assert.Equal("ICON_ITEM_" + Base_Data.item[2].icon_index, m.seven_item_list[0].sprite.name);	// 6_2_1|7_102_1|2_0_50
+		Assert.Equal("DiamondSprite", m.seven_item_list[2].sprite.name);
+		Assert.Equal("50", m.seven_item_count_list[2].text);
+
+		click(day5.itemImg.gameObject);	// not today's slot
+		Assert.Equal(Language_manager.get_value(Define.string_type.Tip, "disable_sing"), Common.last_tip);
+		Assert.Null(server.LastRequest(1032));
+
+		click(day4.itemImg.gameObject);
+		Assert.NotNull(server.LastRequest(1032));
+		Assert.Equal(4, Game_Data.TotalSignDay);
+		Assert.True(Red_Dot.has_sign_in);
+		Assert.Equal(fish_2 + 1, Game_Data.warehouse_stock.fishes[2]);
+		Assert.True(day4.duihao.activeSelf);
+		Assert.Equal(Language_manager.get_value(Define.string_type.Tip, "sing_succ"), Common.last_tip);
+
+		server.Clear();
+		click(day4.itemImg.gameObject);
+		Assert.Null(server.LastRequest(1032));
+		Assert.Equal(4, Game_Data.TotalSignDay);
+		Assert.Equal(Language_manager.get_value(Define.string_type.Tip, "disable_sing"), Common.last_tip);
+		Define.UI_Root_mngr.switch_to_submenu(Define.UI_submenu.Op_Menu, false, false);
+	}
+
+	// ---- the activities popup -------------------------------------------------------------------
+
+	[Fact]
+	public void The_activities_popup_reaches_each_activity_tab()
+	{
+		Huodong_popmenu_manager pop = open_popup();
+		Assert.True(pop.denglu_mngr.gameObject.activeSelf);		// no festival: the login tab first
+		Assert.False(pop.jieri_btn.activeSelf);
+
+		var tabs = new List<KeyValuePair<GameObject, Component>>() {
+			new KeyValuePair<GameObject, Component>(pop.shouchong_btn, pop.shouchong_mngr),
+			new KeyValuePair<GameObject, Component>(pop.yueka_btn, pop.yueka_mngr),
+			new KeyValuePair<GameObject, Component>(pop.chengzhang_btn, pop.chengzhang_mngr),
+			new KeyValuePair<GameObject, Component>(pop.quanmin_btn, pop.quanmin_mngr),
+			new KeyValuePair<GameObject, Component>(pop.leiji_btn, pop.leiji_mngr),
+			new KeyValuePair<GameObject, Component>(pop.danbi_btn, pop.danbi_mngr),
+			new KeyValuePair<GameObject, Component>(pop.meiri_btn, pop.meiri_mngr),
+			new KeyValuePair<GameObject, Component>(pop.duihuan_btn, pop.duihuan_mngr),
+			new KeyValuePair<GameObject, Component>(pop.denglu_btn, pop.denglu_mngr),
+		};
+		foreach (var tab in tabs) {
+			click(tab.Key);
+			foreach (var other in tabs)
+				Assert.Equal(other.Value == tab.Value, other.Value.gameObject.activeInHierarchy);
+		}
+
+		// ChongZhi_popmenu_manager opens the popup on the card tab.
+		Define.UI_Root_mngr.close_all_popmenus();
+		open_popup().yueka(null);
+		Assert.True(pop.yueka_mngr.gameObject.activeInHierarchy);
+		Assert.False(pop.denglu_mngr.gameObject.activeInHierarchy);
+	}
+
+	[Fact]
+	public void Seven_day_login_shows_the_qiri_rows_and_claims_today_through_1116()
+	{
+		server.SetReply(1116, w => w.writeString(""));
+		set_list(Game_Data.qiri_reward, packs("2_0_20|0_0_1000|6_11_2", "2_0_30|0_0_2000|3_3_1", "2_0_40|0_0_3000|6_2_10"));
+		Game_Data.activity_login_day = 0;
+		Game_Data.activity_can_login_today = true;
+		int diamond = Game_Data.tribe.diamond, gold = Game_Data.tribe.gold;
+		Game_Data.warehouse_stock.items.TryGetValue(11, out int item_11);
+
+		Huodong_popmenu_manager pop = open_popup();
+		pop.denglu(null);	// as Op_menu_manager.acitivity_callback_fk does
+		List<activity_item_small> r = rows(pop.denglu_mngr);
+
+		Assert.Equal(3, r.Count);
+		Assert.Equal(Language_manager.get_value_with_inserted_parameter_value(Define.string_type.Activity, "qiridenglu", "2"), r[1].title_txt.text);
+		Assert.Equal("DiamondSprite", r[0].icon_list[0].sprite.name);
+		Assert.Equal("20", r[0].amount_list[0].text);
+		Assert.Equal("ICON_ITEM_" + Base_Data.item[11].icon_index, r[0].icon_list[2].sprite.name);
+		Assert.True(r[0].get_btn.activeSelf);
+		Assert.False(r[1].get_btn.activeSelf);
+
+		click(r[0].get_btn);
+		Assert.NotNull(server.LastRequest(1116));
+		Assert.Equal(1, Game_Data.activity_login_day);
+		Assert.Equal(diamond + 20, Game_Data.tribe.diamond);
+		Assert.Equal(gold + 1000, Game_Data.tribe.gold);
+		Assert.Equal(item_11 + 2, Game_Data.warehouse_stock.items[11]);
+		Assert.True(r[0].has_got_label.activeSelf);
+		Assert.False(r[0].get_btn.activeSelf);
+	}
+
+	[Fact]
+	public void Month_and_life_cards_show_their_state_claim_todays_diamonds_and_unpaid_buying_grants_nothing()
+	{
+		server.SetReply(1118, w => { });
+		server.SetReply(1119, w => { });
+		server.SetReply(1200, w => w.writeInt(0));
+		Game_Data.is_month_vip = true;
+		Game_Data.todays_month_vip_reward = true;
+		Game_Data.month_vip_end_time = DateTime.Now.AddDays(10);
+		Game_Data.is_life_vip = true;
+		Game_Data.todays_life_vip_reward = true;
+		Game_Data.life_vip_end_time = DateTime.Now.AddDays(20);
+
+		Huodong_popmenu_manager pop = open_popup();
+		click(pop.yueka_btn);
+		yueka_manager y = pop.yueka_mngr;
+		Assert.True(y.monthly_get_btn.activeSelf);
+		Assert.False(y.monthly_buy_btn.activeSelf);
+		Assert.Equal(Language_manager.get_value_with_inserted_parameter_value(Define.string_type.Activity, "yueka_remain_time", "10"), y.monthly_remain_txt.text);
+		Assert.Equal(Language_manager.get_value_with_inserted_parameter_value(Define.string_type.Activity, "yueka_remain_time", "20"), y.life_remain_txt.text);
+		Assert.Equal(Define.diamond_price_list[7], y.money_txt_1.text);
+
+		int diamond = Game_Data.tribe.diamond;
+		y.get_month_reward();
+		EngineLoop.Run(2);
+		y.get_life_reward();
+		EngineLoop.Run(2);
+		Assert.NotNull(server.LastRequest(1118));
+		Assert.NotNull(server.LastRequest(1119));
+		Assert.Equal(diamond + Define.activity_diamond_list[2] + Define.activity_diamond_list[3], Game_Data.tribe.diamond);
+		Assert.False(y.monthly_get_btn.activeSelf);
+		Assert.True(y.month_has_get.activeSelf);
+		Assert.True(y.life_has_get.activeSelf);
+
+		// Buying on a store channel: the billing stand-in answers unpaid.
+		Game_Data.is_month_vip = false;
+		y.init();
+		Assert.True(y.monthly_buy_btn.activeSelf);
+		diamond = Game_Data.tribe.diamond;
+		int leiji = Game_Data.leiji_finished_count;
+		y.buy_month_vip();
+		EngineLoop.Run(2);
+		Assert.Null(server.LastRequest(1200));
+		Assert.Equal(Language_manager.get_value(Define.string_type.Ui, "tip_purchase_fails"), Common.last_tip);
+		Assert.False(Game_Data.is_month_vip);
+		Assert.Equal(diamond, Game_Data.tribe.diamond);
+		Assert.Equal(leiji, Game_Data.leiji_finished_count);
+		Assert.True(Define.has_call_back);
+	}
+
+	[Fact]
+	public void Growth_plan_claims_a_reached_level_tier_through_1121_and_hides_one_not_reached()
+	{
+		server.SetReply(1121, w => { });
+		Game_Data.has_growth_plan = true;
+		Game_Data.chengzhang_last_reward_id = -1;
+		Game_Data.chengzhang_last_reward_id2 = -1;
+		Game_Data.tribe.level = 4;		// tier 0 needs 3, tier 1 needs 5
+		int diamond = Game_Data.tribe.diamond;
+
+		Huodong_popmenu_manager pop = open_popup();
+		click(pop.chengzhang_btn);
+		chengzhang_manager c = pop.chengzhang_mngr;
+		Assert.True(c.btn_list[0].activeSelf);
+		Assert.False(c.buy_btn.activeSelf);
+
+		click(c.btn_list[0]);
+		ServerRequest req = server.LastRequest(1121);
+		Assert.Equal("2", req.Params["ID"]);
+		Assert.Equal("1", req.Params["SubID"]);
+		Assert.Equal(diamond + Define.growing_diamond_list[0], Game_Data.tribe.diamond);
+		Assert.True(c.get_list[0].activeSelf);
+		Assert.False(c.btn_list[1].activeSelf);
+	}
+
+	[Fact]
+	public void Welfare_claims_the_next_reached_milestone_through_1121_and_hides_one_not_reached()
+	{
+		server.SetReply(1121, w => { });
+		Game_Data.fuli_finished_count = 20;
+		Game_Data.fuli_last_reward_id = -1;
+		int gold = Game_Data.tribe.gold;
+
+		Huodong_popmenu_manager pop = open_popup();
+		click(pop.quanmin_btn);
+		quanmin_manager q = pop.quanmin_mngr;
+		Assert.Equal("20", q.count_txt.text);
+		Assert.True(q.btn_list[0].activeSelf);
+
+		click(q.btn_list[0]);
+		ServerRequest req = server.LastRequest(1121);
+		Assert.Equal("3", req.Params["ID"]);
+		Assert.Equal("1", req.Params["SubID"]);
+		Assert.Equal(gold + 20000, Game_Data.tribe.gold);
+		Assert.True(q.get_list[0].activeSelf);
+		Assert.False(q.btn_list[1].activeSelf);	// 30 not reached
+	}
+
+	[Fact]
+	public void Cumulative_top_up_claims_a_reached_row_through_1121_and_not_one_beyond_the_total()
+	{
+		server.SetReply(1121, w => { });
+		set_list(Game_Data.leiji_condition, new[] { 6, 30, 98 });
+		set_list(Game_Data.leiji_reward, packs("0_0_30000", "5_4_10", "6_6_20"));
+		Game_Data.leiji_finished_count = 30;
+		Game_Data.leiji_last_reward_id = -1;
+		int gold = Game_Data.tribe.gold;
+
+		Huodong_popmenu_manager pop = open_popup();
+		click(pop.leiji_btn);
+		List<activity_item_small> r = rows(pop.leiji_mngr);
+		Assert.Equal(Language_manager.get_value_with_inserted_parameter_value(Define.string_type.Activity, "lengjichongzhi", "98"), r[2].title_txt.text);
+		Assert.Equal("ICON_MATERIAL_" + Base_Data.material[4].icon_index, r[1].icon_list[0].sprite.name);
+		Assert.True(r[0].get_btn.activeSelf);
+
+		click(r[0].get_btn);
+		ServerRequest req = server.LastRequest(1121);
+		Assert.Equal("1", req.Params["ID"]);
+		Assert.Equal("1", req.Params["SubID"]);
+		Assert.Equal(gold + 30000, Game_Data.tribe.gold);
+		Assert.True(r[0].has_got_label.activeSelf);
+		Assert.True(r[1].get_btn.activeSelf);
+		Assert.False(r[2].get_btn.activeSelf);
+	}
+
+	[Fact]
+	public void Single_top_up_claims_a_reached_row_through_1122_and_not_an_unreached_one()
+	{
+		server.SetReply(1122, w => { });
+		set_list(Game_Data.danbi_condition, new[] { 6, 30, 68, 128, 328, 648 });
+		set_list(Game_Data.danbi_reward, packs("0_0_10000", "0_0_50000", "0_0_100000|6_6_1", "6_15_5", "6_15_10", "6_15_15"));
+		Game_Data.danbi_has_reward = new bool[6];
+		Game_Data.danbi_can_reward = new bool[6];
+		Game_Data.danbi_can_reward[1] = true;
+		int gold = Game_Data.tribe.gold;
+
+		Huodong_popmenu_manager pop = open_popup();
+		click(pop.danbi_btn);
+		List<activity_item_small> r = rows(pop.danbi_mngr);
+		Assert.Equal(6, r.Count);
+		Assert.Equal("50000", r[1].amount_list[0].text);
+		Assert.False(r[0].get_btn.activeSelf);
+		Assert.True(r[1].get_btn.activeSelf);
+
+		click(r[1].get_btn);
+		Assert.Equal("30", server.LastRequest(1122).Params["Count"]);
+		Assert.Equal(gold + 50000, Game_Data.tribe.gold);
+		Assert.True(Game_Data.danbi_has_reward[1]);
+		Assert.True(r[1].has_got_label.activeSelf);
+		Assert.False(r[0].get_btn.activeSelf);
+	}
+
+	[Fact]
+	public void Daily_top_up_claims_a_reached_row_through_1164_and_not_an_unreached_one()
+	{
+		server.SetReply(1164, w => { });
+		set_list(Game_Data.meiri_condition, new[] { 6, 30 });
+		set_list(Game_Data.meiri_reward, packs("2_0_60", "2_0_300"));
+		set_list(Game_Data.DayRewardList, new[] {
+			new DailyReward_Data { index = 1, canget = true },
+			new DailyReward_Data { index = 2 } });
+		int diamond = Game_Data.tribe.diamond;
+
+		Huodong_popmenu_manager pop = open_popup();
+		click(pop.meiri_btn);
+		List<activity_item_small> r = rows(pop.meiri_mngr);
+		Assert.Equal(Language_manager.get_value_with_inserted_parameter_value(Define.string_type.Activity, "meirichongzuan", "30"), r[1].title_txt.text);
+		Assert.True(r[0].get_btn.activeSelf);
+		Assert.False(r[1].get_btn.activeSelf);
+
+		click(r[0].get_btn);
+		Assert.Equal("1", server.LastRequest(1164).Params["ID"]);
+		Assert.Equal(diamond + 60, Game_Data.tribe.diamond);
+		Assert.True(Game_Data.DayRewardList[0].rewarded);
+		Assert.True(r[0].has_got_label.activeSelf);
+		Assert.False(r[1].get_btn.activeSelf);
+	}
+
+	[Fact]
+	public void First_pack_shows_its_price_and_buying_goes_through_the_store_which_answers_unpaid()
+	{
+		server.SetReply(1200, w => w.writeInt(0));
+		Game_Data.has_got_first_gift = false;
+		int leiji = Game_Data.leiji_finished_count;
+
+		Huodong_popmenu_manager pop = open_popup();
+		click(pop.shouchong_btn);
+		shouchong_manager s = pop.shouchong_mngr;
+		Assert.Equal(Define.diamond_price_list[6], s.money_txt.text);
+		Assert.Equal(Language_manager.get_value(Define.string_type.Activity, "mengxin_title_five"), s.mengxin_title.text);
+		Assert.True(s.buy_btn.activeSelf);
+
+		s.buy_pack();
+		EngineLoop.Run(2);
+		Assert.Null(server.LastRequest(1200));
+		Assert.Equal(Language_manager.get_value(Define.string_type.Ui, "tip_purchase_fails"), Common.last_tip);
+		Assert.False(Game_Data.has_got_first_gift);
+		Assert.Equal(leiji, Game_Data.leiji_finished_count);
+		Assert.True(s.buy_btn.activeSelf);
+	}
+
+	[Fact]
+	public void Festival_shows_its_texts_and_timer_exchanges_materials_through_1154_and_refuses_too_few()
+	{
+		server.SetReply(1154, w => { });
+		server.SetReply(1200, w => w.writeInt(0));
+		Festival_Activity f = Game_Data.festival_activity;	// as 1153 fills it
+		f.has_festival = true;
+		f.bg_index = 1;
+		f.top_title = "Spring festival";
+		f.bottom_info_3 = "Trade lanterns";
+		f.ending_time = DateTime.Now.AddDays(2).AddHours(1);
+		f.in_app_purchase_index = 11;
+		f.can_buy_gift = true;
+		f.gift_items.Clear();
+		f.gift_items.Add(Game_Data.convert_string_to_item_list("5_3_5")[0]);
+		f.exchanges.Clear();
+		f.exchanges.Add(exchange(1, 4, 10, "6_6_2"));
+		f.exchanges.Add(exchange(2, 5, 1000, "4_1_1"));
+		Game_Data.warehouse_stock.materials[4] = 25;
+		Game_Data.warehouse_stock.materials[5] = 999;
+		Game_Data.warehouse_stock.items.TryGetValue(6, out int item_6);
+
+		Huodong_popmenu_manager pop = open_popup();	// a festival runs: its tab comes first
+		jieri_manager j = pop.jieri_mngr;
+		Assert.True(j.gameObject.activeInHierarchy);
+		Assert.True(pop.jieri_btn.activeSelf);
+		Liberty_Bg bg = j.GetComponentsInChildren<Liberty_Bg>()[0];
+		Assert.Equal("Spring festival", bg.title_top.text);
+		Assert.Equal("Trade lanterns", bg.info_bottom_3.text);
+		Assert.Equal(Language_manager.get_value_with_inserted_parameter_value(Define.string_type.Activity, "remain_days", "2"), j.timer_txt.text);
+		Assert.True(j.buy_btn.activeSelf);
+		festival_reward_item[] r = j.GetComponentsInChildren<festival_reward_item>();
+		Assert.Equal(2, r.Length);
+		Assert.Equal("ICON_MATERIAL_" + Base_Data.material[4].icon_index, r[0].cost_icon.sprite.name);
+		Assert.Equal("10", r[0].cost_txt.text);
+		Assert.Equal("25", r[0].owned_txt.text);
+		Assert.Equal("ICON_ITEM_" + Base_Data.item[6].icon_index, r[0].reward_icon.sprite.name);
+
+		click(r[1].btn_obj);	// 999 of 1000
+		Assert.Null(server.LastRequest(1154));
+		Assert.Equal(Language_manager.get_value(Define.string_type.Tip, "festival_not_enough"), Common.last_tip);
+
+		click(r[0].btn_obj);
+		ServerRequest req = server.LastRequest(1154);
+		Assert.Equal("1", req.Params["ID"]);
+		Assert.Equal("1", req.Params["SubID"]);
+		Assert.Equal(15, Game_Data.warehouse_stock.materials[4]);
+		Assert.Equal(item_6 + 2, Game_Data.warehouse_stock.items[6]);
+		Assert.Equal("15", r[0].owned_txt.text);
+
+		// The gift goes through the store, which answers unpaid.
+		int material_3 = Game_Data.warehouse_stock.materials[3];
+		click(j.buy_btn);
+		Assert.Null(server.LastRequest(1200));
+		Assert.Equal(Language_manager.get_value(Define.string_type.Ui, "tip_purchase_fails"), Common.last_tip);
+		Assert.Equal(material_3, Game_Data.warehouse_stock.materials[3]);
+		Assert.True(f.can_buy_gift);
+	}
+
+	static Activity_Exchange exchange(int sub_id, int material, int cost, string reward)
+	{
+		Activity_Exchange ex = new Activity_Exchange();
+		ex.activity_index = 1;
+		ex.activity_sub_id = sub_id;
+		ex.conditions = Game_Data.convert_string_to_item_list("5_" + material + "_" + cost)[0];
+		ex.rewards = Game_Data.convert_string_to_item_list(reward)[0];
+		return ex;
+	}
+
+	[Fact]
+	public void Gift_code_of_10_to_20_characters_is_sent_as_1123_and_others_are_refused_before_sending()
+	{
+		server.SetReply(1123, w => w.writeInt(1));
+		Huodong_popmenu_manager pop = open_popup();
+		click(pop.duihuan_btn);
+		duihuan_manager d = pop.duihuan_mngr;
+		string refused = Language_manager.get_value(Define.string_type.Tip, "exchange_inavialable");
+
+		foreach (string code in new[] { "ABC123456", "ABCDEFGHIJ12345678901" }) {
+			d.input_txt.text = code;
+			d.input_change();
+			d.apply_code();
+			EngineLoop.Run(2);
+			Assert.Null(server.LastRequest(1123));
+			Assert.Equal(refused, Common.last_tip);
+		}
+
+		d.input_txt.text = "ABCDEFGHIJ";
+		d.input_change();
+		d.apply_code();
+		EngineLoop.Run(2);
+		Assert.Equal("ABCDEFGHIJ", server.LastRequest(1123).Params["Code"]);
+		Assert.Equal(Language_manager.get_value(Define.string_type.Tip, "exchange_success"), Common.last_tip);
+	}
+
+	// ---- the two slips ----------------------------------------------------------------------
+
+	[Fact]
+	public void Growth_plan_on_kRel_goes_through_the_store_and_is_not_granted_unpaid()
+	{
+		server.SetReply(1200, w => w.writeInt(0));	// a server that would answer the test purchase
+		GameSetting.CHANNEL_TYPE = Define.Channel_Type.kRel;
+		Game_Data.has_growth_plan = false;
+		int leiji = Game_Data.leiji_finished_count;
+
+		Huodong_popmenu_manager pop = open_popup();
+		click(pop.chengzhang_btn);
+		pop.chengzhang_mngr.buy_plan();
+		EngineLoop.Run(2);
+
+		Assert.Null(server.LastRequest(1200));
+		Assert.False(Game_Data.has_growth_plan);
+		Assert.Equal(leiji, Game_Data.leiji_finished_count);
+		Assert.True(pop.chengzhang_mngr.buy_btn.activeSelf);
+	}
+
+	[Fact]
+	public void Cumulative_top_up_on_kRALTAFEN_grants_the_reward_its_row_shows()
+	{
+		server.SetReply(1121, w => { });
+		GameSetting.CHANNEL_TYPE = Define.Channel_Type.kRALTAFEN;
+		set_list(Game_Data.leiji_condition, new[] { 6 });
+		set_list(Game_Data.leiji_reward, packs("2_0_88"));
+		Game_Data.leiji_finished_count = 6;
+		Game_Data.leiji_last_reward_id = -1;
+		int gold = Game_Data.tribe.gold, diamond = Game_Data.tribe.diamond;
+
+		Huodong_popmenu_manager pop = open_popup();
+		click(pop.leiji_btn);
+		activity_item_small row = rows(pop.leiji_mngr)[0];
+		Assert.Equal("88", row.amount_list[0].text);
+		click(row.get_btn);
+
+		Assert.Equal(diamond + 88, Game_Data.tribe.diamond);
+		Assert.Equal(gold, Game_Data.tribe.gold);
+	}
+}
