@@ -1,0 +1,594 @@
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Area 5: the home screen and the screens around it (hero level-up, army hub, totem forge, river
+/// god, fish feeding, warehouse, battle HUD). The screens are opened as the game opens them; the
+/// prefabs and scene slots they expect (rows, cells, slot lists) are laid out here, as the scene and
+/// its assets would provide them.
+/// </summary>
+public class Area5_HomeTests : IDisposable
+{
+	static bool assets_registered;
+
+	readonly GameServerStandIn server;
+	readonly int gold, exp, skillpoint;
+	readonly List<int> materials, fishes, totems;
+
+	public Area5_HomeTests()
+	{
+		Boot.Start();
+		server = Server.get();
+		server.Clear();
+		register_assets();
+		Define.has_call_back = true;
+		gold = Game_Data.tribe.gold;
+		exp = Game_Data.tribe.exp;
+		skillpoint = Game_Data.tribe.skillpoint;
+		materials = copy(Game_Data.warehouse_stock.materials, Define.material_count);
+		fishes = copy(Game_Data.warehouse_stock.fishes, Define.fishes_count);
+		totems = new List<int>(Game_Data.warehouse_stock.totems);
+	}
+
+	public void Dispose()
+	{
+		Game_Data.tribe.gold = gold;
+		Game_Data.tribe.exp = exp;
+		Game_Data.tribe.skillpoint = skillpoint;
+		for (int i = 0; i < materials.Count; i++)
+			Game_Data.warehouse_stock.materials[i] = materials[i];
+		for (int i = 0; i < fishes.Count; i++)
+			Game_Data.warehouse_stock.fishes[i] = fishes[i];
+		for (int i = 0; i < totems.Count; i++)
+			Game_Data.warehouse_stock.totems[i] = totems[i];
+		Define.UI_Root_mngr.close_all_popmenus();
+		Define.UI_Root_mngr.switch_to_submenu(Define.UI_submenu.Op_Menu, false, false);
+		EngineLoop.Run(2);
+		Define.has_call_back = true;
+		server.Clear();
+	}
+
+	static List<int> copy(Stock_List<int> list, int count)
+	{
+		List<int> values = new List<int>();
+		for (int i = 0; i < count; i++)
+			values.Add(list[i]);
+		return values;
+	}
+
+	// ---- the assets and scene slots -------------------------------------------------------
+
+	static void register_assets()
+	{
+		if (assets_registered)
+			return;
+		assets_registered = true;
+		prefab<Scroll_list_element_Item>("Prefabs/UI/item_element");
+		prefab<Fish_item>("Prefabs/UI/fish_element");
+		prefab<UpgeradEffectAnim>("Prefabs/UI/Effect/UpgeradAnim");
+		prefab<UIEffectNumAnim>("Prefabs/UI/Effect/UIEffectNum");
+		prefab<Text_tip>("Prefabs/UI/Tips/TextTip");
+		// The hero row starts with its mask and multi-level button hidden.
+		heroUpgrade_item row = prefab<heroUpgrade_item>("Prefabs/UI/heroUpgrade_element");
+		row.Mask.SetActive(false);
+		row.TenAddBtn.SetActive(false);
+	}
+
+	static T prefab<T>(string path) where T : Component
+	{
+		GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+		Resources.Register(path, go);
+		return go.AddComponent<T>();
+	}
+
+	static T child<T>(Component parent, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent.transform);
+		return go.AddComponent<T>();
+	}
+
+	static List<T> children<T>(Component parent, string name, int count) where T : Component
+	{
+		List<T> list = new List<T>();
+		for (int i = 0; i < count; i++)
+			list.Add(child<T>(parent, name + "_" + i));
+		return list;
+	}
+
+	static GameObject obj(Component parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent.transform);
+		return go;
+	}
+
+	static List<Sprite> sprites(string name, int count)
+	{
+		List<Sprite> list = new List<Sprite>();
+		for (int i = 0; i < count; i++)
+			list.Add(new Sprite { name = name + "_" + i });
+		return list;
+	}
+
+	static Transform find_child(Transform parent, string name)
+	{
+		for (int i = 0; i < parent.childCount; i++)
+			if (parent.GetChild(i).gameObject.name == name)
+				return parent.GetChild(i);
+		return null;
+	}
+
+	// A submenu as the scene holds it: its object carries the manager, laid out before it first
+	// opens; then the game's opener shows it.
+	static T open_submenu<T>(Define.UI_submenu menu, Action<T> layout) where T : Component
+	{
+		UI_Root_manager ui = Define.UI_Root_mngr;
+		Transform screen = find_child(ui.transform, menu.ToString());
+		if (screen == null) {
+			Define.UI_submenu back = UI_Root_manager.get_current_ui();
+			ui.switch_to_submenu(menu, false, false);
+			ui.switch_to_submenu(back, false, false);
+			screen = find_child(ui.transform, menu.ToString());
+		}
+		if (screen.GetComponent<T>() == null)
+			layout(screen.gameObject.AddComponent<T>());
+		T manager = ui.switch_to_submenu_and_get_menu_manager<T>(menu, false, false);
+		EngineLoop.Run(1);
+		return manager;
+	}
+
+	// A panel that no menu id names (river god, fish feeding, battle HUD): a scene object under the
+	// UI root, laid out, then shown.
+	static T open_panel<T>(Action<T> layout) where T : Component
+	{
+		GameObject go = new GameObject(typeof(T).Name);
+		go.transform.SetParent(Define.UI_Root_mngr.transform);
+		go.SetActive(false);
+		T manager = go.AddComponent<T>();
+		layout(manager);
+		go.SetActive(true);
+		EngineLoop.Run(1);
+		return manager;
+	}
+
+	static void click(GameObject go)
+	{
+		MyButton.Get(go).OnPointerClick();
+		EngineLoop.Run(1);
+	}
+
+	int requests(int action_id)
+	{
+		return server.Requests.FindAll(r => r.ActionId == action_id).Count;
+	}
+
+	// ---- hero level-up row -----------------------------------------------------------------------
+
+	[Fact]
+	public void Hero_row_shows_level_cost_and_attack_and_levels_up_once_and_several_times()
+	{
+		Game_Data.add_new_hero(9, 102, 1);
+		try {
+			Hero hero = Game_Data.heroes[9];
+			Game_Data.tribe.gold = 1000;
+			Game_Data.tribe.exp = 1000;
+			Game_Data.tribe.skillpoint = 0;
+			Hero_upgrade_manager screen = open_submenu<Hero_upgrade_manager>(Define.UI_submenu.Hero_Upgrade_Menu, m => { });
+			heroUpgrade_item row = Array.Find(screen.GetComponentsInChildren<heroUpgrade_item>(), r => r.hero_id == 9);
+			Assert.Equal("Lv.1", row.levelText.text);
+			Assert.Equal("200", row.GodAddText.text);
+			Assert.Equal("100", row.ExpText.text);
+			Assert.Equal(Common.get_attack_count(hero).ToString(), row.AttackText.text);
+			int total = int.Parse(screen.attack_text.text);
+
+			// One level: 1010 {HeroId, Count=1}; the reply's MSG is the new skill-point total.
+			server.SetReply(1010, w => w.writeString("3"));
+			int attack_before = Common.get_attack_count(hero);
+			click(row.upBtn);
+			EngineLoop.RunUntil(() => Define.has_call_back, 10);
+			Assert.Equal("9", server.LastRequest(1010).Params["HeroId"]);
+			Assert.Equal("1", server.LastRequest(1010).Params["Count"]);
+			Assert.Equal(2, hero.level);
+			Assert.Equal("Lv.2", row.levelText.text);
+			Assert.Equal(800, Game_Data.tribe.gold);
+			Assert.Equal(900, Game_Data.tribe.exp);
+			Assert.Equal(3, Game_Data.tribe.skillpoint);
+			Assert.Equal((total + Common.get_attack_count(hero) - attack_before).ToString(), screen.attack_text.text);
+
+			// Several levels: gold 800 pays for levels 3 and 4 (300 + 400), so "+2".
+			Assert.Equal("+2", row.TenAddText.text);
+			click(row.TenAddBtn);
+			EngineLoop.RunUntil(() => Define.has_call_back, 10);
+			Assert.Equal("2", server.LastRequest(1010).Params["Count"]);
+			Assert.Equal(4, hero.level);
+			Assert.Equal(100, Game_Data.tribe.gold);
+			Assert.Equal(550, Game_Data.tribe.exp);
+			// The "+N" shows the levels just gained, not the next affordable count (0 now).
+			UIEffectNumAnim[] nums = row.NumAnimParent.GetComponentsInChildren<UIEffectNumAnim>();
+			Assert.Equal("+2", nums[nums.Length - 1].num_text.text);
+
+			// Too little gold for level 5 (500): the cost shows red, the mask blocks the button and
+			// no request goes out.
+			Assert.Equal("<color=#ff0000>500</color>", row.GodAddText.text);
+			Assert.True(row.Mask.activeSelf);
+			int sent = requests(1010);
+			click(row.upBtn);
+			click(row.TenAddBtn);
+			EngineLoop.Run(2);
+			Assert.Equal(sent, requests(1010));
+			Assert.Equal(4, hero.level);
+		} finally {
+			Game_Data.remove_hero(9);
+		}
+	}
+
+	// ---- army hub ---------------------------------------------------------------------------------
+
+	[Fact]
+	public void Army_hub_plans_the_formation_and_opens_its_screens()
+	{
+		int max_level = Game_Data.MaxMapLevel[0];
+		Game_Data.MaxMapLevel[0] = 5;
+		try {
+			UI_Root_manager ui = Define.UI_Root_mngr;
+			Army_menu_manager army = open_submenu<Army_menu_manager>(Define.UI_submenu.Army_Menu, m => {
+				for (int i = 0; i < 5; i++) {
+					GameObject btn = new GameObject("btn");
+					btn.transform.SetParent(m.transform);
+					m.btn_list.Add(btn);
+				}
+			});
+
+			Game_Data.planning_formation_hero_index = new List<int>();
+			click(army.btn_list[1]);
+			Assert.Equal(Game_Data.the_army_hero_index, Game_Data.planning_formation_hero_index);
+			Assert.Equal(Define.UI_submenu.Heroes_format_menu, UI_Root_manager.get_current_ui());
+			Heros_Format_Menu format = ui.get_current_menu_manager<Heros_Format_Menu>();
+			Assert.False(format.is_pvp);
+			Assert.Equal(Define.UI_submenu.Army_Menu, format.to_menu);
+
+			ui.switch_to_submenu(Define.UI_submenu.Army_Menu);
+			click(army.btn_list[2]);
+			Assert.Equal(Define.UI_submenu.Heroes_Menu, UI_Root_manager.get_current_ui());
+			Assert.Equal(Define.UI_submenu.Hero_Information_Menu, ui.get_current_menu_manager<Heroes_menu_manager>().to_menu);
+
+			ui.switch_to_submenu(Define.UI_submenu.Army_Menu);
+			click(army.btn_list[0]);
+			Gallery_menu_manager gallery = ui.open_popmenu_and_get_manager<Gallery_menu_manager>(Define.UI_popmenu.Tujian_popmenu);
+			Assert.True(gallery.gameObject.activeSelf);
+			Assert.Equal(1f, gallery.transform.localScale.x);
+
+			click(army.btn_list[3]);
+			Assert.Equal(Define.UI_submenu.Gods_Menu, UI_Root_manager.get_current_ui());
+			ui.switch_to_submenu(Define.UI_submenu.Army_Menu);
+			click(army.btn_list[4]);
+			Assert.Equal(Define.UI_submenu.Totem_Hecheng_menu, UI_Root_manager.get_current_ui());
+		} finally {
+			Game_Data.MaxMapLevel[0] = max_level;
+		}
+	}
+
+	// ---- totem forge ------------------------------------------------------------------------------
+
+	static Totem_menu_manager open_totem_forge()
+	{
+		return open_submenu<Totem_menu_manager>(Define.UI_submenu.Totem_Menu, m => {
+			m.Scroll_List.AddComponent<Scroll_List_controller>();
+			m.in_forge_totem_img_list.AddRange(children<Image>(m, "forge_slot", 3));
+		});
+	}
+
+	static void click_totem_cell(int totem_key)
+	{
+		Scroll_list_element_container pool = Define.item_element_container;
+		for (int i = 0; i < pool.element_list.Count; i++) {
+			if (pool.element_list[i].activeSelf && !pool.item_element_ctl[i].is_element_blank() && pool.item_element_ctl[i].get_item_index() == totem_key) {
+				click(pool.element_list[i]);
+				return;
+			}
+		}
+		throw new Exception("no cell for totem " + totem_key);
+	}
+
+	[Fact]
+	public void Totem_forge_makes_one_of_the_next_level_from_three_and_refuses_fewer()
+	{
+		for (int i = 1; i < Define.totem_count; i++)
+			Game_Data.warehouse_stock.totems[i] = 0;
+		Game_Data.warehouse_stock.totems[1] = 3;	// class 1, level 1
+		Game_Data.warehouse_stock.totems[4] = 2;	// class 2, level 1
+		Totem_menu_manager forge = open_totem_forge();
+		EngineLoop.Run(20);
+
+		click_totem_cell(1);
+		click_totem_cell(1);
+		Assert.False(forge.btn_accept_obj.activeSelf);
+		Assert.True(forge.btn_accept_block_obj.activeSelf);
+		click_totem_cell(1);
+		Assert.True(forge.btn_accept_obj.activeSelf);
+		Assert.Equal("ICON_TOTEM_" + Base_Data.totem[2].icon_index, forge.forge_out_totem_img.sprite.name);
+
+		forge.accept_and_begin_to_forge();
+		Assert.Equal(0, Game_Data.warehouse_stock.totems[1]);
+		Assert.Equal(1, Game_Data.warehouse_stock.totems[2]);
+		Assert.Equal(2, Game_Data.warehouse_stock.totems[4]);
+
+		// Only two of class 2: the forge stays blocked and the output blank.
+		EngineLoop.Run(20);
+		click_totem_cell(4);
+		click_totem_cell(4);
+		Assert.False(forge.btn_accept_obj.activeSelf);
+		Assert.True(forge.btn_accept_block_obj.activeSelf);
+		Assert.Equal("item_blank", forge.forge_out_totem_img.sprite.name);
+	}
+
+	// ---- river-god trade --------------------------------------------------------------------------
+
+	static Rivergod_menu_manager open_rivergod()
+	{
+		return open_panel<Rivergod_menu_manager>(m => {
+			for (int i = 0; i < 3; i++) {
+				rivergod_item row = child<rivergod_item>(m, "task_" + i);
+				row.item_img_list.AddRange(children<Image>(row, "icon", 3));
+				row.count_text_list.AddRange(children<Text>(row, "count", 3));
+				row.info_list.AddRange(children<Info_value>(row, "info", 3));
+				m.item_list.Add(row);
+			}
+			m.reward_img_list.AddRange(children<Image>(m, "reward", 3));
+			m.reward_text_list.AddRange(children<Text>(m, "reward_count", 3));
+			m.reward_info_list.AddRange(children<Info_value>(m, "reward_info", 3));
+			m.fish_qul_list.AddRange(sprites("fish_quality", 5));
+		});
+	}
+
+	[Fact]
+	public void River_god_trades_materials_for_fish_and_pays_the_daily_bonus()
+	{
+		List<RiverGodInfo> infos = new List<RiverGodInfo>();
+		for (int i = 1; i <= 3; i++)
+			infos.Add(Game_Data.river_data[i]);
+		try {
+			for (int i = 1; i < Define.material_count; i++)
+				Game_Data.warehouse_stock.materials[i] = 100;
+			Game_Data.warehouse_stock.materials[4] = 2;
+			for (int i = 1; i < Define.fishes_count; i++)
+				Game_Data.warehouse_stock.fishes[i] = 0;
+			Rivergod_menu_manager river = open_rivergod();
+
+			// Task 1 of tables 1..3: "1_5|2_3" for fish 1 x1, "2_5|3_3" for 1 x2, "3_5|4_3" for 1 x3.
+			rivergod_item row1 = river.item_list[0];
+			Assert.Equal("5/5", row1.count_text_list[0].text);
+			Assert.Equal("3/3", row1.count_text_list[1].text);
+			Assert.Equal("x1", row1.count_text_list[2].text);
+			Assert.False(row1.mask.activeSelf);
+			Assert.Equal("<color=#ff0000>2</color>/3", river.item_list[2].count_text_list[1].text);
+			Assert.True(river.item_list[2].mask.activeSelf);
+			Assert.True(river.btn_mask.activeSelf);
+
+			server.SetReply(Net.NetType.kGetRiverGodTaskReward, w => w.writeString("1_1"));
+			river.item_btn_click(0);
+			EngineLoop.RunUntil(() => Define.has_call_back, 10);
+			Assert.Equal("1", server.LastRequest(1059).Params["No"]);
+			Assert.Equal(95, Game_Data.warehouse_stock.materials[1]);
+			Assert.Equal(97, Game_Data.warehouse_stock.materials[2]);
+			Assert.Equal(1, Game_Data.warehouse_stock.fishes[1]);
+			Assert.True(Game_Data.river_data[1].isRewwarded);
+			Assert.True(row1.okObj.activeSelf);
+			Assert.False(row1.Btn.activeSelf);
+
+			// All three traded: the bonus opens; it pays reward 1 ("1_3|2_2|3_1") and the countdown shows.
+			Game_Data.warehouse_stock.materials[4] = 100;
+			river.item_btn_click(1);
+			EngineLoop.RunUntil(() => Define.has_call_back, 10);
+			river.item_btn_click(2);
+			EngineLoop.RunUntil(() => Define.has_call_back, 10);
+			Assert.False(river.btn_mask.activeSelf);
+			int fish1 = Game_Data.warehouse_stock.fishes[1];
+			server.SetReply(Net.NetType.kGetRiverGodTaskExtReward, w => { });
+			river.reward_onClick();
+			EngineLoop.RunUntil(() => Define.has_call_back, 10);
+			Assert.NotNull(server.LastRequest(1060));
+			Assert.Equal(fish1 + 3, Game_Data.warehouse_stock.fishes[1]);
+			Assert.Equal(2, Game_Data.warehouse_stock.fishes[2]);
+			Assert.Equal(1, Game_Data.warehouse_stock.fishes[3]);
+			Assert.True(Game_Data.river_data[3].IsRewardToday);
+			EngineLoop.Run(1);
+			Assert.True(river.TimeText.gameObject.activeSelf);
+			Assert.Matches(new Regex(@"^\d\d:\d\d:\d\d$"), river.TimeText.text);
+		} finally {
+			foreach (RiverGodInfo info in infos) {
+				info.isRewwarded = false;
+				info.IsRewardToday = false;
+			}
+		}
+	}
+
+	// ---- fish feeding -----------------------------------------------------------------------------
+
+	[Fact]
+	public void Fish_list_comes_from_the_stock_and_a_fed_fish_raises_the_hero_within_the_daily_limit()
+	{
+		Hero hero = Game_Data.heroes[1];
+		for (int i = 1; i < Define.fishes_count; i++)
+			Game_Data.warehouse_stock.fishes[i] = 0;
+		Game_Data.warehouse_stock.fishes[1] = 2;	// quality 1: not listed
+		Game_Data.warehouse_stock.fishes[2] = 1;	// sort 1
+		Game_Data.warehouse_stock.fishes[3] = 2;	// sort 2
+		int speed = hero.attribute_bouns[Define.Attribute_type.Attack_Speed];
+		try {
+			EatFish_menu_manager menu = open_panel<EatFish_menu_manager>(m => {
+				m.attribute_value_txt_list.AddRange(children<Text>(m, "attribute", 8));
+				m.attribute_add_value_txt_list.AddRange(children<Text>(m, "attribute_add", 8));
+			});
+			EngineLoop.Run(10);
+			menu.init(hero);
+
+			// The cells hold the fish ids in sort order: perch (2), then pike (3).
+			List<Fish_item> cells = new List<Fish_item>(menu.GetComponentsInChildren<Fish_item>());
+			List<Fish_item> fish_cells = cells.FindAll(c => c.Id > 0);
+			Assert.Equal(new[] { 2, 3 }, fish_cells.ConvertAll(c => c.Id).ToArray());
+			Assert.Equal("1", fish_cells[0].countText.text);
+			Assert.Equal("ICON_FISH_" + Base_Data.fish[2].icon_index, fish_cells[0].img.sprite.name);
+			Assert.Equal("0/10", menu.hero_eatefishText.text);
+			Assert.Equal("<color=#00ff00ff>+1</color>", menu.attribute_add_value_txt_list[(int)Define.Attribute_type.Attack_Speed].text);
+
+			server.SetReply(1056, w => { });
+			menu.Fish_Use_OnClick();
+			EngineLoop.RunUntil(() => Define.has_call_back, 10);
+			Assert.Equal("2", server.LastRequest(1056).Params["ID"]);
+			Assert.Equal("1", server.LastRequest(1056).Params["HeroId"]);
+			Assert.Equal(1, hero.eatefish_count);
+			Assert.Equal("1/10", menu.hero_eatefishText.text);
+			Assert.Equal(speed + 1, hero.attribute_bouns[Define.Attribute_type.Attack_Speed]);
+			Assert.Equal(0, Game_Data.warehouse_stock.fishes[2]);
+
+			// At the daily limit nothing is sent.
+			hero.eatefish_count = hero.limt_eate_count;
+			int sent = requests(1056);
+			menu.Fish_Use_OnClick();
+			EngineLoop.Run(2);
+			Assert.Equal(sent, requests(1056));
+			Assert.Equal(Language_manager.get_value(Define.string_type.Tip, "disable_eat_fish"), Common.last_tip);
+		} finally {
+			hero.eatefish_count = 0;
+			hero.attribute_bouns[Define.Attribute_type.Attack_Speed] = speed;
+		}
+	}
+
+	// ---- warehouse --------------------------------------------------------------------------------
+
+	static List<Scroll_list_element_Item> filled_cells()
+	{
+		Scroll_list_element_container pool = Define.item_element_container;
+		List<Scroll_list_element_Item> cells = new List<Scroll_list_element_Item>();
+		for (int i = 0; i < pool.element_list.Count; i++)
+			if (pool.element_list[i].activeSelf && !pool.item_element_ctl[i].is_element_blank())
+				cells.Add(pool.item_element_ctl[i]);
+		return cells;
+	}
+
+	[Fact]
+	public void Warehouse_tabs_list_the_stock_and_a_cell_opens_its_details()
+	{
+		for (int i = 1; i < Define.material_count; i++)
+			Game_Data.warehouse_stock.materials[i] = i == 3 ? 0 : 7;
+		Resources_menu_manager warehouse = open_submenu<Resources_menu_manager>(Define.UI_submenu.Resources_Menu, m => {
+			m.Scroll_List.AddComponent<Scroll_List_controller>();
+		});
+		warehouse.tag_switch_to_material();
+		EngineLoop.Run(30);
+		List<Scroll_list_element_Item> cells = filled_cells();
+		Assert.Equal(Define.material_count - 2, cells.Count);
+		Assert.Equal(Define.Item_class.Materials, cells[0].get_item_class());
+		Assert.Equal("ICON_MATERIAL_" + Base_Data.material[1].icon_index, cells[0].icon_img.sprite.name);
+		Assert.Equal("7", cells[0].count_text.text);
+		Assert.DoesNotContain(cells, c => c.get_item_index() == 3);
+		Assert.True(warehouse.tag_material_light.activeSelf);
+
+		warehouse.tag_switch_to_item();
+		EngineLoop.Run(30);
+		cells = filled_cells();
+		Assert.Equal(Define.Item_class.Use_Items, cells[0].get_item_class());
+		Assert.Equal(Game_Data.warehouse_stock.items[cells[0].get_item_index()].ToString(), cells[0].count_text.text);
+
+		warehouse.tag_switch_to_totem();
+		EngineLoop.Run(30);
+		cells = filled_cells();
+		Assert.Equal(Define.Item_class.Totems, cells[0].get_item_class());
+		Assert.True(warehouse.btn_totem_forge.activeSelf);
+
+		int totem_key = cells[0].get_item_index();
+		click(cells[0].gameObject);
+		Warehouse_item_popmenu details = Define.UI_Root_mngr.open_popmenu_and_get_manager<Warehouse_item_popmenu>(Define.UI_popmenu.Warehouse_Item_Popmenu);
+		Assert.Equal(Language_manager.get_value(Define.string_type.Item, "name_" + Base_Data.totem[totem_key].name_key), details.name_text.text);
+		Assert.Equal("x" + Game_Data.warehouse_stock.totems[totem_key], details.count_text.text);
+		Assert.Equal("ICON_TOTEM_" + Base_Data.totem[totem_key].icon_index, details.icon_img.sprite.name);
+	}
+
+	// ---- battle HUD -------------------------------------------------------------------------------
+
+	static Manual_Panel_manager open_battle_hud()
+	{
+		return open_panel<Manual_Panel_manager>(m => {
+			m.btn_pressed_sprite = sprites("pressed", 4).ToArray();
+			m.btn_unpressed_sprite = sprites("unpressed", 4).ToArray();
+			m.god_highlight_sprite = sprites("god_high", 14).ToArray();
+			m.god_lowlight_sprite = sprites("god_low", 1).ToArray();
+			m.power_bar_sprite = sprites("power_bar", 2).ToArray();
+			m.gods_code_sprite = sprites("code", 13).ToArray();
+			m.gods_code_cover_sprite = sprites("code_cover", 13).ToArray();
+			m.god_btn_img_list.AddRange(children<Image>(m, "god_btn", 3));
+			m.god_state_outline_list.AddRange(children<Outline>(m, "god_outline", 3));
+			m.god_effect_ani_list.AddRange(children<Animator>(m, "god_effect_ani", 3));
+			for (int i = 0; i < 3; i++) {
+				m.god_effect_obj_list.Add(obj(m, "god_effect_" + i));
+				m.full_bar_effect_obj_list.Add(obj(m, "full_bar_" + i));
+				m.gods_code_objs.Add(obj(m, "code_" + i));
+			}
+			m.gods_code_imgs.AddRange(children<Image>(m, "code_img", 3));
+			m.gods_code_cover_imgs.AddRange(children<Image>(m, "code_cover", 3));
+			m.gods_code_txts.AddRange(children<Text>(m, "code_txt", 3));
+			for (int i = 0; i < 4; i++)
+				m.note_btn_obj_list.Add(obj(m, "note_btn_" + i));
+			m.note_btn_img_list.AddRange(children<Image>(m, "note_btn_img", 4));
+			m.note_btn_effect_ani_list.AddRange(children<Animator>(m, "note_btn_ani", 4));
+			m.spectrum_list.AddRange(children<Image>(m, "spectrum", 6));
+			m.power_bar_img.fillAmount = 0f;
+		});
+	}
+
+	[Fact]
+	public void Battle_hud_shows_combo_power_boss_and_gods_from_the_battle_state()
+	{
+		Manual_Panel_manager hud = open_battle_hud();
+		Manual_Battle_manager battle = hud.manual_mngr;
+		try {
+			battle.combo_count = 12;
+			battle.fever = true;
+			battle.group_count = 6;
+			battle.is_god_new = true;
+			hud.refresh_all_ui();
+			Assert.Equal("12", hud.combo_txt.text);
+			Assert.True(hud.screen_effect.activeSelf);
+			// No god yet: 6 of 12 groups is half the bar, reached 0.01 a frame.
+			EngineLoop.Run(60);
+			Assert.Equal(0.5f, hud.power_bar_img.fillAmount, 3);
+			Assert.True(hud.full_bar_effect_obj_list[0].activeSelf);
+			Assert.False(hud.full_bar_effect_obj_list[1].activeSelf);
+			// Slot 1 shows the first god in Game_Data.current_gods; the empty ones hide.
+			Assert.True(hud.gods_code_objs[0].activeSelf);
+			Assert.Equal(Language_manager.get_value(Define.string_type.Ui, "god_name_" + Game_Data.gods[Game_Data.current_gods[0]].type), hud.gods_code_txts[0].text);
+			Assert.False(hud.gods_code_objs[1].activeSelf);
+
+			// A god at power 2 is up: its slot lights, the others stay dark.
+			battle.is_god_new = false;
+			battle.can_use_god.Add(new Manual_Battle_manager.Can_Use_God { god_index = 2, power_level = 2 });
+			hud.refresh_god();
+			Assert.Equal("god_high_" + Base_Data.god[Game_Data.gods[2].type].icon_index, hud.god_btn_img_list[0].sprite.name);
+			Assert.Equal("god_low_0", hud.god_btn_img_list[1].sprite.name);
+
+			// Two boss units at 50/100 and 100/100: three quarters, so the first bar is a quarter.
+			Define.current_boss.Add(new FightUnit { currentHp = 50, MaxHP = 100, fightUnitAttribute = new FightUnit.FightUnitAttribute { id = 104, level = 7 } });
+			Define.current_boss.Add(new FightUnit { currentHp = 100, MaxHP = 100, fightUnitAttribute = new FightUnit.FightUnitAttribute { id = 104, level = 7 } });
+			EngineLoop.Run(2);
+			Assert.True(hud.boss_portrait.enabled);
+			Assert.Equal("ICON_BOSS_31", hud.boss_portrait.sprite.name);
+			Assert.Equal("Lv.7", hud.boss_level_txt.text);
+			Assert.Equal(0.25f, hud.boss_hp_bar_img_1.fillAmount, 3);
+			Assert.Equal(1f, hud.boss_hp_bar_img_2.fillAmount);
+
+			// A beat button reaches the battle.
+			hud.press_beat_btn(2);
+			Assert.Equal(new List<int> { 2 }, battle.pressed_notes);
+			Assert.Equal("pressed_2", hud.note_btn_img_list[2].sprite.name);
+		} finally {
+			Define.current_boss.Clear();
+			GameObject.Destroy(hud.gameObject);
+		}
+	}
+}
