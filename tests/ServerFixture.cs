@@ -1,6 +1,6 @@
-// The game server stand-in shared by the whole test process, started once on
-// GameSetting.GameHttpUrl, and a helper that sends an action as the screens do and runs engine
-// frames until its callback ran.
+// The game server stand-in shared by the whole test process, started once (after the game's
+// start) on GameSetting.GameHttpUrl, and a helper that sends an action as the screens do and runs
+// engine frames until its callback ran.
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -13,6 +13,7 @@ public static class Server
 
 	public static GameServerStandIn get()
 	{
+		Boot.Start();
 		lock (gate)
 		{
 			if (server == null)
