@@ -57,9 +57,9 @@ public class PVP_info_manager : MonoBehaviour {
         text_length.Enqueue(info_str.Length);
     }
 
-    private void OnApplicationPause()
+    private void OnApplicationPause(bool pauseStatus)
     {
-        force_failure();
+        if (pauseStatus) force_failure();
     }
     void force_failure() {
         if (Define.pvp_mode == Define.PVP_Mode.Arena) {
