@@ -305,7 +305,7 @@ namespace UnityEngine
 		}
 	}
 
-	// Fills a new component's public Object fields the way a blank scene object would be deserialized.
+	// Fills a new component's public Object, list and string fields the way a blank scene object would be deserialized.
 	// A [HideInInspector] field cannot be set in a scene, so it stays null.
 	static class Autofill
 	{
@@ -334,6 +334,7 @@ namespace UnityEngine
 
 		static object blank(Type t, string name, GameObject owner)
 		{
+			if (t == typeof(string)) return "";
 			if (t == typeof(GameObject)) return child(owner, name);
 			if (t == typeof(Sprite)) return new Sprite { name = name };
 			if (t.IsAssignableFrom(typeof(RectTransform))) return child(owner, name).transform;
