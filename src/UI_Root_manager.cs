@@ -70,6 +70,9 @@ public class UI_Root_manager : MonoBehaviour
 	void Update()
 	{
 		TimeOutManager.getInstance().tick(Time.deltaTime);
+		if (is_started) {
+			Field_manager.update_plants();
+		}
 		if (shake_time_left > 0) {
 			shake_time_left -= Time.deltaTime;
 			transform.localPosition = shake_time_left > 0 ? new Vector3(UnityEngine.Random.Range(-shake_strength, shake_strength + 1), UnityEngine.Random.Range(-shake_strength, shake_strength + 1), 0) : new Vector3(0, 0, 0);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Xunit;
+using UnityEngine;
 
 /// <summary>
 /// Area 1: the tables as the start loads them, and Game_Data's rules on a new game.
@@ -334,10 +335,8 @@ public class Area1_DataTests
 			ripe.need_growing_time = TimeSpan.FromSeconds(1200);
 			ripe.harvest_time = DateTime.Now.AddSeconds(-5);
 
-			// one field per call: six calls visit them all
-			for (int i = 0; i < 6; i++) {
-				Field_manager.update_plants();
-			}
+			// the root ticks one field a frame: six frames visit them all
+			EngineLoop.Run(6);
 			Assert.Equal(1, growing.phase);
 			Assert.Equal(3, ripe.phase);
 			Assert.Equal(1, ui_root.home_mngr.char_mngr.carrot_phase[0]);
