@@ -434,6 +434,50 @@ public class Area4_ShopTests
 		s.Clear();
 	}
 
+	// 1120 and 1163 with nothing running.
+	static void empty_activities(GameServerStandIn s)
+	{
+		s.SetReply(1120, w => { w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); });
+		s.SetReply(1163, w => { w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); });
+	}
+
+	[Fact]
+	public void Recharge_popup_sends_1120_then_1163_where_the_channel_takes_it_and_opens_the_month_card_tab()
+	{
+		GameServerStandIn s = server();
+		s.SetReply(1034, write_1034);
+		Server.send(1034);
+		empty_activities(s);
+		UI_Root_manager ui = Define.UI_Root_mngr;
+		Transform t = ui.open_popmenu_and_get_manager<Transform>(Define.UI_popmenu.chongzhi_popmenu);
+		ui.close_popmenu();
+		if (t.GetComponent<ChongZhi_popmenu_manager>() == null) {
+			diamond_purchase_layout(t.gameObject.AddComponent<ChongZhi_popmenu_manager>().purces);
+		}
+		ChongZhi_popmenu_manager recharge = ui.open_popmenu_and_get_manager<ChongZhi_popmenu_manager>(Define.UI_popmenu.chongzhi_popmenu, true, true, false);
+		Assert.True(recharge.purces.first_purchase_tip[0].activeSelf);
+
+		s.Clear();
+		empty_activities(s);
+		recharge.buy_yuekai1();
+		answered();
+		Assert.NotNull(s.LastRequest(1120));
+		Assert.Null(s.LastRequest(1163));
+		Huodong_popmenu_manager huodong = ui.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu);
+		Assert.True(huodong.yueka_mngr.gameObject.activeInHierarchy);
+		ui.close_all_popmenus();
+
+		with_channel(Define.Channel_Type.kWide, () => {
+			recharge = ui.open_popmenu_and_get_manager<ChongZhi_popmenu_manager>(Define.UI_popmenu.chongzhi_popmenu, true, true, false);
+			recharge.buy_yueka2();
+			Assert.True(EngineLoop.RunUntil(() => s.LastRequest(1163) != null && Define.has_call_back, 30));
+			huodong = ui.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu_wide);
+			Assert.True(huodong.yueka_mngr.gameObject.activeInHierarchy);
+		});
+		ui.close_all_popmenus();
+		s.Clear();
+	}
+
 	static Text_tip last_text_tip()
 	{
 		GameObject go = GameObject.Find("TextTip(Clone)");
