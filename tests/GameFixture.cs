@@ -9,6 +9,14 @@ public static class Boot
 	public static Define.UI_submenu ui_after_start;
 	public static int gold_after_start, diamond_after_start;
 
+	// Every test touches the game's static state, whose first use needs the started scene: the
+	// test assembly boots the game before any test runs.
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void boot_before_tests()
+	{
+		Start();
+	}
+
 	public static UI_Root_manager Start()
 	{
 		if (Define.UI_Root_mngr == null) {
