@@ -143,9 +143,16 @@ public class Area4_ShopTests
 		Assert.Equal("1,000", slots[2].cost.text);
 		Assert.True(shop.black_market_contaner.zuanshiRestObj.activeSelf);
 
+		// Too little gold for the slot is refused before sending.
 		int gold = Game_Data.tribe.gold;
 		int stock = Game_Data.warehouse_stock.materials[1];
 		s.SetReply(1038, w => { });
+		Game_Data.tribe.gold = 49;
+		click(slots[0].gameObject);
+		shop_popmenu().sure();
+		Assert.Equal(Language_manager.get_value(Define.string_type.Tip, "notenough_gold"), Common.last_tip);
+		Assert.Null(s.LastRequest(1038));
+		Game_Data.tribe.gold = gold;
 		click(slots[0].gameObject);
 		Assert.Equal("50", shop_popmenu().cost_text.text);
 		shop_popmenu().sure();
