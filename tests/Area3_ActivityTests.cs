@@ -23,6 +23,8 @@ public class Area3_ActivityTests : IDisposable
 		server.Clear();
 		register_assets();
 		Define.has_call_back = true;
+		GameSetting.CHANNEL_TYPE = Define.Channel_Type.kMIStory;
+		Game_Data.festival_activity.has_festival = false;	// other tests' server replies may have set one
 		tribe_level = Game_Data.tribe.level;
 	}
 
