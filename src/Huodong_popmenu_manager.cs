@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -54,12 +55,14 @@ public class Huodong_popmenu_manager : MonoBehaviour
 
 	void OnEnable()
 	{
-		jieri_btn.SetActive(Game_Data.festival_activity.has_festival);
+		// A festival whose time has run out is over (jieri_manager reopens this popup then).
+		bool festival = Game_Data.festival_activity.has_festival && Game_Data.festival_activity.ending_time > DateTime.Now;
+		jieri_btn.SetActive(festival);
 		chengzhang_btn.SetActive(Game_Data.is_chengzhang_on);
 		quanmin_btn.SetActive(Game_Data.is_quanmin_on);
 		leiji_btn.SetActive(Game_Data.is_leiji_on);
 		danbi_btn.SetActive(Game_Data.is_danbi_on);
-		if (Game_Data.festival_activity.has_festival)
+		if (festival)
 			jieri(null);
 		else
 			denglu(null);

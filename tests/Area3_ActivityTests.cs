@@ -552,6 +552,14 @@ public class Area3_ActivityTests : IDisposable
 		Assert.Equal(Language_manager.get_value(Define.string_type.Ui, "tip_purchase_fails"), Common.last_tip);
 		Assert.Equal(material_3, Game_Data.warehouse_stock.materials[3]);
 		Assert.True(f.can_buy_gift);
+
+		// When the festival ends the popup is reopened without it.
+		f.ending_time = DateTime.Now;
+		EngineLoop.Run(2);
+		Assert.True(pop.gameObject.activeSelf);
+		Assert.False(j.gameObject.activeSelf);
+		Assert.False(pop.jieri_btn.activeSelf);
+		Assert.True(pop.denglu_mngr.gameObject.activeSelf);
 	}
 
 	static Activity_Exchange exchange(int sub_id, int material, int cost, string reward)
