@@ -57,9 +57,9 @@ public class PVP_info_manager : MonoBehaviour {
         text_length.Enqueue(info_str.Length);
     }
 
-    private void OnApplicationPause()
+    private void OnApplicationPause(bool pauseStatus)
     {
-        force_failure();
+        if (pauseStatus) force_failure();
     }
     void force_failure() {
         if (Define.pvp_mode == Define.PVP_Mode.Arena) {
@@ -123,6 +123,6 @@ public class PVP_info_manager : MonoBehaviour {
         TimeOutManager.getInstance().start_timer();
     }
 
-    void blank(ActionResult r) { }
+    void blank(ActionResult r) { Define.has_call_back = true; TimeOutManager.getInstance().stop_timer(); }
 
 }
