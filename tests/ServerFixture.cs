@@ -1,6 +1,6 @@
 // The game server stand-in shared by the whole test process, started once on
-// GameSetting.GameHttpUrl, and a helper that sends an action as the screens do and runs engine
-// frames until its callback ran.
+// GameSetting.GameHttpUrl, and a helper that sends an action as the screens do and runs
+// engine frames until its callback ran.
 using System;
 using System.Net;
 using System.Net.Sockets;
