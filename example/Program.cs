@@ -19,5 +19,18 @@ public static class Program
 			Console.WriteLine("hero " + hero.Key + ": type " + hero.Value.type + ", level " + hero.Value.level);
 		}
 		Console.WriteLine("current submenu: " + UI_Root_manager.get_current_ui());
+
+		// The home screen after its first frame.
+		EngineLoop.Run(1);
+		Op_menu_manager home = ui_root.get_current_menu_manager<Op_menu_manager>();
+		Console.WriteLine("home: name \"" + home.nameText.text + "\", tribe " + home.tribLv.text + ", experience " + home.tribinfo.text + " (bar " + home.tribExp.fillAmount.ToString("0.00") + "), " + home.power_txt.text);
+		string lit = "";
+		foreach (GameObject dot in new[] { home.sign_in_tip, home.mail_tip, home.store_tip, home.friend_tip, home.task_tip, home.activity_tip, home.clan_tip, home.lucky_tip }) {
+			// the clan dot sits on the clan button, which shows only where clans are open
+			if (dot.activeSelf && (dot != home.clan_tip || home.clan_btn.activeSelf)) {
+				lit += " " + dot.name;
+			}
+		}
+		Console.WriteLine("red dots lit:" + (lit == "" ? " none" : lit));
 	}
 }

@@ -66,7 +66,7 @@ public class UI_Root_manager : MonoBehaviour
 		}
 		Game_Data.new_game_data();
 		refresh_date();
-		switch_to_submenu(Define.UI_submenu.Op_Menu);
+		switch_to_submenu_and_get_menu_manager<Op_menu_manager>(Define.UI_submenu.Op_Menu);
 		is_started = true;
 	}
 
