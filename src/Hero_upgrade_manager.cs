@@ -4,8 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The hero level-up screen (Hero_Upgrade_Menu): one heroUpgrade_item row (prefab
-/// "Prefabs/UI/heroUpgrade_element") per hero, in the heroes' sort order, and the heroes' total
-/// attack.
+/// "Prefabs/UI/heroUpgrade_element") per hero, and the heroes' total attack.
 /// </summary>
 public class Hero_upgrade_manager : MonoBehaviour
 {
@@ -18,9 +17,9 @@ public class Hero_upgrade_manager : MonoBehaviour
 
 	private void OnEnable()
 	{
-		Game_Data.sort_hero_list();
 		total_attack = 0;
-		for (int i = 0; i < Game_Data.sorted_hero_index.Count; i++)
+		int i = 0;
+		foreach (Hero hero in Game_Data.heroes.Values)
 		{
 			if (item_list.Count <= i)
 			{
@@ -32,13 +31,13 @@ public class Hero_upgrade_manager : MonoBehaviour
 				obj.transform.SetParent(grid);
 				item_list.Add(obj.GetComponent<heroUpgrade_item>());
 			}
-			Hero hero = Game_Data.heroes[Game_Data.sorted_hero_index[i]];
 			item_list[i].gameObject.SetActive(true);
 			item_list[i].init(hero);
 			item_list[i].setManager(this);
 			total_attack += Common.get_attack_count(hero);
+			i++;
 		}
-		for (int i = Game_Data.sorted_hero_index.Count; i < item_list.Count; i++)
+		for (; i < item_list.Count; i++)
 		{
 			item_list[i].gameObject.SetActive(false);
 		}

@@ -167,6 +167,245 @@ public class Area5_HomeTests : IDisposable
 		return server.Requests.FindAll(r => r.ActionId == action_id).Count;
 	}
 
+	// ---- home screen ------------------------------------------------------------------------------
+
+	static Op_menu_manager home()
+	{
+		Op_menu_manager op = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Op_menu_manager>(Define.UI_submenu.Op_Menu, false, false);
+		EngineLoop.Run(1);
+		return op;
+	}
+
+	static void answered()
+	{
+		Assert.True(EngineLoop.RunUntil(() => Define.has_call_back, 30), "no answer: " + Net.Instance.LastError);
+		EngineLoop.Run(1);
+	}
+
+	static void records(ReplyWriter w, int count, Action<ReplyWriter, int> record)
+	{
+		w.writeInt(count);
+		for (int i = 0; i < count; i++) { w.recordBegin(); record(w, i); w.recordEnd(); }
+	}
+
+	// The shop and recharge screens as the scene lays them out: six slots per shop row and per
+	// diamond pack list.
+	static void diamond_purchase_layout(Diamond_purchase dp)
+	{
+		for (int i = 0; i < 6; i++) {
+			dp.btns.Add(obj(dp, "btn" + i));
+			dp.first_purchase_tip.Add(obj(dp, "first" + i));
+			dp.money_img.Add(child<Image>(dp, "money" + i));
+			dp.price_txt.Add(child<Text>(dp, "price" + i));
+			dp.bouns_txt_list.Add(child<Text>(dp, "bouns" + i));
+		}
+	}
+
+	static void lay_out_shop_and_recharge()
+	{
+		UI_Root_manager ui = Define.UI_Root_mngr;
+		Transform shop = ui.switch_to_submenu_and_get_menu_manager<Transform>(Define.UI_submenu.Shop_menu);
+		ui.switch_to_submenu(Define.UI_submenu.Op_Menu);
+		if (shop.GetComponent<Shop_menu_manager>() == null) {
+			Shop_menu_manager m = shop.gameObject.AddComponent<Shop_menu_manager>();
+			foreach (shop_contaner_item c in new[] { m.black_market_contaner, m.seed_contaner, m.item1_contaner, m.item2_contaner }) {
+				for (int i = 0; i < 6; i++) {
+					c.item_list.Add(child<shopitem>(c, "item" + i));
+					c.item_count_list.Add(child<Text>(c, "count" + i));
+				}
+			}
+			diamond_purchase_layout(m.diamond_purchase);
+			m.mask_rect.gameObject.AddComponent<ScrollRect>();
+		}
+		Transform recharge = ui.open_popmenu_and_get_manager<Transform>(Define.UI_popmenu.chongzhi_popmenu_2);
+		ui.close_popmenu();
+		if (recharge.GetComponent<ChongZhi_popmenu_manager>() == null)
+			diamond_purchase_layout(recharge.gameObject.AddComponent<ChongZhi_popmenu_manager>().purces);
+	}
+
+	// 1034 as the shop tests answer it: packs 1..6, pack 1 never bought.
+	static void write_1034(ReplyWriter w)
+	{
+		int[] count = { 60, 300, 680, 1280, 3280, 6480 };
+		records(w, 6, (r, i) => {
+			r.writeInt(i + 1); r.writeInt(count[i]); r.writeString("pack " + (i + 1)); r.writeInt(count[i] / 10);
+			r.writeByte((byte)(i == 0 ? 0 : 1)); r.writeInt(count[i]);
+		});
+	}
+
+	[Fact]
+	public void Home_screen_shows_the_tribe_and_its_red_dots_and_levels_the_tribe_up_with_1031()
+	{
+		int level = Game_Data.tribe.level, boom = Game_Data.tribe.boom, lucky = Red_Dot.lucky_roll_remain_time;
+		try {
+			Game_Data.tribe.level = 1;
+			Game_Data.tribe.boom = 250;
+			Red_Dot.has_new_mail = true;
+			Red_Dot.lucky_roll_remain_time = 0;
+			Define.UI_Root_mngr.switch_to_submenu(Define.UI_submenu.Manor_Menu);
+			Op_menu_manager op = home();
+			Assert.Equal("Lv.1", op.tribLv.text);
+			Assert.Equal("250/400", op.tribinfo.text);
+			Assert.Equal(0.5f, op.tribExp.fillAmount, 3);
+			int power = 0;
+			foreach (int i in Game_Data.the_army_hero_index)
+				power += Common.get_attack_count(Game_Data.heroes[i]);
+			Assert.Equal(Language_manager.get_value_with_inserted_parameter_value(Define.string_type.Ui, "ui_pve_power", power.ToString()), op.power_txt.text);
+			Assert.True(op.mail_tip.activeSelf);
+			Assert.Equal(!Red_Dot.has_sign_in, op.sign_in_tip.activeSelf);
+			Assert.False(op.lucky_tip.activeSelf);
+			Red_Dot.has_new_mail = false;
+			Red_Dot.lucky_roll_remain_time = 1;
+			EngineLoop.Run(1);
+			Assert.False(op.mail_tip.activeSelf);
+			Assert.True(op.lucky_tip.activeSelf);
+
+			// Prosperity reaches the next level: 1031 goes out and the bar starts on level 2.
+			server.SetReply(1031, w => { });
+			Game_Data.tribe.boom = 500;
+			Define.UI_Root_mngr.switch_to_submenu(Define.UI_submenu.Manor_Menu);
+			op = home();
+			answered();
+			Assert.NotNull(server.LastRequest(1031));
+			Assert.Equal(2, Game_Data.tribe.level);
+			Assert.Equal("Lv.2", op.tribLv.text);
+			Assert.Equal("500/900", op.tribinfo.text);
+		} finally {
+			Game_Data.tribe.level = level;
+			Game_Data.tribe.boom = boom;
+			Red_Dot.has_new_mail = false;
+			Red_Dot.lucky_roll_remain_time = lucky;
+		}
+	}
+
+	[Fact]
+	public void Home_screen_entry_buttons_send_their_actions_and_open_their_screens()
+	{
+		UI_Root_manager ui = Define.UI_Root_mngr;
+		int max_level = Game_Data.MaxMapLevel[0], tribe_level = Game_Data.tribe.level;
+		// No festival and no login rewards: the activities popup opens on an empty login tab.
+		bool festival = Game_Data.festival_activity.has_festival, in_app = Define.is_zaldevex_in_app_normal;
+		Game_Data.festival_activity.has_festival = false;
+		Define.is_zaldevex_in_app_normal = false;
+		List<List<Item_Pack>> qiri = new List<List<Item_Pack>>(Game_Data.qiri_reward);
+		Game_Data.qiri_reward.Clear();
+		lay_out_shop_and_recharge();
+		Op_menu_manager op = home();
+		try {
+			// Sign-in: 1033 fills the record, then the sign-in screen; later taps go straight there.
+			server.SetReply(1033, w => { w.writeInt(3); w.writeString("2026-01-02 10:00:00"); });
+			op.switch_to_qiandao_menu();
+			answered();
+			Assert.Equal(3, Game_Data.TotalSignDay);
+			Assert.Equal(new DateTime(2026, 1, 2, 10, 0, 0), Game_Data.LastSignInTime);
+			Assert.Equal(Define.UI_submenu.Qiandao_menu, UI_Root_manager.get_current_ui());
+			op = home();
+			op.switch_to_qiandao_menu();
+			Assert.Equal(1, requests(1033));
+			Assert.Equal(Define.UI_submenu.Qiandao_menu, UI_Root_manager.get_current_ui());
+
+			// Shop: locked before stage 4-1; then 1037, 1034 and the shop screen.
+			op = home();
+			op.switch_to_shop_menu();
+			Assert.Null(server.LastRequest(1037));
+			Game_Data.MaxMapLevel[0] = 5;
+			server.SetReply(1037, w => { w.writeInt(0); w.writeDouble(3600); w.writeInt(0); });
+			server.SetReply(1034, write_1034);
+			op.switch_to_shop_menu();
+			answered();
+			answered();
+			Assert.NotNull(server.LastRequest(1037));
+			Assert.NotNull(server.LastRequest(1034));
+			Assert.Equal(Define.UI_submenu.Shop_menu, UI_Root_manager.get_current_ui());
+			Assert.Equal(6, Game_Data.shop_diamon.Count);
+
+			// Recharge: 1034, then the recharge popup (the "_2" one outside the in-app channel).
+			op = home();
+			int sent = requests(1034);
+			op.switch_to_chongzhi_menu();
+			answered();
+			Assert.Equal(sent + 1, requests(1034));
+			Assert.True(ui.open_popmenu_and_get_manager<ChongZhi_popmenu_manager>(Define.UI_popmenu.chongzhi_popmenu_2).gameObject.activeSelf);
+			ui.close_all_popmenus();
+
+			// Activities: 1120, and 1163 only on the wide channels, then the activities popup.
+			server.SetReply(1120, w => { w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); });
+			server.SetReply(1163, w => { w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); });
+			op.switch_to_activity_menu();
+			answered();
+			Assert.NotNull(server.LastRequest(1120));
+			Assert.Null(server.LastRequest(1163));
+			Assert.True(ui.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu).gameObject.activeSelf);
+			ui.close_all_popmenus();
+			GameSetting.CHANNEL_TYPE = Define.Channel_Type.kWide;
+			op.switch_to_activity_menu();
+			Assert.True(EngineLoop.RunUntil(() => server.LastRequest(1163) != null && Define.has_call_back, 30));
+			EngineLoop.Run(1);
+			Assert.True(ui.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu_wide).gameObject.activeSelf);
+			GameSetting.CHANNEL_TYPE = Define.Channel_Type.kMIStory;
+			ui.close_all_popmenus();
+
+			// Lucky roll: 1129 takes the lock, so a second tap before the reply sends nothing; the
+			// reply opens the lucky-roll screen with it.
+			server.SetReply(1129, w => { w.writeInt(2); w.writeString("0_0_100|2_0_5"); w.writeInt(50); });
+			op.switch_to_luckeyroll_menu();
+			op.switch_to_luckeyroll_menu();
+			Assert.Equal(1, requests(1129));
+			answered();
+			LuckyRoll_menu_manager lucky = ui.get_current_menu_manager<LuckyRoll_menu_manager>();
+			Assert.Equal(Define.UI_submenu.luckyroll_menu, UI_Root_manager.get_current_ui());
+			Assert.Equal("2", lucky.free_count_text.text);
+			Assert.Equal("50", lucky.cost_text.text);
+			Assert.Equal("0_0_100|2_0_5", lucky.award_content);
+
+			// Mail: 1051 {PageIndex 1, PageSize 20} fills the mail box, then the mail screen.
+			op = home();
+			server.SetReply(1051, w => records(w, 2, (r, i) => {
+				r.writeInt(i + 7); r.writeString("title " + i); r.writeString("text"); r.writeString("GM"); r.writeString("2026-01-01 08:00:00"); r.writeString(i == 0 ? "" : "0_0_100"); r.writeInt(0);
+			}));
+			op.switch_to_xinxiang_menu();
+			answered();
+			Assert.Equal("1", server.LastRequest(1051).Params["PageIndex"]);
+			Assert.Equal("20", server.LastRequest(1051).Params["PageSize"]);
+			Assert.Equal("title 1", Game_Data.mail_date[8].title);
+			Assert.Equal("0_0_100", Game_Data.mail_date[8].attach);
+			Assert.Equal(Define.UI_submenu.Xinxiang_menu, UI_Root_manager.get_current_ui());
+
+			// Clan: closed below tribe level 8; then 1131, and 1133 (no clan: search) or 1143 (main).
+			op = home();
+			Game_Data.tribe.level = 7;
+			op.switch_to_gonghui_menu();
+			Assert.Null(server.LastRequest(1131));
+			Game_Data.tribe.level = 8;
+			server.SetReply(1131, w => { w.writeString(""); w.writeInt(0); w.writeString(""); w.writeInt(0); w.writeInt(0); w.writeInt(0); });
+			server.SetReply(1133, w => w.writeInt(0));
+			op.switch_to_gonghui_menu();
+			answered();
+			answered();
+			Assert.NotNull(server.LastRequest(1133));
+			Assert.Equal(Define.UI_submenu.Clan_Search_Menu, UI_Root_manager.get_current_ui());
+			op = home();
+			server.SetReply(1131, w => { w.writeString("Wolves"); w.writeInt(2); w.writeString(""); w.writeInt(0); w.writeInt(0); w.writeInt(0); });
+			server.SetReply(1143, w => { w.writeString("Wolves"); w.writeInt(2); w.writeString("des"); w.writeInt(30); w.writeString("boss"); w.writeInt(0); w.writeInt(1); w.writeInt(0); w.writeInt(0); });
+			op.switch_to_gonghui_menu();
+			answered();
+			answered();
+			Assert.NotNull(server.LastRequest(1143));
+			Assert.Equal(Define.UI_submenu.Clan_Main_Menu, UI_Root_manager.get_current_ui());
+		} finally {
+			GameSetting.CHANNEL_TYPE = Define.Channel_Type.kMIStory;
+			Game_Data.MaxMapLevel[0] = max_level;
+			Game_Data.tribe.level = tribe_level;
+			Game_Data.festival_activity.has_festival = festival;
+			Define.is_zaldevex_in_app_normal = in_app;
+			Game_Data.qiri_reward.AddRange(qiri);
+			Game_Data.my_clan.clan_name = string.Empty;
+			Define.has_enroll_data_init = false;
+			Define.has_shop_data_init = false;
+			Game_Data.mail_date.Clear();
+		}
+	}
+
 	// ---- hero level-up row -----------------------------------------------------------------------
 
 	[Fact]
@@ -547,6 +786,8 @@ public class Area5_HomeTests : IDisposable
 	{
 		Manual_Panel_manager hud = open_battle_hud();
 		Manual_Battle_manager battle = hud.manual_mngr;
+		List<int> gods = new List<int>(Game_Data.current_gods);
+		Game_Data.current_gods = new List<int> { 4, -1, -1 };
 		try {
 			battle.combo_count = 12;
 			battle.fever = true;
@@ -588,6 +829,7 @@ public class Area5_HomeTests : IDisposable
 			Assert.Equal("pressed_2", hud.note_btn_img_list[2].sprite.name);
 		} finally {
 			Define.current_boss.Clear();
+			Game_Data.current_gods = gods;
 			GameObject.Destroy(hud.gameObject);
 		}
 	}
