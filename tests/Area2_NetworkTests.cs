@@ -231,8 +231,8 @@ public class Area2_NetworkTests
 				for (int i = 0; i < 7; i++) w.writeString("text" + i);
 				w.writeDouble(3600);
 				// the condition's name is a display name; the reward string carries class_type_amount
-				records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(2); x.writeInt(30); x.writeInt(5); x.writeString("Lantern"); x.writeString("3_12_5"); });
-				records(w, 1, (x, i) => { x.writeInt(4); x.writeInt(2); x.writeInt(9); x.writeInt(6); x.writeString("Gift"); x.writeString("3_12_5|5_1_2"); });
+				records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(2); x.writeInt(3); x.writeInt(5); x.writeString("Lantern"); x.writeString("3_2_5"); });
+				records(w, 1, (x, i) => { x.writeInt(4); x.writeInt(2); x.writeInt(9); x.writeInt(6); x.writeString("Gift"); x.writeString("3_2_5|5_1_2"); });
 				records(w, 1, (x, i) => x.writeString("4_2"));
 			}, res =>
 			{
@@ -242,9 +242,9 @@ public class Area2_NetworkTests
 				Assert.Equal("text6", f.bottom_info_3);
 				near_now(3600, f.ending_time);
 				Assert.Single(f.exchanges);
-				Assert.Equal(30, f.exchanges[0].conditions.type_index);
+				Assert.Equal(3, f.exchanges[0].conditions.type_index);
 				Assert.Equal(5, f.exchanges[0].rewards.class_index);
-				Assert.Equal(12, f.exchanges[0].rewards.type_index);
+				Assert.Equal(2, f.exchanges[0].rewards.type_index);
 				Assert.Equal(5, f.exchanges[0].rewards.amount);
 				Assert.Equal(6, f.in_app_purchase_index);
 				Assert.Equal(2, f.gift_items.Count);
@@ -265,6 +265,7 @@ public class Area2_NetworkTests
 				Assert.Equal(900, Game_Data.seed_score_limit);
 			}),
 			(Net.NetType.kExchangeByScore, P("ID", 3), null, null));
+		Game_Data.festival_activity = new Festival_Activity();	// the activities popup of later tests shows no festival
 	}
 
 	[Fact]

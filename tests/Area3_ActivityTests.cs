@@ -560,6 +560,7 @@ public class Area3_ActivityTests : IDisposable
 		Assert.False(j.gameObject.activeSelf);
 		Assert.False(pop.jieri_btn.activeSelf);
 		Assert.True(pop.denglu_mngr.gameObject.activeSelf);
+		Game_Data.festival_activity = new Festival_Activity();
 	}
 
 	static Activity_Exchange exchange(int sub_id, int material, int cost, string reward)
