@@ -11,7 +11,6 @@ using Xunit;
 /// </summary>
 public class Area3_ActivityTests : IDisposable
 {
-	static bool assets_registered;
 
 	readonly GameServerStandIn server;
 	readonly int tribe_level;
@@ -21,7 +20,6 @@ public class Area3_ActivityTests : IDisposable
 		Boot.Start();
 		server = Server.get();
 		server.Clear();
-		register_assets();
 		Define.has_call_back = true;
 		GameSetting.CHANNEL_TYPE = Define.Channel_Type.kMIStory;
 		Game_Data.festival_activity.has_festival = false;	// other tests' server replies may have set one
@@ -41,38 +39,6 @@ public class Area3_ActivityTests : IDisposable
 	}
 
 	// ---- the assets and scene slots -------------------------------------------------------
-
-	static void register_assets()
-	{
-		if (assets_registered)
-			return;
-		assets_registered = true;
-		reward_row("Prefabs/UI/activity_element_small");
-		reward_row("Prefabs/UI/activity_element_large");
-		GameObject festival_row = new GameObject("festival_element");
-		Resources.Register("Prefabs/UI/festival_element", festival_row);
-		festival_row.AddComponent<festival_reward_item>();
-		GameObject bg = new GameObject("activity_bg_1");
-		Resources.Register("Prefabs/UI/Activity/activity_bg_1", bg);
-		bg.AddComponent<Liberty_Bg>();
-	}
-
-	// A reward row with three icon slots (icon with its Info_value, and an amount text).
-	static void reward_row(string path)
-	{
-		GameObject row = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-		Resources.Register(path, row);
-		activity_item_small item = row.AddComponent<activity_item_small>();
-		for (int i = 0; i < 3; i++) {
-			GameObject icon = new GameObject("icon_" + i);
-			icon.transform.SetParent(row.transform);
-			item.icon_list.Add(icon.AddComponent<Image>());
-			item.info_list.Add(icon.AddComponent<Info_value>());
-			GameObject amount = new GameObject("amount_" + i);
-			amount.transform.SetParent(row.transform);
-			item.amount_list.Add(amount.AddComponent<Text>());
-		}
-	}
 
 	// The activities popup as Op_menu_manager opens it. The scene's slots are laid out the first
 	// time, with no festival running: the growth plan and welfare tier buttons (27 and 17) and

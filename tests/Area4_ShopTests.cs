@@ -241,9 +241,6 @@ public class Area4_ShopTests
 		Assert.Equal(Language_manager.get_value(Define.string_type.Ui, "ui_shop_0"), shop.diamond_purchase.bouns_txt_list[0].text);
 		Assert.False(shop.diamond_purchase.first_purchase_tip[1].activeSelf);
 
-		GameObject row = new GameObject("shop_element");
-		Resources.Register("Prefabs/UI/shop_element", row);
-		row.AddComponent<shop_item>();
 		ShopZuanshi_menu_manager packs = prepare<ShopZuanshi_menu_manager>(Define.UI_submenu.ShopZuanshi_menu, m => { });
 		Define.UI_Root_mngr.switch_to_submenu(Define.UI_submenu.Shop_menu, false);
 		shop.shop_type_btn_click(1);
@@ -281,9 +278,6 @@ public class Area4_ShopTests
 	public void Score_shop_exchanges_with_1303_refuses_short_score_and_drops_rows_when_the_list_shrinks()
 	{
 		GameServerStandIn s = server();
-		GameObject prefab = new GameObject("score_element");
-		Resources.Register("Prefabs/UI/score_element", prefab);
-		prefab.AddComponent<score_element>();
 		s.SetReply(1302, w => write_1302(w, 3));
 		Server.send(1302);
 		GameObject page = new GameObject("Score_Shop");
@@ -497,9 +491,6 @@ public class Area4_ShopTests
 	public void Phone_binding_requests_a_code_then_binds_and_refuses_a_bad_number_before_sending()
 	{
 		GameServerStandIn s = server();
-		GameObject prefab = new GameObject("TextTip");
-		Resources.Register("Prefabs/UI/Tips/TextTip", prefab);
-		prefab.AddComponent<Text_tip>();
 		GameSetting.Instance.Pid = "pid-9";
 		NetWriter.setSessionID("session-9");
 		BindPhoneNub_popmenu bind = new GameObject("BindPhoneNub_popmenu").AddComponent<BindPhoneNub_popmenu>();

@@ -38,14 +38,9 @@ public class Area6_MailPvpClanTests
 		Game_Data.mail_date[id] = mail;
 	}
 
-	// The scene ships the mail row prefab and, in the mail screen, the attachment icon template.
+	// The scene ships, in the mail screen, the attachment icon template.
 	static Xinjian_menu_manager prepare_mail_screens()
 	{
-		if (!(Resources.Load("Prefabs/UI/xinxiang_element") is GameObject row) || row.GetComponent<xinxiang_item>() == null) {
-			GameObject prefab = new GameObject("xinxiang_element");
-			Resources.Register("Prefabs/UI/xinxiang_element", prefab);
-			prefab.AddComponent<xinxiang_item>();
-		}
 		Xinjian_menu_manager mail = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Xinjian_menu_manager>(Define.UI_submenu.Xinjian_menu);
 		if (mail.xinjian_reward_obj.GetComponent<xinjianreward_item>() == null) {
 			mail.xinjian_reward_obj.AddComponent<xinjianreward_item>();

@@ -20,6 +20,7 @@ public static class Boot
 	public static UI_Root_manager Start()
 	{
 		if (Define.UI_Root_mngr == null) {
+			Prefabs.register();
 			new GameObject("XXX").AddComponent<UI_Root_manager>();
 			EngineLoop.RunUntil(() => Define.UI_Root_mngr.is_started, 1000);
 			ui_after_start = UI_Root_manager.get_current_ui();

@@ -1,0 +1,43 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The prefabs the game loads by path, registered once before any test as the shipped assets would
+/// hold them: each with the components its script expects.
+/// </summary>
+public static class Prefabs
+{
+	public static void register()
+	{
+		reward_row("Prefabs/UI/activity_element_small");
+		reward_row("Prefabs/UI/activity_element_large");
+		with<festival_reward_item>("Prefabs/UI/festival_element");
+		with<Liberty_Bg>("Prefabs/UI/Activity/activity_bg_1");
+		with<shop_item>("Prefabs/UI/shop_element");
+		with<score_element>("Prefabs/UI/score_element");
+		with<Text_tip>("Prefabs/UI/Tips/TextTip");
+		with<xinxiang_item>("Prefabs/UI/xinxiang_element");
+	}
+
+	static T with<T>(string path) where T : Component
+	{
+		GameObject prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+		Resources.Register(path, prefab);
+		return prefab.AddComponent<T>();
+	}
+
+	// A reward row with three icon slots (icon with its Info_value, and an amount text).
+	static void reward_row(string path)
+	{
+		activity_item_small item = with<activity_item_small>(path);
+		for (int i = 0; i < 3; i++) {
+			GameObject icon = new GameObject("icon_" + i);
+			icon.transform.SetParent(item.transform);
+			item.icon_list.Add(icon.AddComponent<Image>());
+			item.info_list.Add(icon.AddComponent<Info_value>());
+			GameObject amount = new GameObject("amount_" + i);
+			amount.transform.SetParent(item.transform);
+			item.amount_list.Add(amount.AddComponent<Text>());
+		}
+	}
+}
