@@ -8,13 +8,11 @@ using Xunit;
 /// <summary>
 /// Area 5: the home screen and the screens around it (hero level-up, army hub, totem forge, river
 /// god, fish feeding, warehouse, battle HUD). The screens are opened as the game opens them; the
-/// prefabs and scene slots they expect (rows, cells, slot lists) are laid out here, as the scene and
-/// its assets would provide them.
+/// scene slots they expect (rows, cells, slot lists) are laid out here, as the scene would provide
+/// them (the prefabs are in Prefabs.cs).
 /// </summary>
 public class Area5_HomeTests : IDisposable
 {
-	static bool assets_registered;
-
 	readonly GameServerStandIn server;
 	readonly int gold, exp, skillpoint;
 	readonly List<int> materials, fishes, totems;
@@ -24,7 +22,6 @@ public class Area5_HomeTests : IDisposable
 		Boot.Start();
 		server = Server.get();
 		server.Clear();
-		register_assets();
 		Define.has_call_back = true;
 		gold = Game_Data.tribe.gold;
 		exp = Game_Data.tribe.exp;
@@ -61,29 +58,6 @@ public class Area5_HomeTests : IDisposable
 	}
 
 	// ---- the assets and scene slots -------------------------------------------------------
-
-	static void register_assets()
-	{
-		if (assets_registered)
-			return;
-		assets_registered = true;
-		prefab<Scroll_list_element_Item>("Prefabs/UI/item_element");
-		prefab<Fish_item>("Prefabs/UI/fish_element");
-		prefab<UpgeradEffectAnim>("Prefabs/UI/Effect/UpgeradAnim");
-		prefab<UIEffectNumAnim>("Prefabs/UI/Effect/UIEffectNum");
-		prefab<Text_tip>("Prefabs/UI/Tips/TextTip");
-		// The hero row starts with its mask and multi-level button hidden.
-		heroUpgrade_item row = prefab<heroUpgrade_item>("Prefabs/UI/heroUpgrade_element");
-		row.Mask.SetActive(false);
-		row.TenAddBtn.SetActive(false);
-	}
-
-	static T prefab<T>(string path) where T : Component
-	{
-		GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-		Resources.Register(path, go);
-		return go.AddComponent<T>();
-	}
 
 	static T child<T>(Component parent, string name) where T : Component
 	{

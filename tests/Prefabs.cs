@@ -17,6 +17,14 @@ public static class Prefabs
 		with<score_element>("Prefabs/UI/score_element");
 		with<Text_tip>("Prefabs/UI/Tips/TextTip");
 		with<xinxiang_item>("Prefabs/UI/xinxiang_element");
+		with<Scroll_list_element_Item>("Prefabs/UI/item_element");
+		with<Fish_item>("Prefabs/UI/fish_element");
+		with<UpgeradEffectAnim>("Prefabs/UI/Effect/UpgeradAnim");
+		with<UIEffectNumAnim>("Prefabs/UI/Effect/UIEffectNum");
+		// The hero row starts with its mask and multi-level button hidden.
+		heroUpgrade_item hero_row = with<heroUpgrade_item>("Prefabs/UI/heroUpgrade_element");
+		hero_row.Mask.SetActive(false);
+		hero_row.TenAddBtn.SetActive(false);
 	}
 
 	static T with<T>(string path) where T : Component
