@@ -33,12 +33,6 @@ public class Area2_NetworkTests
 
 	static object[] P(params object[] p) { return p; }
 
-	static void records(ReplyWriter w, int count, Action<ReplyWriter, int> record)
-	{
-		w.writeInt(count);
-		for (int i = 0; i < count; i++) { w.recordBegin(); record(w, i); w.recordEnd(); }
-	}
-
 	static void near_now(double seconds, DateTime time)
 	{
 		Assert.InRange((time - DateTime.Now).TotalSeconds, seconds - 60, seconds + 60);
@@ -125,7 +119,7 @@ public class Area2_NetworkTests
 				Assert.Equal(6, Game_Data.HeadIconId);
 				Assert.Equal(3, Game_Data.TotalSignDay);
 			}),
-			(1111, null, w => records(w, 2, (x, i) =>
+			(1111, null, w => Server.records(w, 2, (x, i) =>
 			{
 				x.writeInt(7 + i); x.writeString("title" + i); x.writeString("a\\u3000b"); x.writeString("2020-01-0" + (i + 1) + " 10:00");
 			}), res =>
@@ -167,7 +161,7 @@ public class Area2_NetworkTests
 			(1162, null, w =>
 			{
 				status(w); w.writeDouble(7200);
-				records(w, 2, (x, i) => { x.writeInt(i); x.writeString("0_0_" + (100 + i)); });
+				Server.records(w, 2, (x, i) => { x.writeInt(i); x.writeString("0_0_" + (100 + i)); });
 			}, res =>
 			{
 				near_now(7200, Game_Data.life_vip_end_time);
@@ -178,10 +172,10 @@ public class Area2_NetworkTests
 			(1119, null, null, null),
 			(1120, null, w =>
 			{
-				records(w, 2, (x, i) => { x.writeInt(i == 0 ? 1 : 4); x.writeInt(3); x.writeInt(7 + i); });
-				records(w, 1, (x, i) => { x.writeInt(30); x.writeByte(1); });
-				records(w, 1, (x, i) => { x.writeInt(648); x.writeByte(1); });
-				records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(100); x.writeString("0_0_50"); });
+				Server.records(w, 2, (x, i) => { x.writeInt(i == 0 ? 1 : 4); x.writeInt(3); x.writeInt(7 + i); });
+				Server.records(w, 1, (x, i) => { x.writeInt(30); x.writeByte(1); });
+				Server.records(w, 1, (x, i) => { x.writeInt(648); x.writeByte(1); });
+				Server.records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(100); x.writeString("0_0_50"); });
 			}, res =>
 			{
 				Assert.Equal(2, Game_Data.leiji_last_reward_id);
@@ -196,11 +190,11 @@ public class Area2_NetworkTests
 			(1122, P("Count", 30), null, null),
 			(1163, null, w =>
 			{
-				records(w, 2, (x, i) => { x.writeInt(i + 1); x.writeByte((byte)(1 - i)); });
-				records(w, 1, (x, i) => { x.writeInt(1); x.writeByte(1); });
+				Server.records(w, 2, (x, i) => { x.writeInt(i + 1); x.writeByte((byte)(1 - i)); });
+				Server.records(w, 1, (x, i) => { x.writeInt(1); x.writeByte(1); });
 				w.writeInt(30); w.writeInt(2);
-				records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(6); x.writeString("0_0_10"); });
-				records(w, 1, (x, i) => { x.writeInt(30); x.writeString("0_0_500"); });
+				Server.records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(6); x.writeString("0_0_10"); });
+				Server.records(w, 1, (x, i) => { x.writeInt(30); x.writeString("0_0_500"); });
 			}, res =>
 			{
 				Assert.Equal(2, Game_Data.DayRewardList.Count);
@@ -231,9 +225,9 @@ public class Area2_NetworkTests
 				for (int i = 0; i < 7; i++) w.writeString("text" + i);
 				w.writeDouble(3600);
 				// the condition's name is a display name; the reward string carries class_type_amount
-				records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(2); x.writeInt(3); x.writeInt(5); x.writeString("Lantern"); x.writeString("3_2_5"); });
-				records(w, 1, (x, i) => { x.writeInt(4); x.writeInt(2); x.writeInt(9); x.writeInt(6); x.writeString("Gift"); x.writeString("3_2_5|5_1_2"); });
-				records(w, 1, (x, i) => x.writeString("4_2"));
+				Server.records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(2); x.writeInt(3); x.writeInt(5); x.writeString("Lantern"); x.writeString("3_2_5"); });
+				Server.records(w, 1, (x, i) => { x.writeInt(4); x.writeInt(2); x.writeInt(9); x.writeInt(6); x.writeString("Gift"); x.writeString("3_2_5|5_1_2"); });
+				Server.records(w, 1, (x, i) => x.writeString("4_2"));
 			}, res =>
 			{
 				Festival_Activity f = Game_Data.festival_activity;
@@ -255,7 +249,7 @@ public class Area2_NetworkTests
 			(1302, null, w =>
 			{
 				w.writeInt(120);
-				records(w, 1, (x, i) => { x.writeInt(3); x.writeString("0_0_10"); x.writeInt(40); });
+				Server.records(w, 1, (x, i) => { x.writeInt(3); x.writeString("0_0_10"); x.writeInt(40); });
 				w.writeInt(5); w.writeInt(900);
 			}, res =>
 			{
@@ -304,7 +298,7 @@ public class Area2_NetworkTests
 				Assert.True(Game_Data.my_clan.can_contribute_gold);
 				Assert.Equal(4, Game_Data.my_clan.apply_count_red_dot);
 			}),
-			(1133, null, w => records(w, 2, (x, i) =>
+			(1133, null, w => Server.records(w, 2, (x, i) =>
 			{
 				x.writeString("C" + i); x.writeInt(2); x.writeString("lead"); x.writeInt(10); x.writeInt(30); x.writeInt(5); x.writeString("des"); x.writeInt(i);
 			}), res =>
@@ -329,7 +323,7 @@ public class Area2_NetworkTests
 			(1136, P("name", "n2", "type", 2), null, null),
 			(1137, P("name", "n3"), null, null),
 			(1138, null, null, null),
-			(1139, null, w => records(w, 1, (x, i) => { x.writeString("app"); x.writeInt(9); x.writeString("3"); }), res =>
+			(1139, null, w => Server.records(w, 1, (x, i) => { x.writeString("app"); x.writeInt(9); x.writeString("3"); }), res =>
 			{
 				Assert.Single(Game_Data.my_clan.apply_list);
 				Assert.Equal(9, Game_Data.my_clan.apply_list[0].level);
@@ -341,7 +335,7 @@ public class Area2_NetworkTests
 			(1143, null, w =>
 			{
 				w.writeString("Mine"); w.writeInt(5); w.writeString("des"); w.writeInt(30); w.writeString("boss"); w.writeInt(0); w.writeInt(7); w.writeInt(900);
-				records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(60); x.writeString("m"); x.writeInt(8); x.writeString("2"); });
+				Server.records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(60); x.writeString("m"); x.writeInt(8); x.writeString("2"); });
 			}, res =>
 			{
 				Assert.Equal("boss", Game_Data.my_clan.clan_leader_name);
@@ -421,9 +415,9 @@ public class Area2_NetworkTests
 			(1127, null, w => w.writeString("1|2"), res => Assert.Equal("1|2", res["FISHES"])),
 			(1156, P("ID", 42), w =>
 			{
-				records(w, 1, (x, i) => { x.writeInt(11); x.writeInt(22); });
-				records(w, 1, (x, i) => { x.writeInt(0); x.writeInt(4); });
-				records(w, 1, (x, i) => { x.writeInt(4); x.writeInt(2); x.writeInt(3); x.writeInt(50); });
+				Server.records(w, 1, (x, i) => { x.writeInt(11); x.writeInt(22); });
+				Server.records(w, 1, (x, i) => { x.writeInt(0); x.writeInt(4); });
+				Server.records(w, 1, (x, i) => { x.writeInt(4); x.writeInt(2); x.writeInt(3); x.writeInt(50); });
 				w.writeInt(2);
 				for (int h = 0; h < 2; h++)
 				{
@@ -432,9 +426,9 @@ public class Area2_NetworkTests
 					for (int e = 0; e < 8; e++) w.writeInt(e);
 					w.writeInt(1); w.writeDouble(3600);
 					w.recordEnd();
-					records(w, 1 - h, (x, i) => { x.writeInt(5); x.writeInt(6); x.writeString("atk+1"); });
-					if (h == 0) w.writeInt(0); else records(w, 1, (x, i) => { x.writeInt(2); x.writeInt(5); });
-					records(w, 2 - 2 * h, (x, i) => x.writeInt(30 + i));
+					Server.records(w, 1 - h, (x, i) => { x.writeInt(5); x.writeInt(6); x.writeString("atk+1"); });
+					if (h == 0) w.writeInt(0); else Server.records(w, 1, (x, i) => { x.writeInt(2); x.writeInt(5); });
+					Server.records(w, 2 - 2 * h, (x, i) => x.writeInt(30 + i));
 				}
 				w.writeInt(7); w.writeInt(8);
 			}, res =>
@@ -507,7 +501,7 @@ public class Area2_NetworkTests
 		Assert.Equal("bad code", Net.Instance.LastError);
 
 		// a notice record longer than the fields read: recordEnd skips the rest
-		run((1111, null, w => records(w, 2, (x, i) =>
+		run((1111, null, w => Server.records(w, 2, (x, i) =>
 		{
 			x.writeInt(i); x.writeString("t" + i); x.writeString("c" + i); x.writeString("2021-05-0" + (i + 1));
 			x.writeString("a newer field"); x.writeInt(99);

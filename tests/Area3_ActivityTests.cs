@@ -53,8 +53,8 @@ public class Area3_ActivityTests : IDisposable
 			add_buttons(pop.chengzhang_mngr.gameObject, pop.chengzhang_mngr.btn_list, pop.chengzhang_mngr.get_list, 27);
 			add_buttons(pop.quanmin_mngr.gameObject, pop.quanmin_mngr.btn_list, pop.quanmin_mngr.get_list, 17);
 			for (int i = 0; i < 3; i++) {
-				pop.jieri_mngr.gift_info.Add(child<Info_value>(pop.jieri_mngr.gameObject, "gift_" + i));
-				pop.jieri_mngr.gift_item_amount_txt.Add(child<Text>(pop.jieri_mngr.gameObject, "gift_amount_" + i));
+				pop.jieri_mngr.gift_info.Add(Prefabs.child<Info_value>(pop.jieri_mngr, "gift_" + i));
+				pop.jieri_mngr.gift_item_amount_txt.Add(Prefabs.child<Text>(pop.jieri_mngr, "gift_amount_" + i));
 			}
 		}
 		Game_Data.festival_activity.has_festival = festival;
@@ -126,20 +126,13 @@ public class Area3_ActivityTests : IDisposable
 				m.item_list.Add(slot);
 			}
 			for (int i = 0; i < 3; i++) {
-				m.seven_item_list.Add(child<Image>(m.seven_bg.gameObject, "seven_item_" + i));
-				m.seven_item_count_list.Add(child<Text>(m.seven_bg.gameObject, "seven_count_" + i));
-				m.seven_anim_list.Add(child<UGUISpriteAnimation>(m.seven_bg.gameObject, "seven_anim_" + i));
+				m.seven_item_list.Add(Prefabs.child<Image>(m.seven_bg, "seven_item_" + i));
+				m.seven_item_count_list.Add(Prefabs.child<Text>(m.seven_bg, "seven_count_" + i));
+				m.seven_anim_list.Add(Prefabs.child<UGUISpriteAnimation>(m.seven_bg, "seven_anim_" + i));
 			}
 		}
 		ui.switch_to_submenu(Define.UI_submenu.Qiandao_menu, false, false);
 		return m;
-	}
-
-	static T child<T>(GameObject parent, string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent.transform);
-		return go.AddComponent<T>();
 	}
 
 	static Transform find_child(Transform parent, string name)
@@ -311,7 +304,7 @@ public class Area3_ActivityTests : IDisposable
 	}
 
 	[Fact]
-	public void Growth_plan_claims_a_reached_level_tier_through_1121_and_hides_one_not_reached()
+	public void Growth_plan_claims_a_reached_tier_through_1121_hides_one_not_reached_and_is_not_granted_unpaid()
 	{
 		server.SetReply(1121, w => { });
 		Game_Data.has_growth_plan = true;
@@ -333,6 +326,17 @@ public class Area3_ActivityTests : IDisposable
 		Assert.Equal(diamond + Define.growing_diamond_list[0], Game_Data.tribe.diamond);
 		Assert.True(c.get_list[0].activeSelf);
 		Assert.False(c.btn_list[1].activeSelf);
+
+		// Buying on kRel goes through the store, which answers unpaid: no test purchase, no plan.
+		server.SetReply(1200, w => w.writeInt(0));
+		GameSetting.CHANNEL_TYPE = Define.Channel_Type.kRel;
+		Game_Data.has_growth_plan = false;
+		int leiji = Game_Data.leiji_finished_count;
+		c.buy_plan();
+		EngineLoop.Run(2);
+		Assert.Null(server.LastRequest(1200));
+		Assert.False(Game_Data.has_growth_plan);
+		Assert.Equal(leiji, Game_Data.leiji_finished_count);
 	}
 
 	[Fact]
@@ -362,16 +366,19 @@ public class Area3_ActivityTests : IDisposable
 	public void Cumulative_top_up_claims_a_reached_row_through_1121_and_not_one_beyond_the_total()
 	{
 		server.SetReply(1121, w => { });
+		// kRALTAFEN grants the row's own reward (other store channels a fixed table: 30000 gold for row 1)
+		GameSetting.CHANNEL_TYPE = Define.Channel_Type.kRALTAFEN;
 		set_list(Game_Data.leiji_condition, new[] { 6, 30, 98 });
-		set_list(Game_Data.leiji_reward, packs("0_0_30000", "5_4_10", "6_6_20"));
+		set_list(Game_Data.leiji_reward, packs("2_0_88", "5_4_10", "6_6_20"));
 		Game_Data.leiji_finished_count = 30;
 		Game_Data.leiji_last_reward_id = -1;
-		int gold = Game_Data.tribe.gold;
+		int gold = Game_Data.tribe.gold, diamond = Game_Data.tribe.diamond;
 
 		Huodong_popmenu_manager pop = open_popup();
 		click(pop.leiji_btn);
 		List<activity_item_small> r = rows(pop.leiji_mngr);
 		Assert.Equal(Language_manager.get_value_with_inserted_parameter_value(Define.string_type.Activity, "lengjichongzhi", "98"), r[2].title_txt.text);
+		Assert.Equal("88", r[0].amount_list[0].text);
 		Assert.Equal("ICON_MATERIAL_" + Base_Data.material[4].icon_index, r[1].icon_list[0].sprite.name);
 		Assert.True(r[0].get_btn.activeSelf);
 
@@ -379,7 +386,8 @@ public class Area3_ActivityTests : IDisposable
 		ServerRequest req = server.LastRequest(1121);
 		Assert.Equal("1", req.Params["ID"]);
 		Assert.Equal("1", req.Params["SubID"]);
-		Assert.Equal(gold + 30000, Game_Data.tribe.gold);
+		Assert.Equal(diamond + 88, Game_Data.tribe.diamond);
+		Assert.Equal(gold, Game_Data.tribe.gold);
 		Assert.True(r[0].has_got_label.activeSelf);
 		Assert.True(r[1].get_btn.activeSelf);
 		Assert.False(r[2].get_btn.activeSelf);
@@ -563,47 +571,5 @@ public class Area3_ActivityTests : IDisposable
 		EngineLoop.Run(2);
 		Assert.Equal("ABCDEFGHIJ", server.LastRequest(1123).Params["Code"]);
 		Assert.Equal(Language_manager.get_value(Define.string_type.Tip, "exchange_success"), Common.last_tip);
-	}
-
-	// ---- the two slips ----------------------------------------------------------------------
-
-	[Fact]
-	public void Growth_plan_on_kRel_goes_through_the_store_and_is_not_granted_unpaid()
-	{
-		server.SetReply(1200, w => w.writeInt(0));	// a server that would answer the test purchase
-		GameSetting.CHANNEL_TYPE = Define.Channel_Type.kRel;
-		Game_Data.has_growth_plan = false;
-		int leiji = Game_Data.leiji_finished_count;
-
-		Huodong_popmenu_manager pop = open_popup();
-		click(pop.chengzhang_btn);
-		pop.chengzhang_mngr.buy_plan();
-		EngineLoop.Run(2);
-
-		Assert.Null(server.LastRequest(1200));
-		Assert.False(Game_Data.has_growth_plan);
-		Assert.Equal(leiji, Game_Data.leiji_finished_count);
-		Assert.True(pop.chengzhang_mngr.buy_btn.activeSelf);
-	}
-
-	[Fact]
-	public void Cumulative_top_up_on_kRALTAFEN_grants_the_reward_its_row_shows()
-	{
-		server.SetReply(1121, w => { });
-		GameSetting.CHANNEL_TYPE = Define.Channel_Type.kRALTAFEN;
-		set_list(Game_Data.leiji_condition, new[] { 6 });
-		set_list(Game_Data.leiji_reward, packs("2_0_88"));
-		Game_Data.leiji_finished_count = 6;
-		Game_Data.leiji_last_reward_id = -1;
-		int gold = Game_Data.tribe.gold, diamond = Game_Data.tribe.diamond;
-
-		Huodong_popmenu_manager pop = open_popup();
-		click(pop.leiji_btn);
-		activity_item_small row = rows(pop.leiji_mngr)[0];
-		Assert.Equal("88", row.amount_list[0].text);
-		click(row.get_btn);
-
-		Assert.Equal(diamond + 88, Game_Data.tribe.diamond);
-		Assert.Equal(gold, Game_Data.tribe.gold);
 	}
 }

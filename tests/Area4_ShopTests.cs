@@ -19,12 +19,6 @@ public class Area4_ShopTests
 		return s;
 	}
 
-	static void records(ReplyWriter w, int count, Action<ReplyWriter, int> record)
-	{
-		w.writeInt(count);
-		for (int i = 0; i < count; i++) { w.recordBegin(); record(w, i); w.recordEnd(); }
-	}
-
 	// Runs frames until the pending request's callback released the lock.
 	static void answered()
 	{
@@ -42,13 +36,6 @@ public class Area4_ShopTests
 		target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, new object[] { arg });
 	}
 
-	static T child<T>(Component parent, string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent.transform);
-		return go.AddComponent<T>();
-	}
-
 	// The submenu's object as the scene has it: its manager on it, laid out before it first wakes.
 	static T prepare<T>(Define.UI_submenu menu, Action<T> layout) where T : Component
 	{
@@ -63,35 +50,12 @@ public class Area4_ShopTests
 		return manager;
 	}
 
-	static void diamond_purchase_layout(Diamond_purchase dp)
-	{
-		for (int i = 0; i < 6; i++) {
-			dp.btns.Add(child<RectTransform>(dp, "btn" + i).gameObject);
-			dp.first_purchase_tip.Add(child<RectTransform>(dp, "first" + i).gameObject);
-			dp.money_img.Add(child<Image>(dp, "money" + i));
-			dp.price_txt.Add(child<Text>(dp, "price" + i));
-			dp.bouns_txt_list.Add(child<Text>(dp, "bouns" + i));
-		}
-	}
-
-	static void shop_layout(Shop_menu_manager shop)
-	{
-		foreach (shop_contaner_item c in new[] { shop.black_market_contaner, shop.seed_contaner, shop.item1_contaner, shop.item2_contaner }) {
-			for (int i = 0; i < 6; i++) {
-				c.item_list.Add(child<shopitem>(c, "item" + i));
-				c.item_count_list.Add(child<Text>(c, "count" + i));
-			}
-		}
-		diamond_purchase_layout(shop.diamond_purchase);
-		shop.mask_rect.gameObject.AddComponent<ScrollRect>();
-	}
-
 	// 1037: a discounted material for gold, a fish for diamonds bought once before, a totem for gold.
 	static void write_1037(ReplyWriter w)
 	{
 		int[][] slots = { new[] { 1, 1, 1, 1, 0 }, new[] { 2, 3, 3, 2, 1 }, new[] { 3, 2, 1, 1, 0 } };
 		double[] discount = { 0.5, 1, 1 };
-		records(w, 3, (r, i) => {
+		Server.records(w, 3, (r, i) => {
 			foreach (int v in slots[i]) r.writeInt(v);
 			r.writeDouble(discount[i]);
 		});
@@ -99,24 +63,14 @@ public class Area4_ShopTests
 		w.writeInt(0);
 	}
 
-	// 1034: packs 1..6; pack 1 never bought (its bonus is due), the others bought before.
-	static void write_1034(ReplyWriter w)
-	{
-		int[] count = { 60, 300, 680, 1280, 3280, 6480 };
-		records(w, 6, (r, i) => {
-			r.writeInt(i + 1); r.writeInt(count[i]); r.writeString("pack " + (i + 1)); r.writeInt(count[i] / 10);
-			r.writeByte((byte)(i == 0 ? 0 : 1)); r.writeInt(count[i]);
-		});
-	}
-
 	// The shop as the home screen opens it: 1037, then 1034, then the shop screen.
 	static Shop_menu_manager open_shop(GameServerStandIn s)
 	{
 		s.SetReply(1037, write_1037);
-		s.SetReply(1034, write_1034);
+		s.SetReply(1034, Server.write_1034);
 		Server.send(1037);
 		Server.send(1034);
-		prepare<Shop_menu_manager>(Define.UI_submenu.Shop_menu, shop_layout);
+		prepare<Shop_menu_manager>(Define.UI_submenu.Shop_menu, Prefabs.shop);
 		Shop_menu_manager shop = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Shop_menu_manager>(Define.UI_submenu.Shop_menu, false, false);
 		EngineLoop.Step();
 		return shop;
@@ -192,7 +146,7 @@ public class Area4_ShopTests
 	// 1084: the refilled market, the material now at 200 gold half off.
 	static void write_1037_slots(ReplyWriter w)
 	{
-		records(w, 1, (r, i) => { r.writeInt(1); r.writeInt(1); r.writeInt(2); r.writeInt(1); r.writeInt(0); r.writeDouble(0.5); });
+		Server.records(w, 1, (r, i) => { r.writeInt(1); r.writeInt(1); r.writeInt(2); r.writeInt(1); r.writeInt(0); r.writeDouble(0.5); });
 	}
 
 	[Fact]
@@ -269,7 +223,7 @@ public class Area4_ShopTests
 		w.writeInt(100);
 		string[] items = { "0_0_500", "8_0_20", "6_2_1" };
 		int[] cost = { 30, 40, 200 };
-		records(w, count, (r, i) => { r.writeInt(11 + i); r.writeString(items[i]); r.writeInt(cost[i]); });
+		Server.records(w, count, (r, i) => { r.writeInt(11 + i); r.writeString(items[i]); r.writeInt(cost[i]); });
 		w.writeInt(0);
 		w.writeInt(1000);
 	}
@@ -337,7 +291,7 @@ public class Area4_ShopTests
 		GameObject go = new GameObject("Diamond_purchase");
 		go.SetActive(false);
 		Diamond_purchase dp = go.AddComponent<Diamond_purchase>();
-		diamond_purchase_layout(dp);
+		Prefabs.diamond_packs(dp);
 		go.SetActive(true);
 		return dp;
 	}
@@ -346,7 +300,7 @@ public class Area4_ShopTests
 	public void Every_store_answers_unpaid_nothing_is_credited_and_the_lock_is_released()
 	{
 		GameServerStandIn s = server();
-		s.SetReply(1034, write_1034);
+		s.SetReply(1034, Server.write_1034);
 		Server.send(1034);
 		s.Clear();
 		Define.purchasing_id = "p|q|7";
@@ -382,7 +336,7 @@ public class Area4_ShopTests
 	public void A_verified_receipt_credits_the_servers_diamonds_once()
 	{
 		GameServerStandIn s = server();
-		s.SetReply(1034, write_1034);
+		s.SetReply(1034, Server.write_1034);
 		Server.send(1034);
 		Diamond_purchase dp = recharge_packs();
 		s.SetReply(1158, w => w.writeInt(600));
@@ -435,6 +389,24 @@ public class Area4_ShopTests
 		s.Clear();
 	}
 
+	[Fact]
+	public void Lost_order_recovery_consumes_each_orders_own_product_id()
+	{
+		GameServerStandIn s = server();
+		s.SetReply(1160, w => w.writeInt(0));
+		s.SetError(1128, 5, "not answered here");	// the reload after recovery
+		Google_manager google = Google_manager.Ins();
+		// a paid order, verified by 1160, then one the store already consumed, which is skipped
+		sdk(google, "verifyLastPayinfos", "[{\"productId\":\"60zuan\",\"purchaseState\":0},{\"productId\":\"yueka\",\"purchaseState\":1}]");
+		string done = Language_manager.get_value(Define.string_type.Tip, "cope_with_lost_bill");
+		Assert.True(EngineLoop.RunUntil(() => Common.last_tip == done, 30));
+		Assert.Single(s.Requests, r => r.ActionId == 1160);
+		Assert.Equal("yueka", typeof(Google_manager).GetField("currentProductId", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(google));
+		TimeOutManager.getInstance().stop_timer();
+		Define.has_call_back = true;
+		s.Clear();
+	}
+
 	// 1120 and 1163 with nothing running.
 	static void empty_activities(GameServerStandIn s)
 	{
@@ -446,14 +418,14 @@ public class Area4_ShopTests
 	public void Recharge_popup_sends_1120_then_1163_where_the_channel_takes_it_and_opens_the_month_card_tab()
 	{
 		GameServerStandIn s = server();
-		s.SetReply(1034, write_1034);
+		s.SetReply(1034, Server.write_1034);
 		Server.send(1034);
 		empty_activities(s);
 		UI_Root_manager ui = Define.UI_Root_mngr;
 		Transform t = ui.open_popmenu_and_get_manager<Transform>(Define.UI_popmenu.chongzhi_popmenu);
 		ui.close_popmenu();
 		if (t.GetComponent<ChongZhi_popmenu_manager>() == null) {
-			diamond_purchase_layout(t.gameObject.AddComponent<ChongZhi_popmenu_manager>().purces);
+			Prefabs.diamond_packs(t.gameObject.AddComponent<ChongZhi_popmenu_manager>().purces);
 		}
 		ChongZhi_popmenu_manager recharge = ui.open_popmenu_and_get_manager<ChongZhi_popmenu_manager>(Define.UI_popmenu.chongzhi_popmenu, true, true, false);
 		Assert.True(recharge.purces.first_purchase_tip[0].activeSelf);

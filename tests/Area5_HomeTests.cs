@@ -59,18 +59,11 @@ public class Area5_HomeTests : IDisposable
 
 	// ---- the assets and scene slots -------------------------------------------------------
 
-	static T child<T>(Component parent, string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent.transform);
-		return go.AddComponent<T>();
-	}
-
 	static List<T> children<T>(Component parent, string name, int count) where T : Component
 	{
 		List<T> list = new List<T>();
 		for (int i = 0; i < count; i++)
-			list.Add(child<T>(parent, name + "_" + i));
+			list.Add(Prefabs.child<T>(parent, name + "_" + i));
 		return list;
 	}
 
@@ -156,55 +149,18 @@ public class Area5_HomeTests : IDisposable
 		EngineLoop.Run(1);
 	}
 
-	static void records(ReplyWriter w, int count, Action<ReplyWriter, int> record)
-	{
-		w.writeInt(count);
-		for (int i = 0; i < count; i++) { w.recordBegin(); record(w, i); w.recordEnd(); }
-	}
-
-	// The shop and recharge screens as the scene lays them out: six slots per shop row and per
-	// diamond pack list.
-	static void diamond_purchase_layout(Diamond_purchase dp)
-	{
-		for (int i = 0; i < 6; i++) {
-			dp.btns.Add(obj(dp, "btn" + i));
-			dp.first_purchase_tip.Add(obj(dp, "first" + i));
-			dp.money_img.Add(child<Image>(dp, "money" + i));
-			dp.price_txt.Add(child<Text>(dp, "price" + i));
-			dp.bouns_txt_list.Add(child<Text>(dp, "bouns" + i));
-		}
-	}
-
+	// The shop and recharge screens as the scene lays them out.
 	static void lay_out_shop_and_recharge()
 	{
 		UI_Root_manager ui = Define.UI_Root_mngr;
 		Transform shop = ui.switch_to_submenu_and_get_menu_manager<Transform>(Define.UI_submenu.Shop_menu);
 		ui.switch_to_submenu(Define.UI_submenu.Op_Menu);
-		if (shop.GetComponent<Shop_menu_manager>() == null) {
-			Shop_menu_manager m = shop.gameObject.AddComponent<Shop_menu_manager>();
-			foreach (shop_contaner_item c in new[] { m.black_market_contaner, m.seed_contaner, m.item1_contaner, m.item2_contaner }) {
-				for (int i = 0; i < 6; i++) {
-					c.item_list.Add(child<shopitem>(c, "item" + i));
-					c.item_count_list.Add(child<Text>(c, "count" + i));
-				}
-			}
-			diamond_purchase_layout(m.diamond_purchase);
-			m.mask_rect.gameObject.AddComponent<ScrollRect>();
-		}
+		if (shop.GetComponent<Shop_menu_manager>() == null)
+			Prefabs.shop(shop.gameObject.AddComponent<Shop_menu_manager>());
 		Transform recharge = ui.open_popmenu_and_get_manager<Transform>(Define.UI_popmenu.chongzhi_popmenu_2);
 		ui.close_popmenu();
 		if (recharge.GetComponent<ChongZhi_popmenu_manager>() == null)
-			diamond_purchase_layout(recharge.gameObject.AddComponent<ChongZhi_popmenu_manager>().purces);
-	}
-
-	// 1034 as the shop tests answer it: packs 1..6, pack 1 never bought.
-	static void write_1034(ReplyWriter w)
-	{
-		int[] count = { 60, 300, 680, 1280, 3280, 6480 };
-		records(w, 6, (r, i) => {
-			r.writeInt(i + 1); r.writeInt(count[i]); r.writeString("pack " + (i + 1)); r.writeInt(count[i] / 10);
-			r.writeByte((byte)(i == 0 ? 0 : 1)); r.writeInt(count[i]);
-		});
+			Prefabs.diamond_packs(recharge.gameObject.AddComponent<ChongZhi_popmenu_manager>().purces);
 	}
 
 	[Fact]
@@ -284,7 +240,7 @@ public class Area5_HomeTests : IDisposable
 			Assert.Null(server.LastRequest(1037));
 			Game_Data.MaxMapLevel[0] = 5;
 			server.SetReply(1037, w => { w.writeInt(0); w.writeDouble(3600); w.writeInt(0); });
-			server.SetReply(1034, write_1034);
+			server.SetReply(1034, Server.write_1034);
 			op.switch_to_shop_menu();
 			answered();
 			answered();
@@ -334,7 +290,7 @@ public class Area5_HomeTests : IDisposable
 
 			// Mail: 1051 {PageIndex 1, PageSize 20} fills the mail box, then the mail screen.
 			op = home();
-			server.SetReply(1051, w => records(w, 2, (r, i) => {
+			server.SetReply(1051, w => Server.records(w, 2, (r, i) => {
 				r.writeInt(i + 7); r.writeString("title " + i); r.writeString("text"); r.writeString("GM"); r.writeString("2026-01-01 08:00:00"); r.writeString(i == 0 ? "" : "0_0_100"); r.writeInt(0);
 			}));
 			op.switch_to_xinxiang_menu();
@@ -546,7 +502,7 @@ public class Area5_HomeTests : IDisposable
 	{
 		return open_panel<Rivergod_menu_manager>(m => {
 			for (int i = 0; i < 3; i++) {
-				rivergod_item row = child<rivergod_item>(m, "task_" + i);
+				rivergod_item row = Prefabs.child<rivergod_item>(m, "task_" + i);
 				row.item_img_list.AddRange(children<Image>(row, "icon", 3));
 				row.count_text_list.AddRange(children<Text>(row, "count", 3));
 				row.info_list.AddRange(children<Info_value>(row, "info", 3));

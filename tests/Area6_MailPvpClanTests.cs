@@ -284,40 +284,45 @@ public class Area6_MailPvpClanTests
 		GameServerStandIn server = start();
 		server.SetReply(1016, w => { });
 		Game_Data.current_gods = new List<int> { 4, -1, -1 };
-		Gods_menu_manager gods = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Gods_menu_manager>(Define.UI_submenu.Gods_Menu);
-		if (gods.god_slot_img_list.Count == 0) {
-			for (int i = 0; i < 3; i++) {
-				GameObject slot = new GameObject("slot" + i);
-				slot.transform.SetParent(gods.transform);
-				gods.god_slot_img_list.Add(slot.AddComponent<Image>());
+		try {
+			Gods_menu_manager gods = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Gods_menu_manager>(Define.UI_submenu.Gods_Menu);
+			if (gods.god_slot_img_list.Count == 0) {
+				for (int i = 0; i < 3; i++) {
+					GameObject slot = new GameObject("slot" + i);
+					slot.transform.SetParent(gods.transform);
+					gods.god_slot_img_list.Add(slot.AddComponent<Image>());
+				}
 			}
+			gods.refresh(true);
+			Assert.False(gods.god_slot_img_list[1].gameObject.activeSelf);
+			int changes = sent(server, 1016);
+
+			Change_god_popmenu pop = Define.UI_Root_mngr.open_popmenu_and_get_manager<Change_god_popmenu>(Define.UI_popmenu.Change_god_popmenu);
+			pop.init(1, 5);
+			pop.unchange();
+
+			Assert.False(pop.gameObject.activeSelf);
+			Assert.Equal(changes, sent(server, 1016));
+			Assert.Equal(new List<int> { 4, -1, -1 }, Game_Data.current_gods);
+			Assert.False(gods.god_slot_img_list[1].gameObject.activeSelf);
+
+			pop = Define.UI_Root_mngr.open_popmenu_and_get_manager<Change_god_popmenu>(Define.UI_popmenu.Change_god_popmenu);
+			pop.init(1, 5);
+			pop.change();
+			EngineLoop.Step();
+
+			ServerRequest request = server.LastRequest(1016);
+			Assert.Equal(new[] { "1", "5", "2" }, new[] { request.Params["Index"], request.Params["GodId"], request.Params["IsClear"] });
+			Assert.Equal(new List<int> { 4, 5, -1 }, Game_Data.current_gods);
+			Assert.Equal(Define.UI_submenu.Gods_Menu, UI_Root_manager.get_current_ui());
+			Assert.True(gods.god_slot_img_list[1].gameObject.activeSelf);
+			Assert.Equal("god_" + Base_Data.god[Game_Data.gods[5].type].icon_index, gods.god_slot_img_list[1].sprite.name);
+			Assert.False(pop.gameObject.activeSelf);
+			Assert.True(Define.has_call_back);
+		} finally {
+			Game_Data.current_gods = new List<int> { 4, -1, -1 };
+			Game_Data.reset_god_buffs();
 		}
-		gods.refresh(true);
-		Assert.False(gods.god_slot_img_list[1].gameObject.activeSelf);
-		int changes = sent(server, 1016);
-
-		Change_god_popmenu pop = Define.UI_Root_mngr.open_popmenu_and_get_manager<Change_god_popmenu>(Define.UI_popmenu.Change_god_popmenu);
-		pop.init(1, 5);
-		pop.unchange();
-
-		Assert.False(pop.gameObject.activeSelf);
-		Assert.Equal(changes, sent(server, 1016));
-		Assert.Equal(new List<int> { 4, -1, -1 }, Game_Data.current_gods);
-		Assert.False(gods.god_slot_img_list[1].gameObject.activeSelf);
-
-		pop = Define.UI_Root_mngr.open_popmenu_and_get_manager<Change_god_popmenu>(Define.UI_popmenu.Change_god_popmenu);
-		pop.init(1, 5);
-		pop.change();
-		EngineLoop.Step();
-
-		ServerRequest request = server.LastRequest(1016);
-		Assert.Equal(new[] { "1", "5", "2" }, new[] { request.Params["Index"], request.Params["GodId"], request.Params["IsClear"] });
-		Assert.Equal(new List<int> { 4, 5, -1 }, Game_Data.current_gods);
-		Assert.Equal(Define.UI_submenu.Gods_Menu, UI_Root_manager.get_current_ui());
-		Assert.True(gods.god_slot_img_list[1].gameObject.activeSelf);
-		Assert.Equal("god_" + Base_Data.god[Game_Data.gods[5].type].icon_index, gods.god_slot_img_list[1].sprite.name);
-		Assert.False(pop.gameObject.activeSelf);
-		Assert.True(Define.has_call_back);
 	}
 
 	[Fact]
@@ -329,44 +334,50 @@ public class Area6_MailPvpClanTests
 		me.name = Game_Data.tribe.name;
 		Game_Data.my_clan.member_list = new List<Clan_Member> { me };
 		Game_Data.my_clan.can_contribute_gold = true;
-		Game_Data.tribe.gold = 40000;
-		Game_Data.tribe.diamond = 30;
-		int donations = sent(server, 1145);
-		Clan_Contribute_popmenu pop = Define.UI_Root_mngr.open_popmenu_and_get_manager<Clan_Contribute_popmenu>(Define.UI_popmenu.Clan_Contribute_popmenu);
+		int gold = Game_Data.tribe.gold, diamond = Game_Data.tribe.diamond;
+		try {
+			Game_Data.tribe.gold = 40000;
+			Game_Data.tribe.diamond = 30;
+			int donations = sent(server, 1145);
+			Clan_Contribute_popmenu pop = Define.UI_Root_mngr.open_popmenu_and_get_manager<Clan_Contribute_popmenu>(Define.UI_popmenu.Clan_Contribute_popmenu);
 
-		pop.contribute_gold();
-		Assert.Equal(tip("notenough_gold"), Common.last_tip);
-		Assert.Equal(donations, sent(server, 1145));
+			pop.contribute_gold();
+			Assert.Equal(tip("notenough_gold"), Common.last_tip);
+			Assert.Equal(donations, sent(server, 1145));
 
-		Game_Data.tribe.gold = 60000;
-		pop.contribute_gold();
-		EngineLoop.Step();
-		Assert.Equal("1", server.LastRequest(1145).Params["type"]);
-		Assert.Equal(10000, Game_Data.tribe.gold);
-		Assert.Equal("10000", Define.UI_Root_mngr.gold_text.text);
-		Assert.Equal(10, me.contribution);
-		Assert.False(Game_Data.my_clan.can_contribute_gold);
-		Assert.Equal(tip("clan_success"), Common.last_tip);
-		Assert.False(pop.gameObject.activeSelf);
+			Game_Data.tribe.gold = 60000;
+			pop.contribute_gold();
+			EngineLoop.Step();
+			Assert.Equal("1", server.LastRequest(1145).Params["type"]);
+			Assert.Equal(10000, Game_Data.tribe.gold);
+			Assert.Equal("10000", Define.UI_Root_mngr.gold_text.text);
+			Assert.Equal(10, me.contribution);
+			Assert.False(Game_Data.my_clan.can_contribute_gold);
+			Assert.Equal(tip("clan_success"), Common.last_tip);
+			Assert.False(pop.gameObject.activeSelf);
 
-		pop = Define.UI_Root_mngr.open_popmenu_and_get_manager<Clan_Contribute_popmenu>(Define.UI_popmenu.Clan_Contribute_popmenu);
-		Game_Data.tribe.gold = 60000;
-		pop.contribute_gold();
-		Assert.Equal(tip("clan_contribute_gold_yet"), Common.last_tip);
-		Assert.Equal(donations + 1, sent(server, 1145));
+			pop = Define.UI_Root_mngr.open_popmenu_and_get_manager<Clan_Contribute_popmenu>(Define.UI_popmenu.Clan_Contribute_popmenu);
+			Game_Data.tribe.gold = 60000;
+			pop.contribute_gold();
+			Assert.Equal(tip("clan_contribute_gold_yet"), Common.last_tip);
+			Assert.Equal(donations + 1, sent(server, 1145));
 
-		pop.contribute_diamond();
-		EngineLoop.Step();
-		Assert.Equal("2", server.LastRequest(1145).Params["type"]);
-		Assert.Equal(10, Game_Data.tribe.diamond);
-		Assert.Equal(60, me.contribution);
+			pop.contribute_diamond();
+			EngineLoop.Step();
+			Assert.Equal("2", server.LastRequest(1145).Params["type"]);
+			Assert.Equal(10, Game_Data.tribe.diamond);
+			Assert.Equal(60, me.contribution);
 
-		pop = Define.UI_Root_mngr.open_popmenu_and_get_manager<Clan_Contribute_popmenu>(Define.UI_popmenu.Clan_Contribute_popmenu);
-		pop.contribute_diamond();
-		Assert.Equal(tip("notenough_diamond"), Common.last_tip);
-		Assert.Equal(donations + 2, sent(server, 1145));
-		Assert.Equal(10, Game_Data.tribe.diamond);
-		Define.UI_Root_mngr.close_popmenu();
+			pop = Define.UI_Root_mngr.open_popmenu_and_get_manager<Clan_Contribute_popmenu>(Define.UI_popmenu.Clan_Contribute_popmenu);
+			pop.contribute_diamond();
+			Assert.Equal(tip("notenough_diamond"), Common.last_tip);
+			Assert.Equal(donations + 2, sent(server, 1145));
+			Assert.Equal(10, Game_Data.tribe.diamond);
+			Define.UI_Root_mngr.close_popmenu();
+		} finally {
+			Game_Data.tribe.gold = gold;
+			Game_Data.tribe.diamond = diamond;
+		}
 	}
 
 	[Fact]

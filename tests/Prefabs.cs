@@ -27,6 +27,38 @@ public static class Prefabs
 		hero_row.TenAddBtn.SetActive(false);
 	}
 
+	// The scene's shop screen and diamond pack lists: six slots per shop row and per pack list.
+	public static void shop(Shop_menu_manager shop)
+	{
+		foreach (shop_contaner_item c in new[] { shop.black_market_contaner, shop.seed_contaner, shop.item1_contaner, shop.item2_contaner }) {
+			for (int i = 0; i < 6; i++) {
+				c.item_list.Add(child<shopitem>(c, "item" + i));
+				c.item_count_list.Add(child<Text>(c, "count" + i));
+			}
+		}
+		diamond_packs(shop.diamond_purchase);
+		shop.mask_rect.gameObject.AddComponent<ScrollRect>();
+	}
+
+	public static void diamond_packs(Diamond_purchase dp)
+	{
+		for (int i = 0; i < 6; i++) {
+			dp.btns.Add(child<RectTransform>(dp, "btn" + i).gameObject);
+			dp.first_purchase_tip.Add(child<RectTransform>(dp, "first" + i).gameObject);
+			dp.money_img.Add(child<Image>(dp, "money" + i));
+			dp.price_txt.Add(child<Text>(dp, "price" + i));
+			dp.bouns_txt_list.Add(child<Text>(dp, "bouns" + i));
+		}
+	}
+
+	// A scene object under the parent, carrying T.
+	public static T child<T>(Component parent, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent.transform);
+		return go.AddComponent<T>();
+	}
+
 	static T with<T>(string path) where T : Component
 	{
 		GameObject prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
