@@ -197,21 +197,15 @@ public class Area3_ActivityTests : IDisposable
 		Assert.True(pop.denglu_mngr.gameObject.activeSelf);		// no festival: the login tab first
 		Assert.False(pop.jieri_btn.activeSelf);
 
-		var tabs = new List<KeyValuePair<GameObject, Component>>() {
-			new KeyValuePair<GameObject, Component>(pop.shouchong_btn, pop.shouchong_mngr),
-			new KeyValuePair<GameObject, Component>(pop.yueka_btn, pop.yueka_mngr),
-			new KeyValuePair<GameObject, Component>(pop.chengzhang_btn, pop.chengzhang_mngr),
-			new KeyValuePair<GameObject, Component>(pop.quanmin_btn, pop.quanmin_mngr),
-			new KeyValuePair<GameObject, Component>(pop.leiji_btn, pop.leiji_mngr),
-			new KeyValuePair<GameObject, Component>(pop.danbi_btn, pop.danbi_mngr),
-			new KeyValuePair<GameObject, Component>(pop.meiri_btn, pop.meiri_mngr),
-			new KeyValuePair<GameObject, Component>(pop.duihuan_btn, pop.duihuan_mngr),
-			new KeyValuePair<GameObject, Component>(pop.denglu_btn, pop.denglu_mngr),
+		var tabs = new (GameObject btn, Component page)[] {
+			(pop.shouchong_btn, pop.shouchong_mngr), (pop.yueka_btn, pop.yueka_mngr), (pop.chengzhang_btn, pop.chengzhang_mngr),
+			(pop.quanmin_btn, pop.quanmin_mngr), (pop.leiji_btn, pop.leiji_mngr), (pop.danbi_btn, pop.danbi_mngr),
+			(pop.meiri_btn, pop.meiri_mngr), (pop.duihuan_btn, pop.duihuan_mngr), (pop.denglu_btn, pop.denglu_mngr),
 		};
 		foreach (var tab in tabs) {
-			click(tab.Key);
+			click(tab.btn);
 			foreach (var other in tabs)
-				Assert.Equal(other.Value == tab.Value, other.Value.gameObject.activeInHierarchy);
+				Assert.Equal(other.page == tab.page, other.page.gameObject.activeInHierarchy);
 		}
 
 		// ChongZhi_popmenu_manager opens the popup on the card tab.
