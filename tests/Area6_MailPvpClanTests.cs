@@ -38,9 +38,10 @@ public class Area6_MailPvpClanTests
 		Game_Data.mail_date[id] = mail;
 	}
 
-	// The scene ships, in the mail screen, the attachment icon template.
+	// The scene ships the mailbox with its manager and, in the mail screen, the attachment icon template.
 	static Xinjian_menu_manager prepare_mail_screens()
 	{
+		open_mailbox();
 		Xinjian_menu_manager mail = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Xinjian_menu_manager>(Define.UI_submenu.Xinjian_menu);
 		if (mail.xinjian_reward_obj.GetComponent<xinjianreward_item>() == null) {
 			mail.xinjian_reward_obj.AddComponent<xinjianreward_item>();
