@@ -1,7 +1,7 @@
 // Stand-in for Unity's Android bridge (AndroidJavaClass / AndroidJavaObject). There is no Java side:
 // every Call is recorded in AndroidJavaObject.calls. The store SDK behind it answers as the real
 // one does, by a message to the game object named in "setGameObjectName", posted to the next frame:
-// "pay" answers UNPAID (purchaseFailedEvent "1") unless a test called answer_next_pay_paid();
+// "pay" answers UNPAID (purchaseFailedEvent "1");
 // "login" answers LoginCallBackEvent with login_reply, "0,0,1" (no account) unless a test sets one.
 using System;
 using System.Collections.Generic;
@@ -21,24 +21,13 @@ namespace UnityEngine
 		public static readonly List<CallRecord> calls = new List<CallRecord>();
 		// Test-only: the SDK's answer to the next "login" ("session,uid,type"; type "0" = signed in).
 		public static string login_reply = "0,0,1";
-		static bool next_pay_paid;
 		static string receiver;
-
-		// Test-only: the next "pay" answers paid.
-		public static void answer_next_pay_paid()
-		{
-			next_pay_paid = true;
-		}
 
 		public void Call(string methodName, params object[] args)
 		{
 			calls.Add(new CallRecord { method = methodName, args = args });
 			if (methodName == "setGameObjectName") receiver = (string)args[0];
-			else if (methodName == "pay")
-			{
-				send_message(next_pay_paid ? "purchaseSuccessfulEvent" : "purchaseFailedEvent", next_pay_paid ? "0" : "1");
-				next_pay_paid = false;
-			}
+			else if (methodName == "pay") send_message("purchaseFailedEvent", "1");
 			else if (methodName == "login") send_message("LoginCallBackEvent", login_reply);
 		}
 
@@ -49,10 +38,10 @@ namespace UnityEngine
 			MainThread.Post(() =>
 			{
 				GameObject go = GameObject.Find(target);
-				foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true))
+				foreach (Component c in go.components.ToArray())
 				{
-					MethodInfo m = mb.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { typeof(string) }, null);
-					if (m != null && mb.gameObject == go) m.Invoke(mb, new object[] { arg });
+					MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { typeof(string) }, null);
+					if (m != null && c is MonoBehaviour) m.Invoke(c, new object[] { arg });
 				}
 			});
 		}
