@@ -16,40 +16,21 @@ namespace UnityEngine
 		static bool is_null(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 		public static bool operator ==(Object a, Object b) { return is_null(a) ? is_null(b) : ReferenceEquals(a, b); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !is_null(o); }
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public static Object Instantiate(Object original)
-		{
-			if (original is GameObject go) return Cloner.clone(go);
-			if (original is Component c)
-			{
-				GameObject copy = Cloner.clone(c.gameObject);
-				return copy.components[c.gameObject.components.IndexOf(c)];
-			}
-			Object o = (Object)original.MemberwiseClone();
-			o.name = original.name + "(Clone)";
-			return o;
-		}
+		// The game only copies game objects.
+		public static Object Instantiate(Object original) { return Cloner.clone((GameObject)original); }
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
-		// Removes the object at once (Unity waits for the end of the frame).
+		// Removes the game object at once (Unity waits for the end of the frame); the game only destroys game objects.
 		public static void Destroy(Object obj)
 		{
 			if (is_null(obj)) return;
-			if (obj is GameObject go)
-			{
-				go.transform.detach();
-				EngineLoop.destroy_tree(go);
-			}
-			else if (obj is Component c)
-			{
-				c.gameObject.components.Remove(c);
-				EngineLoop.destroy_component(c);
-			}
-			else obj.destroyed = true;
+			GameObject go = (GameObject)obj;
+			go.transform.detach();
+			EngineLoop.destroy_tree(go);
 		}
 	}
 
@@ -61,8 +42,6 @@ namespace UnityEngine
 		internal bool building;		// a clone under construction: not live yet
 		internal bool active_self = true;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -73,7 +52,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get; private set; }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active_self; } }
 		public bool activeInHierarchy { get { return active_self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -100,14 +78,12 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
-		public Component AddComponent(Type type)
+		public T AddComponent<T>() where T : Component
 		{
-			Component c = attach(type);
+			Component c = attach(typeof(T));
 			Autofill.fill(c);
 			EngineLoop.refresh(this);
-			return c;
+			return (T)c;
 		}
 
 		internal Component attach(Type type)
@@ -126,29 +102,14 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public Component GetComponent(Type type)
+		// The components of go and its active children (inactive ones are left out).
+		internal static void collect<T>(GameObject go, List<T> found)
 		{
-			foreach (Component c in components)
-				if (type.IsInstanceOfType(c)) return c;
-			return null;
-		}
-
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
-		{
-			List<T> found = new List<T>();
-			collect(this, includeInactive, found);
-			return found.ToArray();
-		}
-
-		static void collect<T>(GameObject go, bool includeInactive, List<T> found)
-		{
-			if (!includeInactive && !go.activeInHierarchy) return;
+			if (!go.activeInHierarchy) return;
 			foreach (Component c in go.components)
 				if (c is T t) found.Add(t);
 			foreach (Transform child in go.transform.children)
-				collect(child.gameObject, includeInactive, found);
+				collect(child.gameObject, found);
 		}
 	}
 
@@ -159,9 +120,13 @@ namespace UnityEngine
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
+
+		public T[] GetComponentsInChildren<T>()
+		{
+			List<T> found = new List<T>();
+			GameObject.collect(gameObject, found);
+			return found.ToArray();
+		}
 	}
 
 	public class Behaviour : Component
@@ -197,8 +162,6 @@ namespace UnityEngine
 			EngineLoop.invokes.Add(new EngineLoop.Pending { owner = this, method = methodName, due = Time.time + time });
 		}
 
-		public void CancelInvoke() { EngineLoop.invokes.RemoveAll(p => p.owner == (object)this); }
-
 		public void CancelInvoke(string methodName)
 		{
 			EngineLoop.invokes.RemoveAll(p => p.owner == (object)this && p.method == methodName);
@@ -211,22 +174,14 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get; set; }
-		public Vector3 localScale { get; set; } = Vector3.one;
-
-		public Vector3 position
-		{
-			get { return parent_t == null ? localPosition : parent_t.position + localPosition; }
-			set { localPosition = parent_t == null ? value : value - parent_t.position; }
-		}
+		public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
 
 		public Transform parent { get { return parent_t; } set { SetParent(value); } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
-		public void SetParent(Transform parent) { SetParent(parent, true); }
-
-		// The local position is kept either way.
-		public void SetParent(Transform parent, bool worldPositionStays)
+		// The local position is kept.
+		public void SetParent(Transform parent)
 		{
 			detach();
 			parent_t = parent;
@@ -244,64 +199,31 @@ namespace UnityEngine
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta { get; set; }
-		public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
+		public Rect rect { get { return new Rect { height = sizeDelta.y }; } }
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal readonly float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
-
-	// A running coroutine. yield null (or any other value) waits a frame; WaitForSeconds waits scaled time;
-	// an IEnumerator runs nested; a Coroutine is waited for.
-	public sealed class Coroutine : YieldInstruction
+	// A running coroutine: each value it yields (the game yields null, numbers and a WWW) waits a frame.
+	public sealed class Coroutine
 	{
 		internal readonly MonoBehaviour owner;
-		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal bool done;
+		readonly IEnumerator routine;
 		int last_frame = -1;
-		float wake_time;
-		Coroutine wait_for;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			stack.Push(routine);
+			this.routine = routine;
 		}
 
 		internal bool ready()
 		{
-			return !done && EngineLoop.frame > last_frame && Time.time >= wake_time && (wait_for == null || wait_for.done);
+			return EngineLoop.frame > last_frame;
 		}
 
 		internal void step()
 		{
 			last_frame = EngineLoop.frame;
-			wait_for = null;
-			wake_time = 0;
-			while (stack.Count > 0)
-			{
-				IEnumerator top = stack.Peek();
-				if (!top.MoveNext())
-				{
-					stack.Pop();
-					continue;
-				}
-				object y = top.Current;
-				if (y is IEnumerator inner)
-				{
-					stack.Push(inner);
-					continue;
-				}
-				if (y is WaitForSeconds w) wake_time = Time.time + w.seconds;
-				else if (y is Coroutine c) wait_for = c;
-				return;
-			}
-			done = true;
-			EngineLoop.coroutines.Remove(this);
+			if (!routine.MoveNext()) EngineLoop.coroutines.Remove(this);
 		}
 	}
 
@@ -320,7 +242,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
 				{
-					if (f.IsInitOnly || f.IsDefined(typeof(HideInInspector)) || f.IsDefined(typeof(NonSerializedAttribute))) continue;
+					if (f.IsInitOnly || f.IsDefined(typeof(HideInInspector))) continue;
 					if (f.GetValue(c) != null) continue;
 					object v = blank(f.FieldType, f.Name, c.gameObject);
 					if (v != null) f.SetValue(c, v);
@@ -406,7 +328,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in k.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				{
 					if (!stand_in && !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
-					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if (f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					f.SetValue(dst, map_value(f.GetValue(src), map));
 				}
 			}

@@ -9,8 +9,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
-		public static void LogError(object message) { Console.WriteLine(message); }
 	}
 
 	public static class Time
@@ -63,15 +61,11 @@ namespace UnityEngine
 			}
 		}
 
-		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return prefs.TryGetValue(key, out object v) && (v is long || v is int) ? Convert.ToInt32(v) : defaultValue; }
 		public static void SetInt(string key, int value) { prefs[key] = value; Save(); }
 		public static void SetString(string key, string value) { prefs[key] = value; Save(); }
-		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { prefs.Remove(key); Save(); }
-		public static void DeleteAll() { prefs.Clear(); Save(); }
 		public static void Save() { File.WriteAllText(file, JsonConvert.SerializeObject(prefs)); }
 	}
 
@@ -102,24 +96,16 @@ namespace UnityEngine
 			assets[path] = blank;
 			return blank;
 		}
-
-		// Missing art is a blank placeholder sprite.
-		public static T Load<T>(string path) where T : Object
-		{
-			if (Load(path) is T found) return found;
-			if (typeof(T) == typeof(Sprite)) return (T)(Object)new Sprite { name = path.Substring(path.LastIndexOf('/') + 1) };
-			return null;
-		}
 	}
 
-	// Reads a local path or file:// URL at once.
+	// Reads a local file path at once (the game reads its StreamingAssets tables).
 	public class WWW
 	{
 		public WWW(string url)
 		{
 			try
 			{
-				text = File.ReadAllText(url.StartsWith("file://") ? new Uri(url).LocalPath : url);
+				text = File.ReadAllText(url);
 			}
 			catch (Exception e)
 			{
@@ -129,7 +115,6 @@ namespace UnityEngine
 
 		public string error { get; private set; }
 		public string text { get; private set; } = "";
-		public bool isDone { get { return true; } }
 	}
 
 	// A blank placeholder: art is not part of the stand-in.

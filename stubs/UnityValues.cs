@@ -8,11 +8,6 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public override string ToString() { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Vector3
@@ -21,13 +16,6 @@ namespace UnityEngine
 
 		public Vector3(float x, float y) : this(x, y, 0) { }
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-
-		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
-		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	public struct Color
@@ -38,14 +26,11 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
 	}
 
 	public struct Rect
 	{
-		public float x, y, width, height;
-
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public float height;
 	}
 
 	public static class Mathf
