@@ -101,11 +101,6 @@ public class GameServerStandIn
 		thread.Start();
 	}
 
-	public void Stop()
-	{
-		listener.Close();
-	}
-
 	// Answers every later request for actionId with status 0 and the body written by body.
 	public void SetReply(int actionId, Action<ReplyWriter> body)
 	{

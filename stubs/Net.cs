@@ -1,6 +1,6 @@
 // Stand-in for the outside network client library: ActionParam, ActionResult, NetWriter, NetReader,
 // GameAction, ResponseContentType and Net. Written from the game's callers; it speaks to the server
-// stand-in (GameServer.cs) over HTTP.
+// stand-in (GameServerStandIn.cs) over HTTP.
 //
 // Request: POST to the URL last given to NetWriter.SetUrl, body application/x-www-form-urlencoded
 // with the fields ActionId, Sid (NetWriter.SessionID), Uid (NetWriter.UserID), then the action's
@@ -55,7 +55,6 @@ public class ActionResult
 public class NetWriter
 {
 	static string url;
-	static ResponseContentType content_type;
 	static string session_id = string.Empty;
 
 	public static int UserID;
@@ -70,11 +69,10 @@ public class NetWriter
 		session_id = id;
 	}
 
-	// The third argument's meaning is not visible in the game's code; it is accepted and not used.
+	// The content type and the third argument are accepted and not used: every reply is read as the byte stream above.
 	public static void SetUrl(string url, ResponseContentType type = ResponseContentType.Stream, bool flag = false)
 	{
 		NetWriter.url = url;
-		content_type = type;
 	}
 
 	internal static string Url

@@ -67,8 +67,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in scripts.ToArray())
 			{
 				if (!mb.enable_sent) continue;
-				MethodInfo m = find(mb.GetType(), "OnApplicationPause", true) ?? find(mb.GetType(), "OnApplicationPause", false);
-				if (m != null) call(mb, m, m.GetParameters().Length == 1 ? new object[] { pause } : null);
+				MethodInfo m = find(mb.GetType(), "OnApplicationPause", true);
+				if (m != null) call(mb, m, new object[] { pause });
 			}
 		}
 
@@ -101,7 +101,8 @@ namespace UnityEngine
 			return found;
 		}
 
-		// Brings the scripts of go and its children in line with their state: Awake once, OnEnable/OnDisable on change.
+		// Brings the scripts of go and its children in line with their state: Awake once, OnEnable each time one turns on
+		// (the game has no OnDisable or OnDestroy).
 		internal static void refresh(GameObject go)
 		{
 			foreach (Component c in go.components.ToArray())
@@ -125,11 +126,7 @@ namespace UnityEngine
 				mb.enable_sent = true;
 				send(mb, "OnEnable");
 			}
-			else if (!on && mb.enable_sent)
-			{
-				mb.enable_sent = false;
-				send(mb, "OnDisable");
-			}
+			else if (!on) mb.enable_sent = false;
 			if (!mb.gameObject.is_live()) coroutines.RemoveAll(co => co.owner == (object)mb);
 		}
 
@@ -153,12 +150,6 @@ namespace UnityEngine
 			scripts.Remove(mb);
 			coroutines.RemoveAll(co => co.owner == (object)mb);
 			invokes.RemoveAll(p => p.owner == (object)mb);
-			if (mb.enable_sent)
-			{
-				mb.enable_sent = false;
-				send(mb, "OnDisable");
-			}
-			if (mb.awoken) send(mb, "OnDestroy");
 		}
 	}
 }

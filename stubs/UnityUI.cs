@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI components (UnityEngine.UI) and UnityEngine.Events.
+// Stand-in for Unity's UI components (UnityEngine.UI) and the UnityEngine.Events namespace (imported, nothing used from it).
 using UnityEngine;
 
 namespace UnityEngine.UI
@@ -35,5 +35,5 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.Events
 {
-	public delegate void UnityAction();
+	static class Namespace_Marker { }
 }
