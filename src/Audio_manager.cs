@@ -2,16 +2,13 @@ using UnityEngine;
 
 /// <summary>
 /// The game's sounds: battle_as plays the battle music (the HUD reads its spectrum); sound effects
-/// are played by name. The stand-in has no audio: last_se keeps the name of the last effect played.
+/// are played by name. The stand-in has no audio, so playing an effect does nothing.
 /// </summary>
 public class Audio_manager : MonoBehaviour
 {
 	static Audio_manager instance;
 
 	public AudioSource battle_as;
-
-	[HideInInspector]
-	public string last_se;
 
 	public static Audio_manager Ins()
 	{
@@ -24,7 +21,6 @@ public class Audio_manager : MonoBehaviour
 
 	public void play_se(string se_name, float volume)
 	{
-		last_se = se_name;
 	}
 
 	public void play_hero_lvup_sound()

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Shared helpers: logging, tips, vectors and colours, number formatting, button feedback, the
+/// Shared helpers: logging, tips, vectors and colours, number formatting, buttons, the
 /// purchase check with the server, combat power and feature unlocks.
 /// </summary>
 public static class Common
@@ -58,15 +58,15 @@ public static class Common
 		return value.ToString("N0", System.Globalization.CultureInfo.InvariantCulture);
 	}
 
-	// 按钮按下/抬起的反馈
+	// 按钮按下/抬起的反馈: the object becomes a MyButton
 	public static void setButtonEventListener(GameObject go)
 	{
-		MyButton.Get(go).press_feedback = true;
+		MyButton.Get(go);
 	}
 
 	public static void set_event_listener(GameObject go)
 	{
-		MyButton.Get(go).press_feedback = true;
+		MyButton.Get(go);
 	}
 
 	public static void btn_pressed_without_sound(GameObject go)

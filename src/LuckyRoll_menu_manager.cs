@@ -16,15 +16,12 @@ public class LuckyRoll_menu_manager : MonoBehaviour
 	public string award_content;
 	[HideInInspector]
 	public int cost;
-	[HideInInspector]
-	public int mode;
 
 	public void init(int _free_count, string _award_content, int _cost, int _mode)
 	{
 		free_count = _free_count;
 		award_content = _award_content;
 		cost = _cost;
-		mode = _mode;
 		free_count_text.text = free_count.ToString();
 		cost_text.text = cost.ToString();
 	}

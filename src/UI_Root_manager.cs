@@ -26,8 +26,6 @@ public class UI_Root_manager : MonoBehaviour
 	// the item grid shared by the warehouse and totem screens
 	public GameObject item_element_list;
 	public Home_manager home_mngr = new Home_manager();
-	// The Info_value of the icon last shown by show_info.
-	public Info_value shown_info;
 
 	Dictionary<Define.UI_submenu, GameObject> submenus = new Dictionary<Define.UI_submenu, GameObject>();
 	Dictionary<Define.UI_popmenu, GameObject> popmenus = new Dictionary<Define.UI_popmenu, GameObject>();
@@ -175,7 +173,6 @@ public class UI_Root_manager : MonoBehaviour
 	// 物品信息弹窗
 	public void show_info(GameObject go, bool flag = true)
 	{
-		shown_info = go.GetComponent<Info_value>();
 		open_popmenu(get_popmenu_object(Define.UI_popmenu.Warehouse_Item_Popmenu));
 	}
 
