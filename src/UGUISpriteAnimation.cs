@@ -4,14 +4,12 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A UI frame animation: Play shows SpriteFrames one after another on the Image of this object,
-/// FPS frames a second. A looping one starts over; a one-shot one stops after the last frame and
-/// calls OnEnd.
+/// FPS frames a second; after the last frame it stops and calls OnEnd.
 /// </summary>
 public class UGUISpriteAnimation : MonoBehaviour
 {
 	public List<Sprite> SpriteFrames = new List<Sprite>();
 	public float FPS = 10f;
-	public bool Loop = false;
 	public System.Action OnEnd;
 
 	bool is_playing = false;
@@ -37,17 +35,10 @@ public class UGUISpriteAnimation : MonoBehaviour
 		frame_index++;
 		if (frame_index >= SpriteFrames.Count)
 		{
-			if (Loop)
-			{
-				frame_index = 0;
-			}
-			else
-			{
-				is_playing = false;
-				if (OnEnd != null)
-					OnEnd();
-				return;
-			}
+			is_playing = false;
+			if (OnEnd != null)
+				OnEnd();
+			return;
 		}
 		show_frame();
 	}
