@@ -1,16 +1,23 @@
 using UnityEngine;
 
 /// <summary>
-/// The evolve screen for the farmer (Define.FARMAER_ID), opened by heroUpgrade_item. Its view and
-/// back button are not among the scripts, so the hero and the menu to return to go unused.
+/// The evolve screen for the farmer (Define.FARMAER_ID), opened by heroUpgrade_item; it returns to
+/// the menu the caller named.
 /// </summary>
 public class FarmerEvolve_menu_manager : MonoBehaviour
 {
+	[HideInInspector]
+	public Hero hero;
+	[HideInInspector]
+	public Define.UI_submenu to_menu;
+
 	public void init(Hero _hero)
 	{
+		hero = _hero;
 	}
 
 	public void set_toMenuType(Define.UI_submenu menu)
 	{
+		to_menu = menu;
 	}
 }
