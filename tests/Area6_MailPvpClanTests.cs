@@ -117,6 +117,9 @@ public class Area6_MailPvpClanTests
 		Assert.Equal(new[] { "GoldSprite", "DiamondSprite", "ICON_FISH_1", "ICON_TOTEM_1", "ICON_MATERIAL_1", "ICON_ITEM_1" }, icons.Select(i => i.itemIcon.sprite.name));
 		Assert.Equal(new[] { "500", "20", "3", "1", "5", "2" }, icons.Select(i => i.countText.text));
 		Assert.Equal(new[] { 1, 1, 5, 4, 2, 3 }, icons.Select(i => i.GetComponent<Info_value>().class_index));
+		MyButton.Get(icons[4].gameObject).OnPointerClick();	// an attachment icon opens its item's details
+		Assert.Equal("ICON_MATERIAL_1", Define.UI_Root_mngr.open_popmenu_and_get_manager<Warehouse_item_popmenu>(Define.UI_popmenu.Warehouse_Item_Popmenu).icon_img.sprite.name);
+		Define.UI_Root_mngr.close_all_popmenus();
 
 		mail.reward_click();
 		EngineLoop.RunUntil(() => !Game_Data.mail_date.ContainsKey(21), 10);
