@@ -1,23 +1,7 @@
-using UnityEngine;
-
 /// <summary>
-/// The evolve screen for the farmer (Define.FARMAER_ID), opened by heroUpgrade_item; it returns to
-/// the menu the caller named.
+/// The evolve screen for the farmer (Define.FARMAER_ID), opened by heroUpgrade_item; it keeps what
+/// its caller hands it as the other evolve screen does.
 /// </summary>
-public class FarmerEvolve_menu_manager : MonoBehaviour
+public class FarmerEvolve_menu_manager : Hero_evolve_manager
 {
-	[HideInInspector]
-	public Hero hero;
-	[HideInInspector]
-	public Define.UI_submenu to_menu;
-
-	public void init(Hero _hero)
-	{
-		hero = _hero;
-	}
-
-	public void set_toMenuType(Define.UI_submenu menu)
-	{
-		to_menu = menu;
-	}
 }
