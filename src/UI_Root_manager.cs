@@ -6,8 +6,9 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The start object and the UI root: loads the tables, seeds the game data and opens the home screen.
-/// Each submenu and popup is a child object named after its enum value, made on first use; a
-/// screen's manager component is added by the generic openers when missing.
+/// Each submenu and popup is a child object named after its enum value, made on first use as the
+/// scene holds it (UI_Layout: its script, laid out); the prefabs are registered before the first
+/// screen.
 /// </summary>
 public class UI_Root_manager : MonoBehaviour
 {
@@ -46,6 +47,7 @@ public class UI_Root_manager : MonoBehaviour
 
 	IEnumerator start_game()
 	{
+		UI_Layout.register_prefabs();
 		int loading = 0;
 		foreach (string name in Base_Data.table_names) {
 			string table = name;
@@ -85,18 +87,10 @@ public class UI_Root_manager : MonoBehaviour
 		return current_ui;
 	}
 
-	GameObject get_screen_object(string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(transform);
-		go.SetActive(false);
-		return go;
-	}
-
 	GameObject get_submenu_object(Define.UI_submenu menu)
 	{
 		if (!submenus.ContainsKey(menu)) {
-			submenus[menu] = get_screen_object(menu.ToString());
+			submenus[menu] = UI_Layout.make_screen(menu.ToString(), UI_Layout.script_of(menu), transform);
 		}
 		return submenus[menu];
 	}
@@ -104,7 +98,7 @@ public class UI_Root_manager : MonoBehaviour
 	GameObject get_popmenu_object(Define.UI_popmenu menu)
 	{
 		if (!popmenus.ContainsKey(menu)) {
-			popmenus[menu] = get_screen_object(menu.ToString());
+			popmenus[menu] = UI_Layout.make_screen(menu.ToString(), UI_Layout.script_of(menu), transform);
 		}
 		return popmenus[menu];
 	}

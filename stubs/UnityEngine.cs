@@ -80,10 +80,15 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component
 		{
-			Component c = attach(typeof(T));
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent(Type componentType)
+		{
+			Component c = attach(componentType);
 			Autofill.fill(c);
 			EngineLoop.refresh(this);
-			return (T)c;
+			return c;
 		}
 
 		internal Component attach(Type type)

@@ -5,9 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Area 3: the daily sign-in screen and the activities popup with its tabs. The screens are opened
-/// as the game opens them; the prefabs and scene slots the game expects (rows, day slots, tier
-/// buttons) are laid out here, as the scene and its assets would provide them.
+/// Area 3: the daily sign-in screen and the activities popup with its tabs, opened as the home
+/// screen's buttons open them, as shipped.
 /// </summary>
 public class Area3_ActivityTests : IDisposable
 {
@@ -38,44 +37,15 @@ public class Area3_ActivityTests : IDisposable
 		server.Clear();
 	}
 
-	// ---- the assets and scene slots -------------------------------------------------------
-
-	// The activities popup as Op_menu_manager opens it. The scene's slots are laid out the first
-	// time, with no festival running: the growth plan and welfare tier buttons (27 and 17) and
-	// the festival gift slots.
-	static Huodong_popmenu_manager open_popup()
+	// The activities popup as the home screen's button opens it: 1120, then the popup.
+	Huodong_popmenu_manager open_popup()
 	{
-		UI_Root_manager ui = Define.UI_Root_mngr;
-		bool festival = Game_Data.festival_activity.has_festival;
-		Game_Data.festival_activity.has_festival = false;
-		Huodong_popmenu_manager pop = ui.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu, true, true, false);
-		if (pop.chengzhang_mngr.btn_list.Count == 0) {
-			add_buttons(pop.chengzhang_mngr.gameObject, pop.chengzhang_mngr.btn_list, pop.chengzhang_mngr.get_list, 27);
-			add_buttons(pop.quanmin_mngr.gameObject, pop.quanmin_mngr.btn_list, pop.quanmin_mngr.get_list, 17);
-			for (int i = 0; i < 3; i++) {
-				pop.jieri_mngr.gift_info.Add(Prefabs.child<Info_value>(pop.jieri_mngr, "gift_" + i));
-				pop.jieri_mngr.gift_item_amount_txt.Add(Prefabs.child<Text>(pop.jieri_mngr, "gift_amount_" + i));
-			}
-		}
-		Game_Data.festival_activity.has_festival = festival;
-		if (festival) {
-			ui.close_popmenu();
-			pop = ui.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu, true, true, false);
-		}
+		server.SetReply(1120, w => { w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); });
+		Op_menu_manager home = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Op_menu_manager>(Define.UI_submenu.Op_Menu, false, false);
+		home.switch_to_activity_menu();
+		Assert.True(EngineLoop.RunUntil(() => Define.has_call_back, 30));
 		EngineLoop.Run(1);
-		return pop;
-	}
-
-	static void add_buttons(GameObject page, List<GameObject> btn_list, List<GameObject> get_list, int count)
-	{
-		for (int i = 0; i < count; i++) {
-			GameObject btn = new GameObject("btn_" + i);
-			btn.transform.SetParent(page.transform);
-			btn_list.Add(btn);
-			GameObject got = new GameObject("get_" + i);
-			got.transform.SetParent(page.transform);
-			get_list.Add(got);
-		}
+		return Define.UI_Root_mngr.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu);
 	}
 
 	static void click(GameObject go)
@@ -105,49 +75,22 @@ public class Area3_ActivityTests : IDisposable
 
 	// ---- daily sign-in -------------------------------------------------------------------------
 
-	// The sign-in screen as Op_menu_manager.apply_sign shows it (switch_to_submenu(Qiandao_menu));
-	// the scene's screen holds six day slots named qiandao_element_1..6 and the day-7 panel.
-	static Qiandao_menu_manager open_qiandao()
+	// The sign-in screen as the home screen's button opens it: 1033 reads the record (three days
+	// signed), then the screen shows.
+	Qiandao_menu_manager open_qiandao()
 	{
-		UI_Root_manager ui = Define.UI_Root_mngr;
-		Transform screen = find_child(ui.transform, "Qiandao_menu");
-		if (screen == null) {
-			ui.switch_to_submenu(Define.UI_submenu.Qiandao_menu, false, false);
-			ui.switch_to_submenu(Define.UI_submenu.Op_Menu, false, false);
-			screen = find_child(ui.transform, "Qiandao_menu");
-		}
-		Qiandao_menu_manager m = screen.GetComponent<Qiandao_menu_manager>();
-		if (m == null) {
-			m = screen.gameObject.AddComponent<Qiandao_menu_manager>();
-			for (int i = 0; i < 6; i++) {
-				GameObject slot = new GameObject("qiandao_element_" + (i + 1));
-				slot.transform.SetParent(m.Contaner);
-				slot.AddComponent<qiandao_item>();
-				m.item_list.Add(slot);
-			}
-			for (int i = 0; i < 3; i++) {
-				m.seven_item_list.Add(Prefabs.child<Image>(m.seven_bg, "seven_item_" + i));
-				m.seven_item_count_list.Add(Prefabs.child<Text>(m.seven_bg, "seven_count_" + i));
-				m.seven_anim_list.Add(Prefabs.child<UGUISpriteAnimation>(m.seven_bg, "seven_anim_" + i));
-			}
-		}
-		ui.switch_to_submenu(Define.UI_submenu.Qiandao_menu, false, false);
-		return m;
-	}
-
-	static Transform find_child(Transform parent, string name)
-	{
-		for (int i = 0; i < parent.childCount; i++)
-			if (parent.GetChild(i).name == name)
-				return parent.GetChild(i);
-		return null;
+		Define.has_enroll_data_init = false;
+		server.SetReply(1033, w => { w.writeInt(3); w.writeString("2026-01-02 10:00:00"); });
+		Op_menu_manager home = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Op_menu_manager>(Define.UI_submenu.Op_Menu, false, false);
+		home.switch_to_qiandao_menu();
+		Assert.True(EngineLoop.RunUntil(() => Define.has_call_back, 30));
+		return Define.UI_Root_mngr.get_current_menu_manager<Qiandao_menu_manager>();
 	}
 
 	[Fact]
 	public void Sign_in_shows_the_seven_days_claims_today_through_1032_and_refuses_a_second_claim()
 	{
 		server.SetReply(1032, w => { });
-		Game_Data.TotalSignDay = 3;		// as 1033 answered: three days signed
 		Red_Dot.has_sign_in = false;
 		int fish_2 = Game_Data.warehouse_stock.fishes[2];
 
@@ -360,6 +303,7 @@ public class Area3_ActivityTests : IDisposable
 	public void Cumulative_top_up_claims_a_reached_row_through_1121_and_not_one_beyond_the_total()
 	{
 		server.SetReply(1121, w => { });
+		Huodong_popmenu_manager pop = open_popup();
 		// kRALTAFEN grants the row's own reward (other store channels a fixed table: 30000 gold for row 1)
 		GameSetting.CHANNEL_TYPE = Define.Channel_Type.kRALTAFEN;
 		set_list(Game_Data.leiji_condition, new[] { 6, 30, 98 });
@@ -368,7 +312,6 @@ public class Area3_ActivityTests : IDisposable
 		Game_Data.leiji_last_reward_id = -1;
 		int gold = Game_Data.tribe.gold, diamond = Game_Data.tribe.diamond;
 
-		Huodong_popmenu_manager pop = open_popup();
 		click(pop.leiji_btn);
 		List<activity_item_small> r = rows(pop.leiji_mngr);
 		Assert.Equal(Language_manager.get_value_with_inserted_parameter_value(Define.string_type.Activity, "lengjichongzhi", "98"), r[2].title_txt.text);

@@ -36,18 +36,9 @@ public class Area4_ShopTests
 		target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, new object[] { arg });
 	}
 
-	// The submenu's object as the scene has it: its manager on it, laid out before it first wakes.
-	static T prepare<T>(Define.UI_submenu menu, Action<T> layout) where T : Component
+	static Op_menu_manager home()
 	{
-		UI_Root_manager root = Define.UI_Root_mngr;
-		Transform t = root.switch_to_submenu_and_get_menu_manager<Transform>(menu);
-		root.switch_to_submenu(menu == Define.UI_submenu.Op_Menu ? Define.UI_submenu.Manor_Menu : Define.UI_submenu.Op_Menu);
-		T manager = t.GetComponent<T>();
-		if (manager == null) {
-			manager = t.gameObject.AddComponent<T>();
-			layout(manager);
-		}
-		return manager;
+		return Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Op_menu_manager>(Define.UI_submenu.Op_Menu, false, false);
 	}
 
 	// 1037: a discounted material for gold, a fish for diamonds bought once before, a totem for gold.
@@ -63,19 +54,20 @@ public class Area4_ShopTests
 		w.writeInt(0);
 	}
 
-	// The shop as the home screen opens it: 1037, then 1034, then the shop screen.
+	// The shop as the home screen's button opens it past stage 4-1: 1037, then 1034, then the shop.
 	static Shop_menu_manager open_shop(GameServerStandIn s)
 	{
 		s.SetReply(1037, write_1037);
 		s.SetReply(1034, Server.write_1034);
-		Server.send(1037);
-		Server.send(1034);
-		prepare<Shop_menu_manager>(Define.UI_submenu.Shop_menu, Prefabs.shop);
-		Shop_menu_manager shop = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Shop_menu_manager>(Define.UI_submenu.Shop_menu, false, false);
+		Define.has_shop_data_init = false;
+		int max_level = Game_Data.MaxMapLevel[0];
+		Game_Data.MaxMapLevel[0] = 5;
+		home().switch_to_shop_menu();
+		Assert.True(EngineLoop.RunUntil(() => UI_Root_manager.get_current_ui() == Define.UI_submenu.Shop_menu, 30), "no shop: " + Net.Instance.LastError);
+		Game_Data.MaxMapLevel[0] = max_level;
 		EngineLoop.Step();
-		return shop;
+		return Define.UI_Root_mngr.get_current_menu_manager<Shop_menu_manager>();
 	}
-
 	static Shop_popomenu_manager shop_popmenu()
 	{
 		return Define.UI_Root_mngr.open_popmenu_and_get_manager<Shop_popomenu_manager>(Define.UI_popmenu.shangcheng_popmenu);
@@ -195,10 +187,13 @@ public class Area4_ShopTests
 		Assert.Equal(Language_manager.get_value(Define.string_type.Ui, "ui_shop_0"), shop.diamond_purchase.bouns_txt_list[0].text);
 		Assert.False(shop.diamond_purchase.first_purchase_tip[1].activeSelf);
 
-		ShopZuanshi_menu_manager packs = prepare<ShopZuanshi_menu_manager>(Define.UI_submenu.ShopZuanshi_menu, m => { });
-		Define.UI_Root_mngr.switch_to_submenu(Define.UI_submenu.Shop_menu, false);
+		// The gold shop tab opens its page, whose back returns to the shop.
+		shop.shop_type_btn_click(0);
+		Define.UI_Root_mngr.get_current_menu_manager<ShopJinbi_menu_manager>().back();
+		Assert.Equal(Define.UI_submenu.Shop_menu, UI_Root_manager.get_current_ui());
 		shop.shop_type_btn_click(1);
 		answered();
+		ShopZuanshi_menu_manager packs = Define.UI_Root_mngr.get_current_menu_manager<ShopZuanshi_menu_manager>();
 		Assert.Equal(Define.UI_submenu.ShopZuanshi_menu, UI_Root_manager.get_current_ui());
 		shop_item first = packs.grid_rect.GetComponentsInChildren<shop_item>()[0];
 		Assert.Equal("60" + Language_manager.get_value(Define.string_type.Item, "diamond_name"), first.nameText.text);
@@ -234,9 +229,8 @@ public class Area4_ShopTests
 		GameServerStandIn s = server();
 		s.SetReply(1302, w => write_1302(w, 3));
 		Server.send(1302);
-		GameObject page = new GameObject("Score_Shop");
-		page.transform.SetParent(Define.UI_Root_mngr.transform);
-		Score_Shop_manager shop = page.AddComponent<Score_Shop_manager>();
+		Score_Shop_manager shop = Boot.panel<Score_Shop_manager>();
+		GameObject page = shop.gameObject;
 
 		score_element[] rows = shop.container_trans.GetComponentsInChildren<score_element>();
 		Assert.Equal(3, rows.Length);
@@ -286,25 +280,21 @@ public class Area4_ShopTests
 		try { run(); } finally { GameSetting.CHANNEL_TYPE = kept; }
 	}
 
-	static Diamond_purchase recharge_packs()
+	// The recharge popup's packs as the home screen's button opens them: 1034, then the popup.
+	static Diamond_purchase recharge_packs(GameServerStandIn s)
 	{
-		GameObject go = new GameObject("Diamond_purchase");
-		go.SetActive(false);
-		Diamond_purchase dp = go.AddComponent<Diamond_purchase>();
-		Prefabs.diamond_packs(dp);
-		go.SetActive(true);
-		return dp;
+		s.SetReply(1034, Server.write_1034);
+		home().switch_to_chongzhi_menu();
+		answered();
+		return Define.UI_Root_mngr.open_popmenu_and_get_manager<ChongZhi_popmenu_manager>(Define.UI_popmenu.chongzhi_popmenu_2).purces;
 	}
-
 	[Fact]
 	public void Every_store_answers_unpaid_nothing_is_credited_and_the_lock_is_released()
 	{
 		GameServerStandIn s = server();
-		s.SetReply(1034, Server.write_1034);
-		Server.send(1034);
+		Diamond_purchase dp = recharge_packs(s);
 		s.Clear();
 		Define.purchasing_id = "p|q|7";
-		Diamond_purchase dp = recharge_packs();
 		Activity_purchase ap = new GameObject("Activity_purchase").AddComponent<Activity_purchase>();
 		string fails = Language_manager.get_value(Define.string_type.Ui, "tip_purchase_fails");
 		int diamond = Game_Data.tribe.diamond;
@@ -336,9 +326,7 @@ public class Area4_ShopTests
 	public void A_verified_receipt_credits_the_servers_diamonds_once()
 	{
 		GameServerStandIn s = server();
-		s.SetReply(1034, Server.write_1034);
-		Server.send(1034);
-		Diamond_purchase dp = recharge_packs();
+		Diamond_purchase dp = recharge_packs(s);
 		s.SetReply(1158, w => w.writeInt(600));
 		s.SetReply(1160, w => w.writeInt(300));
 		s.SetReply(1103, w => w.writeInt(60));
@@ -422,11 +410,6 @@ public class Area4_ShopTests
 		Server.send(1034);
 		empty_activities(s);
 		UI_Root_manager ui = Define.UI_Root_mngr;
-		Transform t = ui.open_popmenu_and_get_manager<Transform>(Define.UI_popmenu.chongzhi_popmenu);
-		ui.close_popmenu();
-		if (t.GetComponent<ChongZhi_popmenu_manager>() == null) {
-			Prefabs.diamond_packs(t.gameObject.AddComponent<ChongZhi_popmenu_manager>().purces);
-		}
 		ChongZhi_popmenu_manager recharge = ui.open_popmenu_and_get_manager<ChongZhi_popmenu_manager>(Define.UI_popmenu.chongzhi_popmenu, true, true, false);
 		Assert.True(recharge.purces.first_purchase_tip[0].activeSelf);
 
@@ -465,7 +448,7 @@ public class Area4_ShopTests
 		GameServerStandIn s = server();
 		GameSetting.Instance.Pid = "pid-9";
 		NetWriter.setSessionID("session-9");
-		BindPhoneNub_popmenu bind = new GameObject("BindPhoneNub_popmenu").AddComponent<BindPhoneNub_popmenu>();
+		BindPhoneNub_popmenu bind = Boot.panel<BindPhoneNub_popmenu>();
 		string illegal = Language_manager.get_value(Define.string_type.Tip, "phonenumber_illegal");
 
 		foreach (string phone in new[] { "", "12812345678", "1381234567" }) {

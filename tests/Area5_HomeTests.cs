@@ -7,9 +7,8 @@ using Xunit;
 
 /// <summary>
 /// Area 5: the home screen and the screens around it (hero level-up, army hub, totem forge, river
-/// god, fish feeding, warehouse, battle HUD). The screens are opened as the game opens them; the
-/// scene slots they expect (rows, cells, slot lists) are laid out here, as the scene would provide
-/// them (the prefabs are in Prefabs.cs).
+/// god, fish feeding, warehouse, battle HUD). The screens are opened as the game opens them, as
+/// shipped: the tests lay out nothing.
 /// </summary>
 public class Area5_HomeTests : IDisposable
 {
@@ -57,68 +56,17 @@ public class Area5_HomeTests : IDisposable
 		return values;
 	}
 
-	// ---- the assets and scene slots -------------------------------------------------------
-
-	static List<T> children<T>(Component parent, string name, int count) where T : Component
+	// A screen as the game opens it: the UI root makes it as the scene holds it, then shows it.
+	static T open_submenu<T>(Define.UI_submenu menu) where T : Component
 	{
-		List<T> list = new List<T>();
-		for (int i = 0; i < count; i++)
-			list.Add(Prefabs.child<T>(parent, name + "_" + i));
-		return list;
-	}
-
-	static GameObject obj(Component parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent.transform);
-		return go;
-	}
-
-	static List<Sprite> sprites(string name, int count)
-	{
-		List<Sprite> list = new List<Sprite>();
-		for (int i = 0; i < count; i++)
-			list.Add(new Sprite { name = name + "_" + i });
-		return list;
-	}
-
-	static Transform find_child(Transform parent, string name)
-	{
-		for (int i = 0; i < parent.childCount; i++)
-			if (parent.GetChild(i).gameObject.name == name)
-				return parent.GetChild(i);
-		return null;
-	}
-
-	// A submenu as the scene holds it: its object carries the manager, laid out before it first
-	// opens; then the game's opener shows it.
-	static T open_submenu<T>(Define.UI_submenu menu, Action<T> layout) where T : Component
-	{
-		UI_Root_manager ui = Define.UI_Root_mngr;
-		Transform screen = find_child(ui.transform, menu.ToString());
-		if (screen == null) {
-			Define.UI_submenu back = UI_Root_manager.get_current_ui();
-			ui.switch_to_submenu(menu, false, false);
-			ui.switch_to_submenu(back, false, false);
-			screen = find_child(ui.transform, menu.ToString());
-		}
-		if (screen.GetComponent<T>() == null)
-			layout(screen.gameObject.AddComponent<T>());
-		T manager = ui.switch_to_submenu_and_get_menu_manager<T>(menu, false, false);
+		T manager = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<T>(menu, false, false);
 		EngineLoop.Run(1);
 		return manager;
 	}
 
-	// A panel that no menu id names (river god, fish feeding, battle HUD): a scene object under the
-	// UI root, laid out, then shown.
-	static T open_panel<T>(Action<T> layout) where T : Component
+	static T open_panel<T>() where T : Component
 	{
-		GameObject go = new GameObject(typeof(T).Name);
-		go.transform.SetParent(Define.UI_Root_mngr.transform);
-		go.SetActive(false);
-		T manager = go.AddComponent<T>();
-		layout(manager);
-		go.SetActive(true);
+		T manager = Boot.panel<T>();
 		EngineLoop.Run(1);
 		return manager;
 	}
@@ -147,20 +95,6 @@ public class Area5_HomeTests : IDisposable
 	{
 		Assert.True(EngineLoop.RunUntil(() => Define.has_call_back, 30), "no answer: " + Net.Instance.LastError);
 		EngineLoop.Run(1);
-	}
-
-	// The shop and recharge screens as the scene lays them out.
-	static void lay_out_shop_and_recharge()
-	{
-		UI_Root_manager ui = Define.UI_Root_mngr;
-		Transform shop = ui.switch_to_submenu_and_get_menu_manager<Transform>(Define.UI_submenu.Shop_menu);
-		ui.switch_to_submenu(Define.UI_submenu.Op_Menu);
-		if (shop.GetComponent<Shop_menu_manager>() == null)
-			Prefabs.shop(shop.gameObject.AddComponent<Shop_menu_manager>());
-		Transform recharge = ui.open_popmenu_and_get_manager<Transform>(Define.UI_popmenu.chongzhi_popmenu_2);
-		ui.close_popmenu();
-		if (recharge.GetComponent<ChongZhi_popmenu_manager>() == null)
-			Prefabs.diamond_packs(recharge.gameObject.AddComponent<ChongZhi_popmenu_manager>().purces);
 	}
 
 	[Fact]
@@ -219,7 +153,8 @@ public class Area5_HomeTests : IDisposable
 		Define.is_zaldevex_in_app_normal = false;
 		List<List<Item_Pack>> qiri = new List<List<Item_Pack>>(Game_Data.qiri_reward);
 		Game_Data.qiri_reward.Clear();
-		lay_out_shop_and_recharge();
+		Define.has_enroll_data_init = false;
+		Define.has_shop_data_init = false;
 		Op_menu_manager op = home();
 		try {
 			// Sign-in: 1033 fills the record, then the sign-in screen; later taps go straight there.
@@ -347,7 +282,7 @@ public class Area5_HomeTests : IDisposable
 			Game_Data.tribe.gold = 1000;
 			Game_Data.tribe.exp = 1000;
 			Game_Data.tribe.skillpoint = 0;
-			Hero_upgrade_manager screen = open_submenu<Hero_upgrade_manager>(Define.UI_submenu.Hero_Upgrade_Menu, m => { });
+			Hero_upgrade_manager screen = open_submenu<Hero_upgrade_manager>(Define.UI_submenu.Hero_Upgrade_Menu);
 			heroUpgrade_item row = Array.Find(screen.GetComponentsInChildren<heroUpgrade_item>(), r => r.hero_id == 9);
 			Assert.Equal("Lv.1", row.levelText.text);
 			Assert.Equal("200", row.GodAddText.text);
@@ -405,13 +340,7 @@ public class Area5_HomeTests : IDisposable
 		Game_Data.MaxMapLevel[0] = 5;
 		try {
 			UI_Root_manager ui = Define.UI_Root_mngr;
-			Army_menu_manager army = open_submenu<Army_menu_manager>(Define.UI_submenu.Army_Menu, m => {
-				for (int i = 0; i < 5; i++) {
-					GameObject btn = new GameObject("btn");
-					btn.transform.SetParent(m.transform);
-					m.btn_list.Add(btn);
-				}
-			});
+			Army_menu_manager army = open_submenu<Army_menu_manager>(Define.UI_submenu.Army_Menu);
 
 			Game_Data.planning_formation_hero_index = new List<int>();
 			click(army.btn_list[1]);
@@ -444,12 +373,12 @@ public class Area5_HomeTests : IDisposable
 
 	// ---- totem forge ------------------------------------------------------------------------------
 
+	// The forge as the warehouse's button opens it.
 	static Totem_menu_manager open_totem_forge()
 	{
-		return open_submenu<Totem_menu_manager>(Define.UI_submenu.Totem_Menu, m => {
-			m.Scroll_List.AddComponent<Scroll_List_controller>();
-			m.in_forge_totem_img_list.AddRange(children<Image>(m, "forge_slot", 3));
-		});
+		open_submenu<Resources_menu_manager>(Define.UI_submenu.Resources_Menu).switch_to_totem_menu();
+		EngineLoop.Run(1);
+		return Define.UI_Root_mngr.get_current_menu_manager<Totem_menu_manager>();
 	}
 
 	static void click_totem_cell(int totem_key)
@@ -498,23 +427,6 @@ public class Area5_HomeTests : IDisposable
 
 	// ---- river-god trade --------------------------------------------------------------------------
 
-	static Rivergod_menu_manager open_rivergod()
-	{
-		return open_panel<Rivergod_menu_manager>(m => {
-			for (int i = 0; i < 3; i++) {
-				rivergod_item row = Prefabs.child<rivergod_item>(m, "task_" + i);
-				row.item_img_list.AddRange(children<Image>(row, "icon", 3));
-				row.count_text_list.AddRange(children<Text>(row, "count", 3));
-				row.info_list.AddRange(children<Info_value>(row, "info", 3));
-				m.item_list.Add(row);
-			}
-			m.reward_img_list.AddRange(children<Image>(m, "reward", 3));
-			m.reward_text_list.AddRange(children<Text>(m, "reward_count", 3));
-			m.reward_info_list.AddRange(children<Info_value>(m, "reward_info", 3));
-			m.fish_qul_list.AddRange(sprites("fish_quality", 5));
-		});
-	}
-
 	[Fact]
 	public void River_god_trades_materials_for_fish_and_pays_the_daily_bonus()
 	{
@@ -527,7 +439,7 @@ public class Area5_HomeTests : IDisposable
 			Game_Data.warehouse_stock.materials[4] = 2;
 			for (int i = 1; i < Define.fishes_count; i++)
 				Game_Data.warehouse_stock.fishes[i] = 0;
-			Rivergod_menu_manager river = open_rivergod();
+			Rivergod_menu_manager river = open_panel<Rivergod_menu_manager>();
 
 			// Task 1 of tables 1..3: "1_5|2_3" for fish 1 x1, "2_5|3_3" for 1 x2, "3_5|4_3" for 1 x3.
 			rivergod_item row1 = river.item_list[0];
@@ -590,10 +502,7 @@ public class Area5_HomeTests : IDisposable
 		Game_Data.warehouse_stock.fishes[3] = 2;	// sort 2
 		int speed = hero.attribute_bouns[Define.Attribute_type.Attack_Speed];
 		try {
-			EatFish_menu_manager menu = open_panel<EatFish_menu_manager>(m => {
-				m.attribute_value_txt_list.AddRange(children<Text>(m, "attribute", 8));
-				m.attribute_add_value_txt_list.AddRange(children<Text>(m, "attribute_add", 8));
-			});
+			EatFish_menu_manager menu = open_panel<EatFish_menu_manager>();
 			EngineLoop.Run(10);
 			menu.init(hero);
 
@@ -646,9 +555,7 @@ public class Area5_HomeTests : IDisposable
 	{
 		for (int i = 1; i < Define.material_count; i++)
 			Game_Data.warehouse_stock.materials[i] = i == 3 ? 0 : 7;
-		Resources_menu_manager warehouse = open_submenu<Resources_menu_manager>(Define.UI_submenu.Resources_Menu, m => {
-			m.Scroll_List.AddComponent<Scroll_List_controller>();
-		});
+		Resources_menu_manager warehouse = open_submenu<Resources_menu_manager>(Define.UI_submenu.Resources_Menu);
 		warehouse.tag_switch_to_material();
 		EngineLoop.Run(30);
 		List<Scroll_list_element_Item> cells = filled_cells();
@@ -681,40 +588,10 @@ public class Area5_HomeTests : IDisposable
 
 	// ---- battle HUD -------------------------------------------------------------------------------
 
-	static Manual_Panel_manager open_battle_hud()
-	{
-		return open_panel<Manual_Panel_manager>(m => {
-			m.btn_pressed_sprite = sprites("pressed", 4).ToArray();
-			m.btn_unpressed_sprite = sprites("unpressed", 4).ToArray();
-			m.god_highlight_sprite = sprites("god_high", 14).ToArray();
-			m.god_lowlight_sprite = sprites("god_low", 1).ToArray();
-			m.power_bar_sprite = sprites("power_bar", 2).ToArray();
-			m.gods_code_sprite = sprites("code", 13).ToArray();
-			m.gods_code_cover_sprite = sprites("code_cover", 13).ToArray();
-			m.god_btn_img_list.AddRange(children<Image>(m, "god_btn", 3));
-			m.god_state_outline_list.AddRange(children<Outline>(m, "god_outline", 3));
-			m.god_effect_ani_list.AddRange(children<Animator>(m, "god_effect_ani", 3));
-			for (int i = 0; i < 3; i++) {
-				m.god_effect_obj_list.Add(obj(m, "god_effect_" + i));
-				m.full_bar_effect_obj_list.Add(obj(m, "full_bar_" + i));
-				m.gods_code_objs.Add(obj(m, "code_" + i));
-			}
-			m.gods_code_imgs.AddRange(children<Image>(m, "code_img", 3));
-			m.gods_code_cover_imgs.AddRange(children<Image>(m, "code_cover", 3));
-			m.gods_code_txts.AddRange(children<Text>(m, "code_txt", 3));
-			for (int i = 0; i < 4; i++)
-				m.note_btn_obj_list.Add(obj(m, "note_btn_" + i));
-			m.note_btn_img_list.AddRange(children<Image>(m, "note_btn_img", 4));
-			m.note_btn_effect_ani_list.AddRange(children<Animator>(m, "note_btn_ani", 4));
-			m.spectrum_list.AddRange(children<Image>(m, "spectrum", 6));
-			m.power_bar_img.fillAmount = 0f;
-		});
-	}
-
 	[Fact]
 	public void Battle_hud_shows_combo_power_boss_and_gods_from_the_battle_state()
 	{
-		Manual_Panel_manager hud = open_battle_hud();
+		Manual_Panel_manager hud = open_panel<Manual_Panel_manager>();
 		Manual_Battle_manager battle = hud.manual_mngr;
 		List<int> gods = new List<int>(Game_Data.current_gods);
 		Game_Data.current_gods = new List<int> { 4, -1, -1 };

@@ -26,34 +26,25 @@ public class Area6_MailPvpClanTests
 		return Language_manager.get_value(Define.string_type.Tip, key);
 	}
 
-	static void add_mail(int id, string title, string attach)
+	// The mailbox as the home screen's button opens it: 1051 brings the mails {id, title, attach},
+	// then the mailbox lists them.
+	static Xinxiang_menu_manager open_mailbox(params (int id, string title, string attach)[] mails)
 	{
-		Mail_Data mail = new Mail_Data();
-		mail.id = id;
-		mail.title = title;
-		mail.content = "content of " + title;
-		mail.sender = "GM";
-		mail.time = new DateTime(2026, 3, id % 28 + 1, 10, 0, 0);
-		mail.attach = attach;
-		Game_Data.mail_date[id] = mail;
+		Server.get().SetReply(1051, w => Server.records(w, mails.Length, (r, i) => {
+			r.writeInt(mails[i].id); r.writeString(mails[i].title); r.writeString("content of " + mails[i].title); r.writeString("GM");
+			r.writeString("2026-03-" + (mails[i].id % 28 + 1).ToString("00") + " 10:00:00"); r.writeString(mails[i].attach); r.writeInt(0);
+		}));
+		Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Op_menu_manager>(Define.UI_submenu.Op_Menu, false, false).switch_to_xinxiang_menu();
+		Assert.True(EngineLoop.RunUntil(() => Define.has_call_back, 30));
+		EngineLoop.Step();
+		return Define.UI_Root_mngr.get_current_menu_manager<Xinxiang_menu_manager>();
 	}
 
-	// The scene ships the mailbox with its manager and, in the mail screen, the attachment icon template.
-	static Xinjian_menu_manager prepare_mail_screens()
+	// One mail as its row in the mailbox opens it.
+	static Xinjian_menu_manager open_mail(Xinxiang_menu_manager box, int id)
 	{
-		open_mailbox();
-		Xinjian_menu_manager mail = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Xinjian_menu_manager>(Define.UI_submenu.Xinjian_menu);
-		if (mail.xinjian_reward_obj.GetComponent<xinjianreward_item>() == null) {
-			mail.xinjian_reward_obj.AddComponent<xinjianreward_item>();
-			mail.xinjian_reward_obj.AddComponent<Info_value>();
-		}
-		Define.UI_Root_mngr.switch_to_submenu(Define.UI_submenu.Op_Menu);
-		return mail;
-	}
-
-	static Xinxiang_menu_manager open_mailbox()
-	{
-		return Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Xinxiang_menu_manager>(Define.UI_submenu.Xinxiang_menu, false, false);
+		MyButton.Get(rows(box).Single(r => r.id == id).gameObject).OnPointerClick();
+		return Define.UI_Root_mngr.get_current_menu_manager<Xinjian_menu_manager>();
 	}
 
 	static List<xinxiang_item> rows(Xinxiang_menu_manager box)
@@ -65,25 +56,18 @@ public class Area6_MailPvpClanTests
 	public void Mailbox_lists_the_mails_shows_the_empty_sign_and_opens_a_mail()
 	{
 		start();
-		prepare_mail_screens();
-		Game_Data.mail_date.Clear();
-
 		Xinxiang_menu_manager box = open_mailbox();
 		Assert.True(box.NoCountObj.activeSelf);
 		Assert.Empty(rows(box));
 		Assert.False(Red_Dot.has_new_mail);
 
-		Define.UI_Root_mngr.switch_to_submenu(Define.UI_submenu.Op_Menu);
-		add_mail(11, "Welcome", "");
-		add_mail(12, "Gift", "0_500");
-		box = open_mailbox();
-		EngineLoop.Step();
+		box = open_mailbox((11, "Welcome", ""), (12, "Gift", "0_500"));
 
 		Assert.False(box.NoCountObj.activeSelf);
 		Assert.True(Red_Dot.has_new_mail);
 		List<xinxiang_item> shown = rows(box);
 		Assert.Equal(new[] { "Welcome", "Gift" }, shown.Select(r => r.title.text));
-		Assert.Equal(Game_Data.mail_date[12].time.ToString(), shown[1].info.text);
+		Assert.Equal(new DateTime(2026, 3, 13, 10, 0, 0).ToString(), shown[1].info.text);
 
 		MyButton.Get(shown[1].gameObject).OnPointerClick();
 
@@ -95,17 +79,14 @@ public class Area6_MailPvpClanTests
 	public void One_mail_shows_its_attachments_claims_them_then_deletes_it_and_deletes_a_plain_mail()
 	{
 		GameServerStandIn server = start();
-		Xinjian_menu_manager mail = prepare_mail_screens();
-		Game_Data.mail_date.Clear();
-		add_mail(21, "Rewards", "0_500|1_20|2_1_3|3_1_1|4_1_5|5_1_2");
-		add_mail(22, "News", "");
+		Xinxiang_menu_manager box = open_mailbox((21, "Rewards", "0_500|1_20|2_1_3|3_1_1|4_1_5|5_1_2"), (22, "News", ""));
 		server.SetReply(1053, w => { });
 		server.SetReply(1052, w => { });
 		int gold = Game_Data.tribe.gold, diamond = Game_Data.tribe.diamond;
 		int fish = Game_Data.warehouse_stock.fishes[1], totem = Game_Data.warehouse_stock.totems[1], material = Game_Data.warehouse_stock.materials[1];
 		int item = Game_Data.warehouse_stock.items.ContainsKey(1) ? Game_Data.warehouse_stock.items[1] : 0;
 
-		Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Xinjian_menu_manager>(Define.UI_submenu.Xinjian_menu).init(21);
+		Xinjian_menu_manager mail = open_mail(box, 21);
 
 		Assert.Equal("Rewards", mail.title.text);
 		Assert.Equal("content of Rewards", mail.info.text);
@@ -136,7 +117,8 @@ public class Area6_MailPvpClanTests
 		Assert.Equal(Define.UI_submenu.Xinxiang_menu, UI_Root_manager.get_current_ui());
 		Assert.True(Define.has_call_back);
 
-		Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Xinjian_menu_manager>(Define.UI_submenu.Xinjian_menu).init(22);
+		EngineLoop.Step();
+		open_mail(box, 22);
 		Assert.False(mail.reward_obj.activeSelf);
 		Assert.True(mail.delate_obj.activeSelf);
 		Assert.Empty(mail.reward_conter.GetComponentsInChildren<xinjianreward_item>());
@@ -154,13 +136,11 @@ public class Area6_MailPvpClanTests
 	public void After_a_claim_the_delete_request_keeps_its_timeout()
 	{
 		GameServerStandIn server = start();
-		Xinjian_menu_manager mail = prepare_mail_screens();
-		Game_Data.mail_date.Clear();
-		add_mail(31, "Lost", "0_10");
+		Xinxiang_menu_manager box = open_mailbox((31, "Lost", "0_10"));
 		server.SetReply(1053, w => { });
 		server.SetError(1052, 9, "lost");
 		int deletes = sent(server, 1052);
-		Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Xinjian_menu_manager>(Define.UI_submenu.Xinjian_menu).init(31);
+		Xinjian_menu_manager mail = open_mail(box, 31);
 
 		mail.reward_click();
 		EngineLoop.Step();
@@ -182,9 +162,7 @@ public class Area6_MailPvpClanTests
 		target.RoleName = "Rival";
 		Game_Data.pvp_target_Data[7] = target;
 		Game_Data.pvp_target_id = 7;
-		GameObject go = new GameObject("PVP_info");
-		go.transform.SetParent(Define.UI_Root_mngr.transform);
-		return go.AddComponent<PVP_info_manager>();
+		return Boot.panel<PVP_info_manager>();
 	}
 
 	[Fact]
@@ -289,14 +267,14 @@ public class Area6_MailPvpClanTests
 		server.SetReply(1016, w => { });
 		Game_Data.current_gods = new List<int> { 4, -1, -1 };
 		try {
-			Gods_menu_manager gods = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Gods_menu_manager>(Define.UI_submenu.Gods_Menu);
-			if (gods.god_slot_img_list.Count == 0) {
-				for (int i = 0; i < 3; i++) {
-					GameObject slot = new GameObject("slot" + i);
-					slot.transform.SetParent(gods.transform);
-					gods.god_slot_img_list.Add(slot.AddComponent<Image>());
-				}
-			}
+			// The gods screen as the army hub's button opens it.
+			int max_level = Game_Data.MaxMapLevel[0];
+			Game_Data.MaxMapLevel[0] = 5;
+			Army_menu_manager army = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Army_menu_manager>(Define.UI_submenu.Army_Menu);
+			EngineLoop.Step();
+			MyButton.Get(army.btn_list[3]).OnPointerClick();
+			Game_Data.MaxMapLevel[0] = max_level;
+			Gods_menu_manager gods = Define.UI_Root_mngr.get_current_menu_manager<Gods_menu_manager>();
 			gods.refresh(true);
 			Assert.False(gods.god_slot_img_list[1].gameObject.activeSelf);
 			int changes = sent(server, 1016);
@@ -388,15 +366,7 @@ public class Area6_MailPvpClanTests
 	public void New_player_tabs_light_the_chosen_tab_and_go_back_where_they_were_opened_from()
 	{
 		start();
-		GameObject go = new GameObject("Xinyang_menu");
-		go.SetActive(false);
-		go.transform.SetParent(Define.UI_Root_mngr.transform);
-		Xinyang_menu_manager tabs = go.AddComponent<Xinyang_menu_manager>();
-		for (int i = 0; i < 2; i++) {
-			tabs.top_togo_light_list.Add(new GameObject("light" + i));
-			tabs.top_togo_dark_list.Add(new GameObject("dark" + i));
-		}
-		go.SetActive(true);
+		Xinyang_menu_manager tabs = Boot.panel<Xinyang_menu_manager>();
 
 		Assert.Equal(new[] { true, false }, tabs.top_togo_light_list.Select(t => t.activeSelf));
 		Assert.Equal(new[] { false, true }, tabs.top_togo_dark_list.Select(t => t.activeSelf));
@@ -411,6 +381,6 @@ public class Area6_MailPvpClanTests
 		tabs.set_toMenuType(Define.UI_submenu.pvp_main_menu);
 		tabs.back();
 		Assert.Equal(Define.UI_submenu.pvp_main_menu, UI_Root_manager.get_current_ui());
-		UnityEngine.Object.Destroy(go);
+		UnityEngine.Object.Destroy(tabs.gameObject);
 	}
 }

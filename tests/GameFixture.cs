@@ -20,7 +20,6 @@ public static class Boot
 	public static UI_Root_manager Start()
 	{
 		if (Define.UI_Root_mngr == null) {
-			Prefabs.register();
 			new GameObject("XXX").AddComponent<UI_Root_manager>();
 			EngineLoop.RunUntil(() => Define.UI_Root_mngr.is_started, 1000);
 			ui_after_start = UI_Root_manager.get_current_ui();
@@ -28,5 +27,14 @@ public static class Boot
 			diamond_after_start = Game_Data.tribe.diamond;
 		}
 		return Define.UI_Root_mngr;
+	}
+
+	// A panel whose opener is not among the scripts (river god, eat fish, battle HUD, score shop,
+	// phone binding, pvp log, new-player tabs): the scene's object under the UI root, then shown.
+	public static T panel<T>() where T : Component
+	{
+		GameObject go = UI_Layout.make_screen(typeof(T).Name, typeof(T), Define.UI_Root_mngr.transform);
+		go.SetActive(true);
+		return go.GetComponent<T>();
 	}
 }
