@@ -5,7 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The start object and the UI root: loads the tables, seeds the game data and opens the home screen.
+/// The start object and the UI root: loads the tables, seeds the game data, logs in to the game
+/// server and opens the home screen.
 /// Each submenu and popup is a child object named after its enum value, made on first use as the
 /// scene holds it (UI_Layout: its script, laid out); the prefabs are registered before the first
 /// screen.
@@ -65,9 +66,53 @@ public class UI_Root_manager : MonoBehaviour
 			yield return null;
 		}
 		Game_Data.new_game_data();
+		// 登录: the status (1104) first, then the role info, the activity data as yueka_manager asks
+		// for it, the daily top-up, the festival and the score shop, one after another; the home
+		// screen opens when they have answered (or timed out).
+		login(1104, status_callback);
+		int[] login_actions = { 1128, Define.has_life_card ? ActionIDDefine.Cst_Action1117 : ActionIDDefine.Cst_Action1162, ActionIDDefine.Cst_Action1163, 1153, 1302 };
+		foreach (int action in login_actions) {
+			while (!Define.has_call_back) {
+				yield return null;
+			}
+			login(action, login_callback);
+		}
+		while (!Define.has_call_back) {
+			yield return null;
+		}
 		refresh_date();
 		switch_to_submenu_and_get_menu_manager<Op_menu_manager>(Define.UI_submenu.Op_Menu);
 		is_started = true;
+	}
+
+	void login(int action, Action<ActionResult> callback)
+	{
+		if (!Define.has_call_back) {
+			return;
+		}
+		NetWriter.SetUrl(GameSetting.GameHttpUrl, ResponseContentType.Stream, true);
+		Net.Instance.Send(action, callback, null);
+		Define.has_call_back = false;
+		TimeOutManager.getInstance().start_timer();
+	}
+
+	void login_callback(ActionResult result)
+	{
+		Define.has_call_back = true;
+		TimeOutManager.getInstance().stop_timer();
+	}
+
+	// 1104: the home flags of the reply go to the red dots (the lucky roll's free rolls left, the
+	// maintenance time in seconds from now).
+	void status_callback(ActionResult result)
+	{
+		login_callback(result);
+		Red_Dot.init();
+		Red_Dot.lucky_roll_remain_time = (int)result["REMAIN"];
+		Red_Dot.has_sign_in = (bool)result["HASSIGNIN"];
+		Red_Dot.has_new_mail = (bool)result["HASNEWMAIL"];
+		Red_Dot.has_new_friend = (bool)result["HASNEWFRIEND"];
+		Red_Dot.maintain_time = DateTime.Now.AddSeconds((int)result["MAINTAINTIMER"]);
 	}
 
 	void Update()

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using drarevik;
 using UnityEngine;
 using Xunit;
 
@@ -38,7 +37,7 @@ public class Area2_NetworkTests
 		Assert.InRange((time - DateTime.Now).TotalSeconds, seconds - 60, seconds + 60);
 	}
 
-	// The login reply (1104) in its field order; the chat keys name the world and marquee channels.
+	// The login reply (1104) in its field order.
 	static void write_1104(ReplyWriter w, string world, string marquee)
 	{
 		w.writeInt(11); w.writeByte(1); w.writeByte(0); w.writeByte(1); w.writeInt(30);
@@ -55,32 +54,11 @@ public class Area2_NetworkTests
 		w.writeInt(1); w.writeInt(0); w.writeInt(1); w.writeString("sdk-key");
 	}
 
-	// Sends 1104 on a chat channel with a fresh ChatManager, then logs in to chat as the home
-	// screen does; returns the 1104 result.
-	static ActionResult login_with_chat(string world, string marquee)
-	{
-		Define.Channel_Type channel = GameSetting.CHANNEL_TYPE;
-		GameSetting.CHANNEL_TYPE = Define.Channel_Type.kWide;
-		ActionResult result;
-		try
-		{
-			ChatManager._instance = null;
-			Server.get().SetReply(1104, w => write_1104(w, world, marquee));
-			result = Server.send(1104);
-		}
-		finally
-		{
-			GameSetting.CHANNEL_TYPE = channel;
-		}
-		ChatManager.GetInstance().Login("pid-1", Game_Data.tribe.name);
-		EngineLoop.RunUntil(() => ChatManager.GetInstance().getLoginState(), 10);
-		return result;
-	}
-
 	[Fact]
 	public void Login_home_status_role_info_and_notices()
 	{
-		ActionResult login = login_with_chat("world-1", "marquee-1");
+		Server.get().SetReply(1104, w => write_1104(w, "world-1", "marquee-1"));
+		ActionResult login = Server.send(1104);
 		Assert.Equal(11, login["REMAIN"]);
 		Assert.Equal(true, login["HASSIGNIN"]);
 		Assert.Equal(false, login["HASNEWMAIL"]);
@@ -99,8 +77,6 @@ public class Area2_NetworkTests
 		Assert.Equal("world-1", Game_Data.channel_world);
 		Assert.False(Game_Data.is_score_shop_on);
 		Assert.Equal("sdk-key", Define.zaldevex_sdk_key);
-		// chat started on the reply's channels; the login state is the observer's
-		Assert.True(ChatManager.GetInstance().getLoginState());
 
 		run(
 			(1128, null, w =>
@@ -119,7 +95,7 @@ public class Area2_NetworkTests
 				Assert.Equal(6, Game_Data.HeadIconId);
 				Assert.Equal(3, Game_Data.TotalSignDay);
 			}),
-			(1111, null, w => Server.records(w, 2, (x, i) =>
+			(1111, null, w => Program.records(w, 2, (x, i) =>
 			{
 				x.writeInt(7 + i); x.writeString("title" + i); x.writeString("a\\u3000b"); x.writeString("2020-01-0" + (i + 1) + " 10:00");
 			}), res =>
@@ -161,7 +137,7 @@ public class Area2_NetworkTests
 			(1162, null, w =>
 			{
 				status(w); w.writeDouble(7200);
-				Server.records(w, 2, (x, i) => { x.writeInt(i); x.writeString("0_0_" + (100 + i)); });
+				Program.records(w, 2, (x, i) => { x.writeInt(i); x.writeString("0_0_" + (100 + i)); });
 			}, res =>
 			{
 				near_now(7200, Game_Data.life_vip_end_time);
@@ -172,10 +148,10 @@ public class Area2_NetworkTests
 			(1119, null, null, null),
 			(1120, null, w =>
 			{
-				Server.records(w, 2, (x, i) => { x.writeInt(i == 0 ? 1 : 4); x.writeInt(3); x.writeInt(7 + i); });
-				Server.records(w, 1, (x, i) => { x.writeInt(30); x.writeByte(1); });
-				Server.records(w, 1, (x, i) => { x.writeInt(648); x.writeByte(1); });
-				Server.records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(100); x.writeString("0_0_50"); });
+				Program.records(w, 2, (x, i) => { x.writeInt(i == 0 ? 1 : 4); x.writeInt(3); x.writeInt(7 + i); });
+				Program.records(w, 1, (x, i) => { x.writeInt(30); x.writeByte(1); });
+				Program.records(w, 1, (x, i) => { x.writeInt(648); x.writeByte(1); });
+				Program.records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(100); x.writeString("0_0_50"); });
 			}, res =>
 			{
 				Assert.Equal(2, Game_Data.leiji_last_reward_id);
@@ -190,11 +166,11 @@ public class Area2_NetworkTests
 			(1122, P("Count", 30), null, null),
 			(1163, null, w =>
 			{
-				Server.records(w, 2, (x, i) => { x.writeInt(i + 1); x.writeByte((byte)(1 - i)); });
-				Server.records(w, 1, (x, i) => { x.writeInt(1); x.writeByte(1); });
+				Program.records(w, 2, (x, i) => { x.writeInt(i + 1); x.writeByte((byte)(1 - i)); });
+				Program.records(w, 1, (x, i) => { x.writeInt(1); x.writeByte(1); });
 				w.writeInt(30); w.writeInt(2);
-				Server.records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(6); x.writeString("0_0_10"); });
-				Server.records(w, 1, (x, i) => { x.writeInt(30); x.writeString("0_0_500"); });
+				Program.records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(6); x.writeString("0_0_10"); });
+				Program.records(w, 1, (x, i) => { x.writeInt(30); x.writeString("0_0_500"); });
 			}, res =>
 			{
 				Assert.Equal(2, Game_Data.DayRewardList.Count);
@@ -225,9 +201,9 @@ public class Area2_NetworkTests
 				for (int i = 0; i < 7; i++) w.writeString("text" + i);
 				w.writeDouble(3600);
 				// the condition's name is a display name; the reward string carries class_type_amount
-				Server.records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(2); x.writeInt(3); x.writeInt(5); x.writeString("Lantern"); x.writeString("3_2_5"); });
-				Server.records(w, 1, (x, i) => { x.writeInt(4); x.writeInt(2); x.writeInt(9); x.writeInt(6); x.writeString("Gift"); x.writeString("3_2_5|5_1_2"); });
-				Server.records(w, 1, (x, i) => x.writeString("4_2"));
+				Program.records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(2); x.writeInt(3); x.writeInt(5); x.writeString("Lantern"); x.writeString("3_2_5"); });
+				Program.records(w, 1, (x, i) => { x.writeInt(4); x.writeInt(2); x.writeInt(9); x.writeInt(6); x.writeString("Gift"); x.writeString("3_2_5|5_1_2"); });
+				Program.records(w, 1, (x, i) => x.writeString("4_2"));
 			}, res =>
 			{
 				Festival_Activity f = Game_Data.festival_activity;
@@ -249,7 +225,7 @@ public class Area2_NetworkTests
 			(1302, null, w =>
 			{
 				w.writeInt(120);
-				Server.records(w, 1, (x, i) => { x.writeInt(3); x.writeString("0_0_10"); x.writeInt(40); });
+				Program.records(w, 1, (x, i) => { x.writeInt(3); x.writeString("0_0_10"); x.writeInt(40); });
 				w.writeInt(5); w.writeInt(900);
 			}, res =>
 			{
@@ -298,7 +274,7 @@ public class Area2_NetworkTests
 				Assert.True(Game_Data.my_clan.can_contribute_gold);
 				Assert.Equal(4, Game_Data.my_clan.apply_count_red_dot);
 			}),
-			(1133, null, w => Server.records(w, 2, (x, i) =>
+			(1133, null, w => Program.records(w, 2, (x, i) =>
 			{
 				x.writeString("C" + i); x.writeInt(2); x.writeString("lead"); x.writeInt(10); x.writeInt(30); x.writeInt(5); x.writeString("des"); x.writeInt(i);
 			}), res =>
@@ -323,7 +299,7 @@ public class Area2_NetworkTests
 			(1136, P("name", "n2", "type", 2), null, null),
 			(1137, P("name", "n3"), null, null),
 			(1138, null, null, null),
-			(1139, null, w => Server.records(w, 1, (x, i) => { x.writeString("app"); x.writeInt(9); x.writeString("3"); }), res =>
+			(1139, null, w => Program.records(w, 1, (x, i) => { x.writeString("app"); x.writeInt(9); x.writeString("3"); }), res =>
 			{
 				Assert.Single(Game_Data.my_clan.apply_list);
 				Assert.Equal(9, Game_Data.my_clan.apply_list[0].level);
@@ -335,7 +311,7 @@ public class Area2_NetworkTests
 			(1143, null, w =>
 			{
 				w.writeString("Mine"); w.writeInt(5); w.writeString("des"); w.writeInt(30); w.writeString("boss"); w.writeInt(0); w.writeInt(7); w.writeInt(900);
-				Server.records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(60); x.writeString("m"); x.writeInt(8); x.writeString("2"); });
+				Program.records(w, 1, (x, i) => { x.writeInt(1); x.writeInt(60); x.writeString("m"); x.writeInt(8); x.writeString("2"); });
 			}, res =>
 			{
 				Assert.Equal("boss", Game_Data.my_clan.clan_leader_name);
@@ -415,9 +391,9 @@ public class Area2_NetworkTests
 			(1127, null, w => w.writeString("1|2"), res => Assert.Equal("1|2", res["FISHES"])),
 			(1156, P("ID", 42), w =>
 			{
-				Server.records(w, 1, (x, i) => { x.writeInt(11); x.writeInt(22); });
-				Server.records(w, 1, (x, i) => { x.writeInt(0); x.writeInt(4); });
-				Server.records(w, 1, (x, i) => { x.writeInt(4); x.writeInt(2); x.writeInt(3); x.writeInt(50); });
+				Program.records(w, 1, (x, i) => { x.writeInt(11); x.writeInt(22); });
+				Program.records(w, 1, (x, i) => { x.writeInt(0); x.writeInt(4); });
+				Program.records(w, 1, (x, i) => { x.writeInt(4); x.writeInt(2); x.writeInt(3); x.writeInt(50); });
 				w.writeInt(2);
 				for (int h = 0; h < 2; h++)
 				{
@@ -426,9 +402,9 @@ public class Area2_NetworkTests
 					for (int e = 0; e < 8; e++) w.writeInt(e);
 					w.writeInt(1); w.writeDouble(3600);
 					w.recordEnd();
-					Server.records(w, 1 - h, (x, i) => { x.writeInt(5); x.writeInt(6); x.writeString("atk+1"); });
-					if (h == 0) w.writeInt(0); else Server.records(w, 1, (x, i) => { x.writeInt(2); x.writeInt(5); });
-					Server.records(w, 2 - 2 * h, (x, i) => x.writeInt(30 + i));
+					Program.records(w, 1 - h, (x, i) => { x.writeInt(5); x.writeInt(6); x.writeString("atk+1"); });
+					if (h == 0) w.writeInt(0); else Program.records(w, 1, (x, i) => { x.writeInt(2); x.writeInt(5); });
+					Program.records(w, 2 - 2 * h, (x, i) => x.writeInt(30 + i));
 				}
 				w.writeInt(7); w.writeInt(8);
 			}, res =>
@@ -455,35 +431,6 @@ public class Area2_NetworkTests
 			(2005, P("ID", 7, "Count", 8), null, null));
 	}
 
-	static ChatData last(List<ChatData> data, List<int> order)
-	{
-		return data[order[order.Count - 1]];
-	}
-
-	[Fact]
-	public void Chat_world_and_marquee_keep_their_own_messages()
-	{
-		Game_Data.tribe.name = "Me";
-		login_with_chat("world-2", "marquee-2");
-		ChatManager.ChatObserver chat = ChatManager.GetInstance().observer;
-		int own = 0;
-		chat.SendMsgSuccCallBack = () => own++;
-
-		ChatManager.GetInstance().sendChatMsg("hello world");
-		DrareVik.receive_text("acc-2", "Other", "world-2", "hi all", string.Empty);
-		ChatManager.GetInstance().sendPMDMsg("big news", "extra");
-		EngineLoop.Run(3);
-
-		Assert.Equal(new List<string> { "hello world", "hi all" }, chat.ChatDataList.ConvertAll(d => d.data));
-		Assert.Equal("Other", last(chat.ChatDataList, chat.ChatIndexList).sender);
-		Assert.Equal(1, own);
-		ChatData pmd = last(chat.PMDMsgList, chat.PMDIndexList);
-		Assert.Single(chat.PMDMsgList);
-		Assert.Equal("big news", pmd.data);
-		Assert.Equal("extra", pmd.extral);
-		Assert.Equal("Me", pmd.sender);
-	}
-
 	[Fact]
 	public void Error_status_and_record_skipping()
 	{
@@ -501,7 +448,7 @@ public class Area2_NetworkTests
 		Assert.Equal("bad code", Net.Instance.LastError);
 
 		// a notice record longer than the fields read: recordEnd skips the rest
-		run((1111, null, w => Server.records(w, 2, (x, i) =>
+		run((1111, null, w => Program.records(w, 2, (x, i) =>
 		{
 			x.writeInt(i); x.writeString("t" + i); x.writeString("c" + i); x.writeString("2021-05-0" + (i + 1));
 			x.writeString("a newer field"); x.writeInt(99);

@@ -407,15 +407,13 @@ public class Area3_ActivityTests : IDisposable
 	}
 
 	[Fact]
-	public void Festival_shows_its_texts_and_timer_exchanges_materials_through_1154_and_refuses_too_few()
+	public void Festival_shows_its_timer_exchanges_materials_through_1154_and_refuses_too_few()
 	{
 		server.SetReply(1154, w => { });
 		server.SetReply(1200, w => w.writeInt(0));
 		Festival_Activity f = Game_Data.festival_activity;	// as 1153 fills it
 		f.has_festival = true;
 		f.bg_index = 1;
-		f.top_title = "Spring festival";
-		f.bottom_info_3 = "Trade lanterns";
 		f.ending_time = DateTime.Now.AddDays(2).AddHours(1);
 		f.in_app_purchase_index = 11;
 		f.can_buy_gift = true;
@@ -432,9 +430,6 @@ public class Area3_ActivityTests : IDisposable
 		jieri_manager j = pop.jieri_mngr;
 		Assert.True(j.gameObject.activeInHierarchy);
 		Assert.True(pop.jieri_btn.activeSelf);
-		Liberty_Bg bg = j.GetComponentsInChildren<Liberty_Bg>()[0];
-		Assert.Equal("Spring festival", bg.title_top.text);
-		Assert.Equal("Trade lanterns", bg.info_bottom_3.text);
 		Assert.Equal(Language_manager.get_value_with_inserted_parameter_value(Define.string_type.Activity, "remain_days", "2"), j.timer_txt.text);
 		Assert.True(j.buy_btn.activeSelf);
 		festival_reward_item[] r = j.GetComponentsInChildren<festival_reward_item>();

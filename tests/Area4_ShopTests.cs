@@ -46,7 +46,7 @@ public class Area4_ShopTests
 	{
 		int[][] slots = { new[] { 1, 1, 1, 1, 0 }, new[] { 2, 3, 3, 2, 1 }, new[] { 3, 2, 1, 1, 0 } };
 		double[] discount = { 0.5, 1, 1 };
-		Server.records(w, 3, (r, i) => {
+		Program.records(w, 3, (r, i) => {
 			foreach (int v in slots[i]) r.writeInt(v);
 			r.writeDouble(discount[i]);
 		});
@@ -138,7 +138,7 @@ public class Area4_ShopTests
 	// 1084: the refilled market, the material now at 200 gold half off.
 	static void write_1037_slots(ReplyWriter w)
 	{
-		Server.records(w, 1, (r, i) => { r.writeInt(1); r.writeInt(1); r.writeInt(2); r.writeInt(1); r.writeInt(0); r.writeDouble(0.5); });
+		Program.records(w, 1, (r, i) => { r.writeInt(1); r.writeInt(1); r.writeInt(2); r.writeInt(1); r.writeInt(0); r.writeDouble(0.5); });
 	}
 
 	[Fact]
@@ -218,7 +218,7 @@ public class Area4_ShopTests
 		w.writeInt(100);
 		string[] items = { "0_0_500", "8_0_20", "6_2_1" };
 		int[] cost = { 30, 40, 200 };
-		Server.records(w, count, (r, i) => { r.writeInt(11 + i); r.writeString(items[i]); r.writeInt(cost[i]); });
+		Program.records(w, count, (r, i) => { r.writeInt(11 + i); r.writeString(items[i]); r.writeInt(cost[i]); });
 		w.writeInt(0);
 		w.writeInt(1000);
 	}

@@ -225,7 +225,7 @@ public class Area5_HomeTests : IDisposable
 
 			// Mail: 1051 {PageIndex 1, PageSize 20} fills the mail box, then the mail screen.
 			op = home();
-			server.SetReply(1051, w => Server.records(w, 2, (r, i) => {
+			server.SetReply(1051, w => Program.records(w, 2, (r, i) => {
 				r.writeInt(i + 7); r.writeString("title " + i); r.writeString("text"); r.writeString("GM"); r.writeString("2026-01-01 08:00:00"); r.writeString(i == 0 ? "" : "0_0_100"); r.writeInt(0);
 			}));
 			op.switch_to_xinxiang_menu();

@@ -30,7 +30,7 @@ public class Area6_MailPvpClanTests
 	// then the mailbox lists them.
 	static Xinxiang_menu_manager open_mailbox(params (int id, string title, string attach)[] mails)
 	{
-		Server.get().SetReply(1051, w => Server.records(w, mails.Length, (r, i) => {
+		Server.get().SetReply(1051, w => Program.records(w, mails.Length, (r, i) => {
 			r.writeInt(mails[i].id); r.writeString(mails[i].title); r.writeString("content of " + mails[i].title); r.writeString("GM");
 			r.writeString("2026-03-" + (mails[i].id % 28 + 1).ToString("00") + " 10:00:00"); r.writeString(mails[i].attach); r.writeInt(0);
 		}));

@@ -1,13 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Boots the game once per test process, as the scene would: "XXX" with UI_Root_manager, then
-/// frames until the start is done. What the start brought up is kept, since later tests change it.
+/// Boots the game once per test process as the start does (example/Program.cs): the server stand-in
+/// with the login replies of one player, the signed-in account, "XXX" with UI_Root_manager, then
+/// frames until the home screen is up. What the start brought up is kept, since later tests change it.
 /// </summary>
 public static class Boot
 {
 	public static Define.UI_submenu ui_after_start;
 	public static int gold_after_start, diamond_after_start;
+	public static System.Collections.Generic.List<int> sent_at_start;
 
 	// Every test touches the game's static state, whose first use needs the started scene: the
 	// test assembly boots the game before any test runs.
@@ -20,11 +22,16 @@ public static class Boot
 	public static UI_Root_manager Start()
 	{
 		if (Define.UI_Root_mngr == null) {
-			new GameObject("XXX").AddComponent<UI_Root_manager>();
-			EngineLoop.RunUntil(() => Define.UI_Root_mngr.is_started, 1000);
+			Program.serve_one_player(Server.get());
+			// The start plays a wide-channel build (kWide), where chat starts with the login; the
+			// tests then play the default store channel and set the channel each one checks.
+			GameSetting.CHANNEL_TYPE = Define.Channel_Type.kWide;
+			Program.start();
+			GameSetting.CHANNEL_TYPE = Define.Channel_Type.kMIStory;
 			ui_after_start = UI_Root_manager.get_current_ui();
 			gold_after_start = Game_Data.tribe.gold;
 			diamond_after_start = Game_Data.tribe.diamond;
+			sent_at_start = Server.get().Requests.ConvertAll(r => r.ActionId);
 		}
 		return Define.UI_Root_mngr;
 	}

@@ -47,18 +47,11 @@ public static class Server
 		return result;
 	}
 
-	// A reply's list: its count, then each record between recordBegin and recordEnd.
-	public static void records(ReplyWriter w, int count, Action<ReplyWriter, int> record)
-	{
-		w.writeInt(count);
-		for (int i = 0; i < count; i++) { w.recordBegin(); record(w, i); w.recordEnd(); }
-	}
-
 	// 1034: diamond packs 1..6; pack 1 never bought (its bonus is due), the others bought before.
 	public static void write_1034(ReplyWriter w)
 	{
 		int[] count = { 60, 300, 680, 1280, 3280, 6480 };
-		records(w, 6, (r, i) => {
+		Program.records(w, 6, (r, i) => {
 			r.writeInt(i + 1); r.writeInt(count[i]); r.writeString("pack " + (i + 1)); r.writeInt(count[i] / 10);
 			r.writeByte((byte)(i == 0 ? 0 : 1)); r.writeInt(count[i]);
 		});
