@@ -132,6 +132,7 @@ public class heroUpgrade_item : MonoBehaviour
 				ExpText.gameObject.SetActive(true);
 				GodAddText.gameObject.SetActive(true);
 				GoldIconObj.SetActive(true);
+				refresh_require();
 			}
 		}
 		else if (hero.level >= Base_Data.creature[hero.type].max_level)
@@ -169,7 +170,6 @@ public class heroUpgrade_item : MonoBehaviour
 			refresh_require();
 			refresh_attribute();
 		}
-		// Costs and the mask are refreshed only in the plain level-up branch.
 		init_state = true;
 	}
 
