@@ -326,6 +326,10 @@ public class Game_Data : MonoBehaviour {
 		foreach (Define.DaliyTaskType type in Enum.GetValues(typeof(Define.DaliyTaskType))) {
 			daliytask[(int)type] = new DaliyTask();
 		}
+		// 永久任务: none done yet
+		foreach (Define.ForEverTaskType type in Enum.GetValues(typeof(Define.ForEverTaskType))) {
+			forevertask[(int)type] = new ForeverTask { id = (int)type };
+		}
 		// 河神任务: row i takes the first task of task table i
 		for (int i = 1; i <= 3; i++) {
 			river_data[i] = new RiverGodInfo { task_table_id = i, table_task_id = 1, complete_reward_id = 1 };
