@@ -110,6 +110,10 @@ public class Google_manager : MonoBehaviour
     public void purchase(int id)
     {
         Debug.Log("开始支付" + id);
+        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        jo.Call("setGameObjectName", gameObject.name);
+        jo.Call("purchase", productIds[id]);
     }
 
     public void OnVerifySuccess() {

@@ -2,6 +2,7 @@
 // every Call is recorded in AndroidJavaObject.calls. The store SDK behind it answers as the real
 // one does, by a message to the game object named in "setGameObjectName", posted to the next frame:
 // "pay" answers UNPAID (purchaseFailedEvent "1");
+// "purchase" (the Google store) answers UNPAID (OnPurchasFail "1");
 // "login" answers LoginCallBackEvent with login_reply, "0,0,1" (no account) unless a test sets one.
 using System;
 using System.Collections.Generic;
@@ -28,6 +29,7 @@ namespace UnityEngine
 			calls.Add(new CallRecord { method = methodName, args = args });
 			if (methodName == "setGameObjectName") receiver = (string)args[0];
 			else if (methodName == "pay") send_message("purchaseFailedEvent", "1");
+			else if (methodName == "purchase") send_message("OnPurchasFail", "1");
 			else if (methodName == "login") send_message("LoginCallBackEvent", login_reply);
 		}
 
