@@ -1,7 +1,7 @@
 // Stand-in for the outside payment and analytics SDK wrapper. Billing is not rebuilt: pay() answers
 // UNPAID (pay_failscallback) at the start of the next frame; only a test's own call of
 // answer_next_pay_paid makes the next pay() answer paid. Marquee broadcasts are kept in sent_pmd;
-// analytics calls do nothing.
+// analytics calls do nothing. Each pay() keeps what it was asked (the item info) in requested.
 using System;
 using System.Collections.Generic;
 
@@ -21,6 +21,8 @@ public class GameStatsManager
 
 	// The marquee messages broadcast so far, oldest first.
 	public List<string> sent_pmd = new List<string>();
+	// The item info of each pay(), oldest first.
+	public List<string> requested = new List<string>();
 
 	string next_pay_order;
 
@@ -37,6 +39,7 @@ public class GameStatsManager
 	// The callbacks are set after pay() returns, so they are read when the answer runs.
 	public void pay(string itemInfo)
 	{
+		requested.Add(itemInfo);
 		string order = next_pay_order;
 		next_pay_order = null;
 		MainThread.Post(() =>
