@@ -2,7 +2,8 @@
 // every Call is recorded in AndroidJavaObject.calls. The store SDK behind it answers as the real
 // one does, by a message to the game object named in "setGameObjectName", posted to the next frame:
 // "pay" answers UNPAID (purchaseFailedEvent "1");
-// "purchase" (the Google store) answers UNPAID (OnPurchasFail "1");
+// "purchase" (the Google store) answers UNPAID (OnPurchasFail "1"), unless a test sets
+// next_purchase_receipt: then that one purchase answers paid (verifyPurchase with the receipt);
 // "login" answers LoginCallBackEvent with login_reply, "0,0,1" (no account) unless a test sets one.
 using System;
 using System.Collections.Generic;
@@ -22,6 +23,8 @@ namespace UnityEngine
 		public static readonly List<CallRecord> calls = new List<CallRecord>();
 		// Test-only: the SDK's answer to the next "login" ("session,uid,type"; type "0" = signed in).
 		public static string login_reply = "0,0,1";
+		// Test-only: the receipt the next "purchase" answers paid with.
+		public static string next_purchase_receipt;
 		static string receiver;
 
 		public void Call(string methodName, params object[] args)
@@ -29,7 +32,13 @@ namespace UnityEngine
 			calls.Add(new CallRecord { method = methodName, args = args });
 			if (methodName == "setGameObjectName") receiver = (string)args[0];
 			else if (methodName == "pay") send_message("purchaseFailedEvent", "1");
-			else if (methodName == "purchase") send_message("OnPurchasFail", "1");
+			else if (methodName == "purchase")
+			{
+				string receipt = next_purchase_receipt;
+				next_purchase_receipt = null;
+				if (receipt == null) send_message("OnPurchasFail", "1");
+				else send_message("verifyPurchase", receipt);
+			}
 			else if (methodName == "login") send_message("LoginCallBackEvent", login_reply);
 		}
 

@@ -66,10 +66,10 @@ public class Area1_DataTests
 		Assert.Equal(40, Base_Data.pvp_cost[3].cost);
 
 		// counts are table size + 1; seeds (501 and up) are not stock items
-		Assert.Equal(7, Define.material_count);
+		Assert.Equal(27, Define.material_count);
 		Assert.Equal(24, Define.item_count);
 		Assert.Equal(7, Define.totem_count);
-		Assert.Equal(7, Define.fishes_count);
+		Assert.Equal(21, Define.fishes_count);
 		Assert.Equal(3, Define.totem_class_count);
 		Assert.Equal(3, Define.Max_totem_level);
 	}

@@ -191,6 +191,39 @@ public class Area3_ActivityTests : IDisposable
 	}
 
 	[Fact]
+	public void Login_day_two_and_late_growth_tiers_credit_the_fish_items_and_materials_they_name()
+	{
+		// Day 2 of the 7-day login: 30 diamonds, 2000 gold and fish 38 on a store channel.
+		server.SetReply(1116, w => w.writeString(""));
+		set_list(Game_Data.qiri_reward, packs("2_0_20|0_0_1000|6_11_2", "2_0_30|0_0_2000|3_38_1"));
+		Game_Data.activity_login_day = 1;
+		Game_Data.activity_can_login_today = true;
+		int diamond = Game_Data.tribe.diamond, gold = Game_Data.tribe.gold, fish_38 = Game_Data.warehouse_stock.fishes[38];
+		Huodong_popmenu_manager pop = open_popup();
+		pop.denglu(null);
+		click(rows(pop.denglu_mngr)[1].get_btn);
+		Assert.Equal(diamond + 30, Game_Data.tribe.diamond);
+		Assert.Equal(gold + 2000, Game_Data.tribe.gold);
+		Assert.Equal(fish_38 + 1, Game_Data.warehouse_stock.fishes[38]);
+
+		// Growth tiers 17 (fish 24, material 21) and 18 (fish 44, item 509).
+		server.SetReply(1121, w => { });
+		Game_Data.has_growth_plan = true;
+		Game_Data.chengzhang_last_reward_id = 7;
+		Game_Data.chengzhang_last_reward_id2 = 10;
+		Game_Data.tribe.level = 50;
+		int fish_24 = Game_Data.warehouse_stock.fishes[24], fish_44 = Game_Data.warehouse_stock.fishes[44], material_21 = Game_Data.warehouse_stock.materials[21];
+		Game_Data.warehouse_stock.items.TryGetValue(509, out int item_509);
+		click(pop.chengzhang_btn);
+		click(pop.chengzhang_mngr.btn_list[17]);
+		click(pop.chengzhang_mngr.btn_list[18]);
+		Assert.Equal(fish_24 + 1, Game_Data.warehouse_stock.fishes[24]);
+		Assert.Equal(material_21 + 1, Game_Data.warehouse_stock.materials[21]);
+		Assert.Equal(fish_44 + 1, Game_Data.warehouse_stock.fishes[44]);
+		Assert.Equal(item_509 + 1, Game_Data.warehouse_stock.items[509]);
+	}
+
+	[Fact]
 	public void Month_and_life_cards_show_their_state_claim_todays_diamonds_and_unpaid_buying_grants_nothing()
 	{
 		server.SetReply(1118, w => { });
@@ -232,6 +265,8 @@ public class Area3_ActivityTests : IDisposable
 		int leiji = Game_Data.leiji_finished_count;
 		y.buy_month_vip();
 		EngineLoop.Run(2);
+		List<string> asked = GameStatsManager.getInstance().requested;
+		Assert.Equal(GameStatsManager.getInstance().getBuyIteminfo(7), asked[asked.Count - 1]);	// the month card's product
 		Assert.Null(server.LastRequest(1200));
 		Assert.Equal(Language_manager.get_value(Define.string_type.Ui, "tip_purchase_fails"), Common.last_tip);
 		Assert.False(Game_Data.is_month_vip);

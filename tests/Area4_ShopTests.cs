@@ -350,14 +350,10 @@ public class Area4_ShopTests
 		Assert.Equal("order-1", s.LastRequest(1103).Params["OrderInfo"]);
 		Assert.Equal(diamond + 660, Game_Data.tribe.diamond);
 
-		// Google: the SDK signs in, opens billing, finds no lost order, then hands over the receipt for 1160
+		// Google: the SDK signs in, opens billing, finds no lost order, then the store hands over the receipt for 1160
 		with_channel(Define.Channel_Type.kKoreaGoogle, () => {
-			click(dp.btns[1]);
-			Google_manager google = Google_manager.Ins();
-			sdk(google, "OnSuccess", "");
-			sdk(google, "onInitBillSuccess", "");
-			sdk(google, "noVerifyPurchase", "");
-			sdk(google, "verifyPurchase", "receipt-json");
+			AndroidJavaObject.next_purchase_receipt = "receipt-json";
+			google_purchase(dp.btns[1]);
 			answered();
 		});
 		Assert.Equal("receipt-json", s.LastRequest(1160).Params["purchaseInfo"]);
@@ -375,6 +371,38 @@ public class Area4_ShopTests
 		Assert.Equal(1, granted);
 		Assert.Equal("tx-2", s.LastRequest(1158).Params["txid"]);
 		s.Clear();
+	}
+
+	// A pack's button on kKoreaGoogle: the sign-in and billing SDK (not rebuilt) answer as it would,
+	// signed in with no lost order, and the purchase goes to the store.
+	static void google_purchase(GameObject btn)
+	{
+		click(btn);
+		Google_manager google = Google_manager.Ins();
+		sdk(google, "OnSuccess", "");
+		sdk(google, "onInitBillSuccess", "");
+		sdk(google, "noVerifyPurchase", "");
+	}
+
+	[Fact]
+	public void Google_store_gets_the_packs_product_id_and_answers_unpaid()
+	{
+		GameServerStandIn s = server();
+		Diamond_purchase dp = recharge_packs(s);
+		s.Clear();
+		int diamond = Game_Data.tribe.diamond, calls = AndroidJavaObject.calls.Count;
+		with_channel(Define.Channel_Type.kKoreaGoogle, () => {
+			google_purchase(dp.btns[1]);
+			Assert.False(Define.has_call_back);
+			answered();
+		});
+		Assert.Contains(AndroidJavaObject.calls.GetRange(calls, AndroidJavaObject.calls.Count - calls), c => c.method == "purchase" && (string)c.args[0] == "300zuan");
+		Assert.Equal(Language_manager.get_value(Define.string_type.Ui, "tip_purchase_fails"), Common.last_tip);
+		Assert.False(Define.is_purchasing);
+		Assert.False(Define.UI_Root_mngr.blocker.activeSelf);
+		Assert.Equal(diamond, Game_Data.tribe.diamond);
+		Assert.Empty(s.Requests);
+		Define.UI_Root_mngr.close_all_popmenus();
 	}
 
 	[Fact]

@@ -124,7 +124,10 @@ public class Area5_HomeTests : IDisposable
 			Assert.False(op.mail_tip.activeSelf);
 			Assert.True(op.lucky_tip.activeSelf);
 
-			// Prosperity reaches the next level: 1031 goes out and the bar starts on level 2.
+			// Prosperity reaches the next level: 1031 goes out, the bar starts on level 2 and the
+			// tribe-level forever task counts it.
+			ForeverTask task = Game_Data.forevertask[(int)Define.ForEverTaskType.kTribeLv];
+			int done = task.count;
 			server.SetReply(1031, w => { });
 			Game_Data.tribe.boom = 500;
 			Define.UI_Root_mngr.switch_to_submenu(Define.UI_submenu.Manor_Menu);
@@ -134,6 +137,7 @@ public class Area5_HomeTests : IDisposable
 			Assert.Equal(2, Game_Data.tribe.level);
 			Assert.Equal("Lv.2", op.tribLv.text);
 			Assert.Equal("500/900", op.tribinfo.text);
+			Assert.Equal(done + 1, task.count);
 		} finally {
 			Game_Data.tribe.level = level;
 			Game_Data.tribe.boom = boom;
@@ -329,6 +333,29 @@ public class Area5_HomeTests : IDisposable
 		} finally {
 			Game_Data.remove_hero(9);
 		}
+	}
+
+	[Fact]
+	public void Starting_hero_row_shows_its_cost_and_with_too_little_gold_shows_it_red_masked_and_sends_nothing()
+	{
+		Hero hero = Game_Data.heroes[2];	// type 104 (rank 4), level 1
+		Game_Data.tribe.gold = 1000;
+		Game_Data.tribe.exp = 1000;
+		Hero_upgrade_manager screen = open_submenu<Hero_upgrade_manager>(Define.UI_submenu.Hero_Upgrade_Menu);
+		heroUpgrade_item row = Array.Find(screen.GetComponentsInChildren<heroUpgrade_item>(), r => r.hero_id == 2);
+		Assert.Equal("200", row.GodAddText.text);
+		Assert.Equal("100", row.ExpText.text);
+		Assert.False(row.Mask.activeSelf);
+
+		Game_Data.tribe.gold = 100;
+		home();
+		open_submenu<Hero_upgrade_manager>(Define.UI_submenu.Hero_Upgrade_Menu);
+		Assert.Equal("<color=" + Define.UI_color_str_red + ">200</color>", row.GodAddText.text);
+		Assert.True(row.Mask.activeSelf);
+		click(row.upBtn);
+		EngineLoop.Run(2);
+		Assert.Null(server.LastRequest(1010));
+		Assert.Equal(1, hero.level);
 	}
 
 	// ---- army hub ---------------------------------------------------------------------------------
