@@ -194,14 +194,16 @@ public static class UI_Layout
 		m.bouns_txt_list = children<Text>(m, "bouns", 6);
 	}
 
-	// The growth plan's 27 tiers and the welfare's 17 milestones, each a claim button and a claimed
-	// mark; the festival's cost icon and gift slots, drawn by its icon container.
+	// The growth plan's 27 tiers and the welfare's milestones (17; 16 in the wide popup, whose
+	// channels have 16 thresholds), each a claim button and a claimed mark; the festival's cost icon
+	// and gift slots, drawn by its icon container.
 	static void activities(Huodong_popmenu_manager m)
 	{
+		int milestones = m.name == Define.UI_popmenu.Huodong_popmenu_wide.ToString() ? 16 : 17;
 		m.chengzhang_mngr.btn_list = objects(m.chengzhang_mngr, "btn", 27);
 		m.chengzhang_mngr.get_list = objects(m.chengzhang_mngr, "get", 27);
-		m.quanmin_mngr.btn_list = objects(m.quanmin_mngr, "btn", 17);
-		m.quanmin_mngr.get_list = objects(m.quanmin_mngr, "get", 17);
+		m.quanmin_mngr.btn_list = objects(m.quanmin_mngr, "btn", milestones);
+		m.quanmin_mngr.get_list = objects(m.quanmin_mngr, "get", milestones);
 		jieri_manager jieri = m.jieri_mngr;
 		jieri.reward_request_img.gameObject.AddComponent<Image>();
 		jieri.obj_list.Add(jieri.reward_request_img.gameObject);
