@@ -41,8 +41,7 @@ public class Area3_ActivityTests : IDisposable
 	Huodong_popmenu_manager open_popup()
 	{
 		server.SetReply(1120, w => { w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); });
-		Op_menu_manager home = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Op_menu_manager>(Define.UI_submenu.Op_Menu, false, false);
-		home.switch_to_activity_menu();
+		Boot.home().switch_to_activity_menu();
 		Assert.True(EngineLoop.RunUntil(() => Define.has_call_back, 30));
 		EngineLoop.Run(1);
 		return Define.UI_Root_mngr.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu);
@@ -81,8 +80,7 @@ public class Area3_ActivityTests : IDisposable
 	{
 		Define.has_enroll_data_init = false;
 		server.SetReply(1033, w => { w.writeInt(3); w.writeString("2026-01-02 10:00:00"); });
-		Op_menu_manager home = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Op_menu_manager>(Define.UI_submenu.Op_Menu, false, false);
-		home.switch_to_qiandao_menu();
+		Boot.home().switch_to_qiandao_menu();
 		Assert.True(EngineLoop.RunUntil(() => Define.has_call_back, 30));
 		return Define.UI_Root_mngr.get_current_menu_manager<Qiandao_menu_manager>();
 	}

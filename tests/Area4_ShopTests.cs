@@ -36,11 +36,6 @@ public class Area4_ShopTests
 		target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, new object[] { arg });
 	}
 
-	static Op_menu_manager home()
-	{
-		return Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Op_menu_manager>(Define.UI_submenu.Op_Menu, false, false);
-	}
-
 	// 1037: a discounted material for gold, a fish for diamonds bought once before, a totem for gold.
 	static void write_1037(ReplyWriter w)
 	{
@@ -62,7 +57,7 @@ public class Area4_ShopTests
 		Define.has_shop_data_init = false;
 		int max_level = Game_Data.MaxMapLevel[0];
 		Game_Data.MaxMapLevel[0] = 5;
-		home().switch_to_shop_menu();
+		Boot.home().switch_to_shop_menu();
 		Assert.True(EngineLoop.RunUntil(() => UI_Root_manager.get_current_ui() == Define.UI_submenu.Shop_menu, 30), "no shop: " + Net.Instance.LastError);
 		Game_Data.MaxMapLevel[0] = max_level;
 		EngineLoop.Step();
@@ -284,7 +279,7 @@ public class Area4_ShopTests
 	static Diamond_purchase recharge_packs(GameServerStandIn s)
 	{
 		s.SetReply(1034, Server.write_1034);
-		home().switch_to_chongzhi_menu();
+		Boot.home().switch_to_chongzhi_menu();
 		answered();
 		return Define.UI_Root_mngr.open_popmenu_and_get_manager<ChongZhi_popmenu_manager>(Define.UI_popmenu.chongzhi_popmenu_2).purces;
 	}

@@ -84,13 +84,6 @@ public class Area5_HomeTests : IDisposable
 
 	// ---- home screen ------------------------------------------------------------------------------
 
-	static Op_menu_manager home()
-	{
-		Op_menu_manager op = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Op_menu_manager>(Define.UI_submenu.Op_Menu, false, false);
-		EngineLoop.Run(1);
-		return op;
-	}
-
 	static void answered()
 	{
 		Assert.True(EngineLoop.RunUntil(() => Define.has_call_back, 30), "no answer: " + Net.Instance.LastError);
@@ -107,7 +100,7 @@ public class Area5_HomeTests : IDisposable
 			Red_Dot.has_new_mail = true;
 			Red_Dot.lucky_roll_remain_time = 0;
 			Define.UI_Root_mngr.switch_to_submenu(Define.UI_submenu.Manor_Menu);
-			Op_menu_manager op = home();
+			Op_menu_manager op = Boot.home();
 			Assert.Equal("Lv.1", op.tribLv.text);
 			Assert.Equal("250/400", op.tribinfo.text);
 			Assert.Equal(0.5f, op.tribExp.fillAmount, 3);
@@ -131,7 +124,7 @@ public class Area5_HomeTests : IDisposable
 			server.SetReply(1031, w => { });
 			Game_Data.tribe.boom = 500;
 			Define.UI_Root_mngr.switch_to_submenu(Define.UI_submenu.Manor_Menu);
-			op = home();
+			op = Boot.home();
 			answered();
 			Assert.NotNull(server.LastRequest(1031));
 			Assert.Equal(2, Game_Data.tribe.level);
@@ -159,7 +152,7 @@ public class Area5_HomeTests : IDisposable
 		Game_Data.qiri_reward.Clear();
 		Define.has_enroll_data_init = false;
 		Define.has_shop_data_init = false;
-		Op_menu_manager op = home();
+		Op_menu_manager op = Boot.home();
 		try {
 			// Sign-in: 1033 fills the record, then the sign-in screen; later taps go straight there.
 			server.SetReply(1033, w => { w.writeInt(3); w.writeString("2026-01-02 10:00:00"); });
@@ -168,13 +161,13 @@ public class Area5_HomeTests : IDisposable
 			Assert.Equal(3, Game_Data.TotalSignDay);
 			Assert.Equal(new DateTime(2026, 1, 2, 10, 0, 0), Game_Data.LastSignInTime);
 			Assert.Equal(Define.UI_submenu.Qiandao_menu, UI_Root_manager.get_current_ui());
-			op = home();
+			op = Boot.home();
 			op.switch_to_qiandao_menu();
 			Assert.Equal(1, requests(1033));
 			Assert.Equal(Define.UI_submenu.Qiandao_menu, UI_Root_manager.get_current_ui());
 
 			// Shop: locked before stage 4-1; then 1037, 1034 and the shop screen.
-			op = home();
+			op = Boot.home();
 			op.switch_to_shop_menu();
 			Assert.Null(server.LastRequest(1037));
 			Game_Data.MaxMapLevel[0] = 5;
@@ -189,7 +182,7 @@ public class Area5_HomeTests : IDisposable
 			Assert.Equal(6, Game_Data.shop_diamon.Count);
 
 			// Recharge: 1034, then the recharge popup (the "_2" one outside the in-app channel).
-			op = home();
+			op = Boot.home();
 			int sent = requests(1034);
 			op.switch_to_chongzhi_menu();
 			answered();
@@ -228,7 +221,7 @@ public class Area5_HomeTests : IDisposable
 			Assert.Equal("0_0_100|2_0_5", lucky.award_content);
 
 			// Mail: 1051 {PageIndex 1, PageSize 20} fills the mail box, then the mail screen.
-			op = home();
+			op = Boot.home();
 			server.SetReply(1051, w => Program.records(w, 2, (r, i) => {
 				r.writeInt(i + 7); r.writeString("title " + i); r.writeString("text"); r.writeString("GM"); r.writeString("2026-01-01 08:00:00"); r.writeString(i == 0 ? "" : "0_0_100"); r.writeInt(0);
 			}));
@@ -241,7 +234,7 @@ public class Area5_HomeTests : IDisposable
 			Assert.Equal(Define.UI_submenu.Xinxiang_menu, UI_Root_manager.get_current_ui());
 
 			// Clan: closed below tribe level 8; then 1131, and 1133 (no clan: search) or 1143 (main).
-			op = home();
+			op = Boot.home();
 			Game_Data.tribe.level = 7;
 			op.switch_to_gonghui_menu();
 			Assert.Null(server.LastRequest(1131));
@@ -253,7 +246,7 @@ public class Area5_HomeTests : IDisposable
 			answered();
 			Assert.NotNull(server.LastRequest(1133));
 			Assert.Equal(Define.UI_submenu.Clan_Search_Menu, UI_Root_manager.get_current_ui());
-			op = home();
+			op = Boot.home();
 			server.SetReply(1131, w => { w.writeString("Wolves"); w.writeInt(2); w.writeString(""); w.writeInt(0); w.writeInt(0); w.writeInt(0); });
 			server.SetReply(1143, w => { w.writeString("Wolves"); w.writeInt(2); w.writeString("des"); w.writeInt(30); w.writeString("boss"); w.writeInt(0); w.writeInt(1); w.writeInt(0); w.writeInt(0); });
 			op.switch_to_gonghui_menu();
@@ -348,7 +341,7 @@ public class Area5_HomeTests : IDisposable
 		Assert.False(row.Mask.activeSelf);
 
 		Game_Data.tribe.gold = 100;
-		home();
+		Boot.home();
 		open_submenu<Hero_upgrade_manager>(Define.UI_submenu.Hero_Upgrade_Menu);
 		Assert.Equal("<color=" + Define.UI_color_str_red + ">200</color>", row.GodAddText.text);
 		Assert.True(row.Mask.activeSelf);

@@ -34,7 +34,7 @@ public class Area6_MailPvpClanTests
 			r.writeInt(mails[i].id); r.writeString(mails[i].title); r.writeString("content of " + mails[i].title); r.writeString("GM");
 			r.writeString("2026-03-" + (mails[i].id % 28 + 1).ToString("00") + " 10:00:00"); r.writeString(mails[i].attach); r.writeInt(0);
 		}));
-		Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Op_menu_manager>(Define.UI_submenu.Op_Menu, false, false).switch_to_xinxiang_menu();
+		Boot.home().switch_to_xinxiang_menu();
 		Assert.True(EngineLoop.RunUntil(() => Define.has_call_back, 30));
 		EngineLoop.Step();
 		return Define.UI_Root_mngr.get_current_menu_manager<Xinxiang_menu_manager>();

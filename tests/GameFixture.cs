@@ -36,6 +36,14 @@ public static class Boot
 		return Define.UI_Root_mngr;
 	}
 
+	// The home screen, as the game returns to it, after its first frame.
+	public static Op_menu_manager home()
+	{
+		Op_menu_manager op = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Op_menu_manager>(Define.UI_submenu.Op_Menu, false, false);
+		EngineLoop.Run(1);
+		return op;
+	}
+
 	// A panel whose opener is not among the scripts (river god, eat fish, battle HUD, score shop,
 	// phone binding, pvp log, new-player tabs): the scene's object under the UI root, then shown.
 	public static T panel<T>() where T : Component

@@ -21,13 +21,6 @@ public class StartTestsFirst : ITestCollectionOrderer
 
 public class StartTests
 {
-	static Op_menu_manager home()
-	{
-		Op_menu_manager op = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Op_menu_manager>(Define.UI_submenu.Op_Menu, false, false);
-		EngineLoop.Run(1);
-		return op;
-	}
-
 	[Fact]
 	public void Start_loads_every_table_seeds_a_new_game_logs_in_and_opens_the_home_screen()
 	{
@@ -48,7 +41,7 @@ public class StartTests
 	[Fact]
 	public void Login_lights_the_home_dots_from_1104_shows_the_clan_button_and_the_roles_name()
 	{
-		Op_menu_manager op = home();
+		Op_menu_manager op = Boot.home();
 		Assert.True(op.sign_in_tip.activeSelf);		// not signed in today
 		Assert.True(op.mail_tip.activeSelf);
 		Assert.True(op.friend_tip.activeSelf);
@@ -81,7 +74,7 @@ public class StartTests
 		GameServerStandIn server = Server.get();
 		server.SetReply(1120, w => { w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); });
 		Define.has_call_back = true;
-		home().switch_to_activity_menu();
+		Boot.home().switch_to_activity_menu();
 		Assert.True(EngineLoop.RunUntil(() => Define.has_call_back, 30));
 		EngineLoop.Run(1);
 		Huodong_popmenu_manager pop = Define.UI_Root_mngr.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu);
