@@ -46,6 +46,7 @@ public static class Program
 	{
 		GameSetting.Instance.Pid = "pid-1001";
 		GameSetting.Instance.UserId = "1001";
+		GameSetting.Instance.roleData.RoleId = 1;
 		UI_Root_manager ui_root = new GameObject("XXX").AddComponent<UI_Root_manager>();
 		EngineLoop.RunUntil(() => ui_root.is_started, 2000);
 		return ui_root;

@@ -52,7 +52,7 @@ public class Google_manager : MonoBehaviour
         #if UNITY_ANDROID && !UNITY_EDITOR
         Debug.Log("initBill开始");
         #endif
-
+        sdk_call("initBill");
     }
 
     public void onInitBillSuccess(string error)
@@ -75,6 +75,7 @@ public class Google_manager : MonoBehaviour
         loading_callback = callback;
         is_google_account = is_g_account;
         Debug.Log("登陆谷歌" + is_g_account);
+        sdk_call("loginGoogle");
     }
 
     private void OnSuccess(string msg)
@@ -110,10 +111,16 @@ public class Google_manager : MonoBehaviour
     public void purchase(int id)
     {
         Debug.Log("开始支付" + id);
+        sdk_call("purchase", productIds[id]);
+    }
+
+    // The store SDK, through the Android bridge: it answers by a message to this object.
+    private void sdk_call(string method, params object[] args)
+    {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("setGameObjectName", gameObject.name);
-        jo.Call("purchase", productIds[id]);
+        jo.Call(method, args);
     }
 
     public void OnVerifySuccess() {
@@ -152,6 +159,7 @@ public class Google_manager : MonoBehaviour
     public void searchBill()
     {
         Debug.Log("查询丢单");
+        sdk_call("searchBill");
     }
 
 

@@ -115,9 +115,12 @@ public static class UI_Layout
 		row.amount_list = children<Text>(row, "amount", 4);
 	}
 
-	static void lay_out(Component script)
+	public static void lay_out(Component script)
 	{
-		if (script is Op_menu_manager) {
+		if (script is UI_Root_manager) {
+			// the scene holds the blocker hidden until blocker_on
+			((UI_Root_manager)script).blocker.SetActive(false);
+		} else if (script is Op_menu_manager) {
 			Op_menu_manager m = (Op_menu_manager)script;
 			m.branch_obj = objects(m, "branch", 3);
 		} else if (script is Qiandao_menu_manager) {

@@ -39,6 +39,7 @@ public class UI_Root_manager : MonoBehaviour
 	{
 		Define.UI_Root_mngr = this;
 		Define.item_element_list = item_element_list;
+		UI_Layout.lay_out(this);
 	}
 
 	void Start()

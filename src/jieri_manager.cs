@@ -61,7 +61,7 @@ public class jieri_manager : Icon_container
 
     /// <summary>
     /// Runs every frame from Update; once the event has ended it closes every popup and reopens
-    /// Huodong_popmenu in place of this screen.
+    /// the activities popup of the channel (the wide one on the wide channels) in place of this screen.
     /// </summary>
     void refresh_timer()
     {
@@ -71,6 +71,10 @@ public class jieri_manager : Icon_container
         if (remain_time.TotalSeconds <= 0)
         {
             Define.UI_Root_mngr.close_all_popmenus();
+            if (GameSetting.CHANNEL_TYPE == Define.Channel_Type.kWide || GameSetting.CHANNEL_TYPE == Define.Channel_Type.kWideA || GameSetting.CHANNEL_TYPE == Define.Channel_Type.kHeroCN || GameSetting.CHANNEL_TYPE == Define.Channel_Type.kHeroEN || GameSetting.CHANNEL_TYPE == Define.Channel_Type.kRALTAFEN) {
+                Define.UI_Root_mngr.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu_wide, true, true, false);
+                return;
+            }
             Huodong_popmenu_manager manager = Define.UI_Root_mngr.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu, true, true, false);
             return;
         }

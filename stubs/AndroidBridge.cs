@@ -4,7 +4,11 @@
 // "pay" answers UNPAID (purchaseFailedEvent "1");
 // "purchase" (the Google store) answers UNPAID (OnPurchasFail "1"), unless a test sets
 // next_purchase_receipt: then that one purchase answers paid (verifyPurchase with the receipt);
-// "login" answers LoginCallBackEvent with login_reply, "0,0,1" (no account) unless a test sets one.
+// "login" answers LoginCallBackEvent with login_reply, "0,0,1" (no account) unless a test sets one;
+// the Google SDK's "loginGoogle" answers OnSuccess with google_login_reply ("uid|session"; "0|0",
+// no Google account, unless a test sets one),
+// "initBill" onInitBillSuccess, and "searchBill" noVerifyPurchase, unless a test sets lost_orders:
+// then that one search answers verifyLastPayinfos with them.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -23,8 +27,12 @@ namespace UnityEngine
 		public static readonly List<CallRecord> calls = new List<CallRecord>();
 		// Test-only: the SDK's answer to the next "login" ("session,uid,type"; type "0" = signed in).
 		public static string login_reply = "0,0,1";
+		// Test-only: the Google SDK's answer to the next "loginGoogle" ("uid|session").
+		public static string google_login_reply = "0|0";
 		// Test-only: the receipt the next "purchase" answers paid with.
 		public static string next_purchase_receipt;
+		// Test-only: the lost orders (the SDK's JSON list) the next "searchBill" answers with.
+		public static string lost_orders;
 		static string receiver;
 
 		public void Call(string methodName, params object[] args)
@@ -32,14 +40,20 @@ namespace UnityEngine
 			calls.Add(new CallRecord { method = methodName, args = args });
 			if (methodName == "setGameObjectName") receiver = (string)args[0];
 			else if (methodName == "pay") send_message("purchaseFailedEvent", "1");
-			else if (methodName == "purchase")
-			{
-				string receipt = next_purchase_receipt;
-				next_purchase_receipt = null;
-				if (receipt == null) send_message("OnPurchasFail", "1");
-				else send_message("verifyPurchase", receipt);
-			}
+			else if (methodName == "purchase") answer_once(ref next_purchase_receipt, "verifyPurchase", "OnPurchasFail", "1");
 			else if (methodName == "login") send_message("LoginCallBackEvent", login_reply);
+			else if (methodName == "loginGoogle") send_message("OnSuccess", google_login_reply);
+			else if (methodName == "initBill") send_message("onInitBillSuccess", "");
+			else if (methodName == "searchBill") answer_once(ref lost_orders, "verifyLastPayinfos", "noVerifyPurchase", "");
+		}
+
+		// What a test set answers the one next call, then is cleared; else the SDK's plain answer.
+		static void answer_once(ref string set_by_test, string method, string plain_method, string plain_arg)
+		{
+			string arg = set_by_test;
+			set_by_test = null;
+			if (arg == null) send_message(plain_method, plain_arg);
+			else send_message(method, arg);
 		}
 
 		// The SDK's message to the game: the named object's script method that takes the string.

@@ -502,6 +502,30 @@ public class Area3_ActivityTests : IDisposable
 		Game_Data.festival_activity = new Festival_Activity();
 	}
 
+	[Fact]
+	public void Festivals_end_on_a_wide_channel_reopens_the_wide_popup()
+	{
+		server.SetReply(1163, w => { w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); });
+		Festival_Activity f = Game_Data.festival_activity;
+		f.has_festival = true;
+		f.bg_index = 1;
+		f.ending_time = DateTime.Now.AddHours(1);
+		f.exchanges.Clear();
+		f.exchanges.Add(exchange(1, 4, 10, "6_6_2"));
+		GameSetting.CHANNEL_TYPE = Define.Channel_Type.kRALTAFEN;
+		server.SetReply(1120, w => { w.writeInt(0); w.writeInt(0); w.writeInt(0); w.writeInt(0); });
+		Boot.home().switch_to_activity_menu();
+		Assert.True(EngineLoop.RunUntil(() => server.LastRequest(1163) != null && Define.has_call_back, 30));
+		EngineLoop.Run(1);
+		Assert.True(GameObject.Find("Huodong_popmenu_wide").GetComponent<Huodong_popmenu_manager>().jieri_mngr.gameObject.activeInHierarchy);
+
+		f.ending_time = DateTime.Now;
+		EngineLoop.Run(2);
+		Assert.NotNull(GameObject.Find("Huodong_popmenu_wide"));
+		Assert.Null(GameObject.Find("Huodong_popmenu"));
+		Game_Data.festival_activity = new Festival_Activity();
+	}
+
 	static Activity_Exchange exchange(int sub_id, int material, int cost, string reward)
 	{
 		Activity_Exchange ex = new Activity_Exchange();

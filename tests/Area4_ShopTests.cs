@@ -348,7 +348,7 @@ public class Area4_ShopTests
 		// Google: the SDK signs in, opens billing, finds no lost order, then the store hands over the receipt for 1160
 		with_channel(Define.Channel_Type.kKoreaGoogle, () => {
 			AndroidJavaObject.next_purchase_receipt = "receipt-json";
-			google_purchase(dp.btns[1]);
+			click(dp.btns[1]);
 			answered();
 		});
 		Assert.Equal("receipt-json", s.LastRequest(1160).Params["purchaseInfo"]);
@@ -368,17 +368,6 @@ public class Area4_ShopTests
 		s.Clear();
 	}
 
-	// A pack's button on kKoreaGoogle: the sign-in and billing SDK (not rebuilt) answer as it would,
-	// signed in with no lost order, and the purchase goes to the store.
-	static void google_purchase(GameObject btn)
-	{
-		click(btn);
-		Google_manager google = Google_manager.Ins();
-		sdk(google, "OnSuccess", "");
-		sdk(google, "onInitBillSuccess", "");
-		sdk(google, "noVerifyPurchase", "");
-	}
-
 	[Fact]
 	public void Google_store_gets_the_packs_product_id_and_answers_unpaid()
 	{
@@ -386,8 +375,9 @@ public class Area4_ShopTests
 		Diamond_purchase dp = recharge_packs(s);
 		s.Clear();
 		int diamond = Game_Data.tribe.diamond, calls = AndroidJavaObject.calls.Count;
+		// the SDK signs in, opens billing and finds no lost order, then the store answers unpaid
 		with_channel(Define.Channel_Type.kKoreaGoogle, () => {
-			google_purchase(dp.btns[1]);
+			click(dp.btns[1]);
 			Assert.False(Define.has_call_back);
 			answered();
 		});
@@ -404,15 +394,20 @@ public class Area4_ShopTests
 	public void Lost_order_recovery_consumes_each_orders_own_product_id()
 	{
 		GameServerStandIn s = server();
+		Diamond_purchase dp = recharge_packs(s);
+		s.Clear();
 		s.SetReply(1160, w => w.writeInt(0));
 		s.SetError(1128, 5, "not answered here");	// the reload after recovery
-		Google_manager google = Google_manager.Ins();
-		// a paid order, verified by 1160, then one the store already consumed, which is skipped
-		sdk(google, "verifyLastPayinfos", "[{\"productId\":\"60zuan\",\"purchaseState\":0},{\"productId\":\"yueka\",\"purchaseState\":1}]");
+		// the SDK's search before a purchase finds a paid order, verified by 1160, then one the store
+		// already consumed, which is skipped
+		AndroidJavaObject.lost_orders = "[{\"productId\":\"60zuan\",\"purchaseState\":0},{\"productId\":\"yueka\",\"purchaseState\":1}]";
 		string done = Language_manager.get_value(Define.string_type.Tip, "cope_with_lost_bill");
-		Assert.True(EngineLoop.RunUntil(() => Common.last_tip == done, 30));
+		with_channel(Define.Channel_Type.kKoreaGoogle, () => {
+			click(dp.btns[0]);
+			Assert.True(EngineLoop.RunUntil(() => Common.last_tip == done, 30));
+		});
 		Assert.Single(s.Requests, r => r.ActionId == 1160);
-		Assert.Equal("yueka", typeof(Google_manager).GetField("currentProductId", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(google));
+		Assert.Equal("yueka", typeof(Google_manager).GetField("currentProductId", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Google_manager.Ins()));
 		TimeOutManager.getInstance().stop_timer();
 		Define.has_call_back = true;
 		s.Clear();
@@ -543,14 +538,15 @@ public class Area4_ShopTests
 		Assert.Equal("sid-2", sent.Params["FB_Session"]);
 
 		bool google_signed_in = false;
+		AndroidJavaObject.google_login_reply = "uid-3|sess-3";
 		Google_manager.Ins().init_login(r => google_signed_in = true, true);
-		sdk(Google_manager.Ins(), "OnSuccess", "uid-3|sess-3");
 		Assert.True(EngineLoop.RunUntil(() => google_signed_in, 30));
 		sent = s.LastRequest((int)Model.ConstDefine.ClientOpcode.OtherPlatformCheck);
 		Assert.Equal("0083", sent.Params["RetailID"]);
 		Assert.Equal("uid-3", sent.Params["FB_UID"]);
 		Define.has_call_back = true;
 		AndroidJavaObject.login_reply = "0,0,1";
+		AndroidJavaObject.google_login_reply = "0|0";
 		s.Clear();
 	}
 }

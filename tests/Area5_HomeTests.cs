@@ -391,6 +391,34 @@ public class Area5_HomeTests : IDisposable
 		}
 	}
 
+	[Fact]
+	public void Formation_screen_takes_a_hero_in_and_one_out_and_its_confirm_makes_that_the_army()
+	{
+		List<int> army = new List<int>(Game_Data.the_army_hero_index);
+		int out_id = army[0];
+		int in_id = new List<int>(Game_Data.heroes.Keys).Find(id => !army.Contains(id));
+		click(open_submenu<Army_menu_manager>(Define.UI_submenu.Army_Menu).btn_list[1]);
+		Heros_Format_Menu format = Define.UI_Root_mngr.get_current_menu_manager<Heros_Format_Menu>();
+		try {
+			format.hero_Onclick(in_id);
+			format.hero_Onclick(out_id);
+			Assert.True(Game_Data.heroes[in_id].is_for_battle_in_plan);
+			Assert.False(Game_Data.heroes[out_id].is_for_battle_in_plan);
+			Assert.Equal(army, Game_Data.the_army_hero_index);	// only a plan until the confirm
+
+			format.confirm_Onclick();
+			Assert.Contains(in_id, Game_Data.the_army_hero_index);
+			Assert.DoesNotContain(out_id, Game_Data.the_army_hero_index);
+			Assert.True(Game_Data.heroes[in_id].is_for_battle);
+			Assert.False(Game_Data.heroes[out_id].is_for_battle);
+			Assert.Equal(Define.UI_submenu.Army_Menu, UI_Root_manager.get_current_ui());
+		} finally {
+			Game_Data.planning_formation_hero_index = army;
+			Game_Data.reset_is_for_battle_in_plan_tag();
+			Game_Data.reset_formation_list();
+		}
+	}
+
 	// ---- totem forge ------------------------------------------------------------------------------
 
 	// The forge as the warehouse's button opens it.

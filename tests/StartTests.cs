@@ -36,6 +36,7 @@ public class StartTests
 		Assert.Equal(104, Game_Data.heroes[1].type);
 		Assert.Equal(new List<int> { 1104, 1128, 1162, 1163, 1153, 1302 }, Boot.sent_at_start);
 		Assert.Equal(Define.UI_submenu.Op_Menu, Boot.ui_after_start);
+		Assert.False(ui_root.blocker.activeSelf);
 	}
 
 	[Fact]
