@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Daily sign-in (Qiandao_menu_manager.apply_sign): no request fields, and the reply carries
-/// nothing the caller reads.
+/// Daily sign-in (Qiandao_menu_manager.apply_sign): no request fields; the reply carries the id
+/// the server gave the hero that the day's reward grants, 0 when it grants none.
 /// </summary>
 public class Action1032 : GameAction
 {
@@ -17,6 +17,7 @@ public class Action1032 : GameAction
 	protected override void DecodePackage(NetReader reader)
 	{
 		actionResult = new ActionResult();
+		actionResult["HEROID"] = reader.getInt();
 	}
 	public override ActionResult GetResponseData()
 	{

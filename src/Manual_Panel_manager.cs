@@ -375,8 +375,8 @@ public class Manual_Panel_manager : MonoBehaviour
     {
         last_combo = new_count;
         combo_effect_obj.SetActive(true);
-        // Kills running tweens so rapid combos restart the pop cleanly. combo_txt takes the new
-        // value only when the fade completes, so the main counter lags by 0.1s.
+        // Kills running tweens so rapid combos restart the pop cleanly. combo_txt takes the current
+        // combo only when the fade completes, so the main counter lags by 0.1s.
         combo_effect_txt.DOKill();
         combo_effect_transform.DOKill();
         combo_effect_txt.text = new_count.ToString();
@@ -386,7 +386,7 @@ public class Manual_Panel_manager : MonoBehaviour
         combo_effect_txt.DOFade(1, 0.1f).OnComplete(() =>
         {
             combo_effect_obj.SetActive(false);
-            combo_txt.text = combo_effect_txt.text;
+            combo_txt.text = last_combo.ToString();
         }).SetEase(Ease.Linear);
     }
 

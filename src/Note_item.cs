@@ -23,7 +23,7 @@ public class Note_item : MonoBehaviour {
 	/// The object is hidden 0.05 s later, not at once.
 	/// </summary>
 	public void Stop(){
-		stop=false;
+		stop=true;
 		Invoke ("time", 0.05f);
 	}
 

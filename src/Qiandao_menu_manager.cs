@@ -287,6 +287,7 @@ public class Qiandao_menu_manager : MonoBehaviour
                 item.bgImg.sprite = completeSprite;
                 item.duihao.SetActive(true);
                 item.anim.gameObject.SetActive(false);
+                item.dayText.color = signcolor;
             }
         }
 
@@ -330,8 +331,9 @@ public class Qiandao_menu_manager : MonoBehaviour
                 case 6:
                     Game_Data.add_new_item(int.Parse(reward[1]), int.Parse(reward[2]));
                     break;
-                // Type 7 is displayed on a day slot but grants nothing here.
+                // Type 7 is a hero of creature type reward[1], under the id the server gave it.
                 case 7:
+                    Game_Data.add_new_hero((int)actionResult["HEROID"], int.Parse(reward[1]), 1);
                     break;
             }
         }

@@ -61,6 +61,10 @@ using System.Collections.Generic;
 
         void btn_click(GameObject go)
         {
+            if (!Define.has_call_back)
+            {
+                return;
+            }
             // The clicked object is a child of the row, so the row id comes from the parent and
             // indexes score_sales.
             exchange_index = go.transform.parent.GetComponent<score_element>().id;
@@ -74,10 +78,6 @@ using System.Collections.Generic;
                 return;
             }
 
-            if (!Define.has_call_back)
-            {
-                return;
-            }
             Define.has_call_back = false;
 
             ActionParam parameter = new ActionParam();

@@ -99,6 +99,10 @@ public class ShopZuanshi_menu_manager : MonoBehaviour {
     }
     public void item_clik(GameObject go)
     {
+        if (!Define.has_call_back)
+        {
+            return;
+        }
         shop_item item_info = go.transform.parent.GetComponent<shop_item>();
 
         select_id = item_info.id; //保存选择 id

@@ -330,13 +330,13 @@ public class Shop_menu_manager : MonoBehaviour {
 			if(data.buyType == 1){
 				int base_cost = Int32.Parse(price[0]);
 				float ww = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
-				cost = Mathf.RoundToInt(base_cost*ww*data.discount);
+				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*ww)*data.discount);
 
 				Game_Data.tribe.gold -= cost;
 			}else{
 				int base_cost = Int32.Parse(price[1]);
 				float ww = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
-				cost = Mathf.RoundToInt(base_cost*ww*data.discount);
+				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*ww)*data.discount);
 				Game_Data.tribe.diamond -= cost;
 			}
 
@@ -351,12 +351,12 @@ public class Shop_menu_manager : MonoBehaviour {
 			if(data.buyType == 1){
 				int base_cost = Int32.Parse(price[0]);
 				float ww = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
-				cost = Mathf.RoundToInt(base_cost*ww*data.discount);
+				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*ww)*data.discount);
 				Game_Data.tribe.gold -= cost;
 			}else{
 				int base_cost = Int32.Parse(price[1]);
 				float ww = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
-				cost = Mathf.RoundToInt(base_cost*ww*data.discount);
+				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*ww)*data.discount);
 				Game_Data.tribe.diamond -= cost;
 			}
 			Game_Data.warehouse_stock.totems[id]++;
@@ -370,12 +370,12 @@ public class Shop_menu_manager : MonoBehaviour {
 			if(data.buyType == 1){
 				int base_cost = Int32.Parse(price[0]);
 				float ww = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
-				cost = Mathf.RoundToInt(base_cost*ww*data.discount);
+				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*ww)*data.discount);
 				Game_Data.tribe.gold -= cost;
 			}else{
 				int base_cost = Int32.Parse(price[1]);
 				float ww = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
-				cost = Mathf.RoundToInt(base_cost*ww*data.discount);
+				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*ww)*data.discount);
 				Game_Data.tribe.diamond -= cost;
 			}
 			Game_Data.warehouse_stock.fishes [id]++;

@@ -24,6 +24,7 @@ public class Streaming_Assets_Reader : MonoBehaviour
         {
             str = www.text;
         }
+        www.Dispose();
 		onComplete(str);
 	}
 

@@ -276,6 +276,7 @@ public class jieri_manager : Icon_container
     Activity_Exchange exchange;
     void get_reward(GameObject btn_obj)
     {
+        if (!Define.has_call_back) { return; }
         ctrl = btn_obj.transform.parent.GetComponent<festival_reward_item>();
         exchange = ctrl.exchange;
         // Checked locally before asking the server; the materials are deducted only after the
@@ -287,7 +288,6 @@ public class jieri_manager : Icon_container
             return;
         }
 
-        if (!Define.has_call_back) { return; }
         Define.has_call_back = false;
         TimeOutManager.getInstance().start_timer();
 

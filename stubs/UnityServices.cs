@@ -115,6 +115,9 @@ namespace UnityEngine
 
 		public string error { get; private set; }
 		public string text { get; private set; } = "";
+
+		// The file was read whole at once: there is no download to free.
+		public void Dispose() { }
 	}
 
 	// A blank placeholder: art is not part of the stand-in.

@@ -75,11 +75,11 @@ public class Area3_ActivityTests : IDisposable
 	// ---- daily sign-in -------------------------------------------------------------------------
 
 	// The sign-in screen as the home screen's button opens it: 1033 reads the record (three days
-	// signed), then the screen shows.
-	Qiandao_menu_manager open_qiandao()
+	// signed unless said), then the screen shows.
+	Qiandao_menu_manager open_qiandao(int days = 3)
 	{
 		Define.has_enroll_data_init = false;
-		server.SetReply(1033, w => { w.writeInt(3); w.writeString("2026-01-02 10:00:00"); });
+		server.SetReply(1033, w => { w.writeInt(days); w.writeString("2026-01-02 10:00:00"); });
 		Boot.home().switch_to_qiandao_menu();
 		Assert.True(EngineLoop.RunUntil(() => Define.has_call_back, 30));
 		return Define.UI_Root_mngr.get_current_menu_manager<Qiandao_menu_manager>();
@@ -88,7 +88,7 @@ public class Area3_ActivityTests : IDisposable
 	[Fact]
 	public void Sign_in_shows_the_seven_days_claims_today_through_1032_and_refuses_a_second_claim()
 	{
-		server.SetReply(1032, w => { });
+		server.SetReply(1032, w => w.writeInt(0));
 		Red_Dot.has_sign_in = false;
 		int fish_2 = Game_Data.warehouse_stock.fishes[2];
 
@@ -126,6 +126,14 @@ public class Area3_ActivityTests : IDisposable
 		Assert.Null(server.LastRequest(1032));
 		Assert.Equal(4, Game_Data.TotalSignDay);
 		Assert.Equal(Language_manager.get_value(Define.string_type.Tip, "disable_sing"), Common.last_tip);
+
+		// Day 7 (6_2_1|7_102_1|2_0_50) grants the hero of type 102 under the id the reply gives.
+		server.SetReply(1032, w => w.writeInt(57));
+		Red_Dot.has_sign_in = false;
+		m = open_qiandao(6);
+		click(m.seven_bg.gameObject);
+		Assert.Equal(102, Game_Data.heroes[57].type);
+		Game_Data.remove_hero(57);
 		Define.UI_Root_mngr.switch_to_submenu(Define.UI_submenu.Op_Menu, false, false);
 	}
 
@@ -483,6 +491,14 @@ public class Area3_ActivityTests : IDisposable
 		Assert.Equal(15, Game_Data.warehouse_stock.materials[4]);
 		Assert.Equal(item_6 + 2, Game_Data.warehouse_stock.items[6]);
 		Assert.Equal("15", r[0].owned_txt.text);
+
+		// A second row tapped before the reply leaves the pending claim as it was.
+		Game_Data.warehouse_stock.materials[5] = 1000;
+		MyButton.Get(r[0].btn_obj).OnPointerClick();
+		click(r[1].btn_obj);
+		Assert.Equal(5, Game_Data.warehouse_stock.materials[4]);
+		Assert.Equal(1000, Game_Data.warehouse_stock.materials[5]);
+		Assert.Equal(item_6 + 4, Game_Data.warehouse_stock.items[6]);
 
 		// The gift goes through the store, which answers unpaid.
 		int material_3 = Game_Data.warehouse_stock.materials[3];

@@ -198,6 +198,7 @@ public class Area4_ShopTests
 		int diamond = Game_Data.tribe.diamond;
 		s.SetReply(Net.NetType.kBuyDiamond, w => { });
 		click(first.ButtonObj);
+		click(packs.grid_rect.GetComponentsInChildren<shop_item>()[1].ButtonObj);	// before the reply
 		answered();
 		Assert.Equal("1", s.LastRequest(Net.NetType.kBuyDiamond).Params["DiamondID"]);
 		Assert.Equal(diamond + 120, Game_Data.tribe.diamond);
@@ -236,6 +237,7 @@ public class Area4_ShopTests
 		int faith = Game_Data.tribe.faith;
 		s.SetReply(Net.NetType.kExchangeByScore, w => { });
 		click(rows[1].btn);
+		click(rows[0].btn);	// before the reply: the pending exchange stays row 2's
 		answered();
 		Assert.Equal("12", s.LastRequest(Net.NetType.kExchangeByScore).Params["ID"]);
 		Assert.Equal(60, Game_Data.seed_score);
