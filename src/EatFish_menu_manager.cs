@@ -131,6 +131,8 @@ public class EatFish_menu_manager : MonoBehaviour {
 
 	public void fish_item_click(GameObject go)
 	{
+		if (!Define.has_call_back)
+			return;
 		current_fish_item = go.GetComponent<Fish_item>();
 		current_fish_obj  = go;
 
@@ -287,6 +289,7 @@ public class EatFish_menu_manager : MonoBehaviour {
 
 	private void EatFishCallback(ActionResult actionResult)
 	{
+        Define.has_call_back = true;
         use_fish(1);
 
         //每日任务
@@ -294,7 +297,6 @@ public class EatFish_menu_manager : MonoBehaviour {
         Game_Data.save_foevertask(Define.ForEverTaskType.kEateFish, 1);
 
 
-        Define.has_call_back = true;
 		TimeOutManager.getInstance().stop_timer();
         Common.tip(Language_manager.get_value(Define.string_type.Tip, "eate_fish_tip"));
 	}

@@ -192,6 +192,10 @@ public class Rivergod_menu_manager : MonoBehaviour {
     }
     public void item_btn_click(int index)
     {
+        if (!Define.has_call_back)
+        {
+            return;
+        }
         select_task_id = index + 1;
         apply_task_finsheded();
     }

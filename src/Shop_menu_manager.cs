@@ -557,7 +557,7 @@ public class Shop_menu_manager : MonoBehaviour {
 
 		TimeOutManager.getInstance().stop_timer();
 		TutoralManager.getInstance().Next(Define.Tutoral_Type.FieldTutoral);
-		if(!TutoralManager.getInstance().get_tutoral_state(Define.Tutoral_Type.FieldTutoral)){
+		if(TutoralManager.getInstance().get_tutoral_state(Define.Tutoral_Type.FieldTutoral)){
 			ScrollRect s = mask_rect.gameObject.GetComponent<ScrollRect>();
 			s.enabled = true;
 		}

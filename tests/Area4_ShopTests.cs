@@ -155,6 +155,7 @@ public class Area4_ShopTests
 		Assert.Equal("carrot x3", shop.harvestAnim.info_text.text);
 		Assert.Equal(gold - 500, Game_Data.tribe.gold);
 		Assert.Equal(gold - 500 + "", Define.UI_Root_mngr.gold_text.text);
+		Assert.True(shop.mask_rect.GetComponent<ScrollRect>().enabled);	// the field tutorial is over
 
 		// item 2: 2 diamonds for a pack of 3
 		shopitem item = shop.item1_contaner.item_list[0];

@@ -501,6 +501,7 @@ public class Area5_HomeTests : IDisposable
 
 			server.SetReply(Net.NetType.kGetRiverGodTaskReward, w => w.writeString("1_1"));
 			river.item_btn_click(0);
+			river.item_btn_click(1);	// before the reply: the pending trade stays task 1's
 			EngineLoop.RunUntil(() => Define.has_call_back, 10);
 			Assert.Equal("1", server.LastRequest(1059).Params["No"]);
 			Assert.Equal(95, Game_Data.warehouse_stock.materials[1]);
@@ -565,6 +566,7 @@ public class Area5_HomeTests : IDisposable
 
 			server.SetReply(1056, w => { });
 			menu.Fish_Use_OnClick();
+			MyButton.Get(fish_cells[1].gameObject).OnPointerClick();	// before the reply: the fed fish stays the perch
 			EngineLoop.RunUntil(() => Define.has_call_back, 10);
 			Assert.Equal("2", server.LastRequest(1056).Params["ID"]);
 			Assert.Equal("1", server.LastRequest(1056).Params["HeroId"]);
