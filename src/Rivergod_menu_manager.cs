@@ -202,15 +202,10 @@ public class Rivergod_menu_manager : MonoBehaviour {
 
     /// <summary>
     /// Define.has_call_back is a shared flag that allows one request at a time across all screens;
-    /// clicks made while a request is pending are dropped.
+    /// item_btn_click drops clicks made while a request is pending.
     /// </summary>
     void apply_task_finsheded() //领取上列任务奖励申请
     {
-        if (!Define.has_call_back)
-        {
-            return;
-        }
-
         ActionParam parameter = new ActionParam();
         parameter["No"] = select_task_id;
 

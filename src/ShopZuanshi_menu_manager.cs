@@ -112,11 +112,6 @@ public class ShopZuanshi_menu_manager : MonoBehaviour {
 
     void apply_buy_diamon()  //发送装备钻石请求
     {
-        if (!Define.has_call_back)
-        {
-            return;
-        }
-
         ActionParam parameter = new ActionParam();
         parameter["DiamondID"] = select_id;
 
