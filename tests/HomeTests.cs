@@ -6,17 +6,17 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Area 5: the home screen and the screens around it (hero level-up, army hub, totem forge, river
+/// The home screen and the screens around it (hero level-up, army hub, totem forge, river
 /// god, fish feeding, warehouse, battle HUD). The screens are opened as the game opens them, as
 /// shipped: the tests lay out nothing.
 /// </summary>
-public class Area5_HomeTests : IDisposable
+public class HomeTests : IDisposable
 {
 	readonly GameServerStandIn server;
 	readonly int gold, exp, skillpoint;
 	readonly List<int> materials, fishes, totems;
 
-	public Area5_HomeTests()
+	public HomeTests()
 	{
 		Boot.Start();
 		server = Server.get();

@@ -5,16 +5,16 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Area 3: the daily sign-in screen and the activities popup with its tabs, opened as the home
+/// The daily sign-in screen and the activities popup with its tabs, opened as the home
 /// screen's buttons open them, as shipped.
 /// </summary>
-public class Area3_ActivityTests : IDisposable
+public class ActivityTests : IDisposable
 {
 
 	readonly GameServerStandIn server;
 	readonly int tribe_level;
 
-	public Area3_ActivityTests()
+	public ActivityTests()
 	{
 		Boot.Start();
 		server = Server.get();

@@ -1,4 +1,4 @@
-// Area 6: the mailbox and one mail, the pvp battle log, hero rename, god change, clan donation and
+// The mailbox and one mail, the pvp battle log, hero rename, god change, clan donation and
 // the new-player tabs, each opened as the game opens it and read from what it shows.
 using System;
 using System.Collections.Generic;
@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class Area6_MailPvpClanTests
+public class MailPvpClanTests
 {
 	static GameServerStandIn start()
 	{

@@ -1,4 +1,4 @@
-// Area 4: the shop, the score shop, the diamond and activity purchases, phone binding and the store
+// The shop, the score shop, the diamond and activity purchases, phone binding and the store
 // sign-in, driven through the screens' own buttons against the server stand-in.
 using System;
 using System.Collections.Generic;
@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class Area4_ShopTests
+public class ShopTests
 {
 	static GameServerStandIn server()
 	{

@@ -1,4 +1,4 @@
-// Area 2: each action goes through Net.Instance.Send to the server stand-in; its parameters must
+// Each action goes through Net.Instance.Send to the server stand-in; its parameters must
 // arrive at the server and its reply must land where the action's code puts it.
 using System;
 using System.Collections.Generic;
@@ -6,7 +6,7 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
-public class Area2_NetworkTests
+public class NetworkTests
 {
 	// (action id, parameters as key/value pairs, reply body or null, check of the result or null
 	// for "the result is null")

@@ -4,9 +4,9 @@ using Xunit;
 using UnityEngine;
 
 /// <summary>
-/// Area 1: the tables as the start loads them, and Game_Data's rules on a new game.
+/// The tables as the start loads them, and Game_Data's rules on a new game.
 /// </summary>
-public class Area1_DataTests
+public class DataTests
 {
 	// A fresh new game on the started scene: the collections new_game_data fills are emptied first.
 	static void new_game()
