@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using System.Runtime.InteropServices;
-using CSharpLit;
+using LitJson;
 using Newtonsoft.Json;
 using Zaldevex_Purchase;
 
