@@ -18,10 +18,10 @@ public class Action1110 : GameAction
     }
     protected override void DecodePackage(NetReader reader)
     {
-        string parameterString = reader.readString();
-        Debug.Log(parameterString);
+        string msg = reader.readString();
+        Debug.Log(msg);
         this.actionResult = new ActionResult();
-        this.actionResult["MSG"] = parameterString;
+        this.actionResult["MSG"] = msg;
     }
     public override ActionResult GetResponseData()
     {

@@ -15,9 +15,9 @@ public class Action1130 : GameAction
     }
     protected override void DecodePackage(NetReader reader)
     {
-        string text = reader.readString();
+        string msg = reader.readString();
         this.actionResult = new ActionResult();
-        this.actionResult["MSG"] = text;
+        this.actionResult["MSG"] = msg;
     }
     public override ActionResult GetResponseData()
     {

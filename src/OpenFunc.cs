@@ -324,8 +324,8 @@ public class Action1153:GameAction
 			// The reward is read as "class_type_amount". For example, "3_12_5" gives
 			// reward class 5, type 12 and amount 5. Fewer than three parts or non-numeric parts
 			// make int.Parse or the indexing throw, and the rest of the packet stays unread.
-			string[] temp = reaward.Split('_');
-			int reward_class_id = int.Parse(temp[0]);
+			string[] reward_parts = reaward.Split('_');
+			int reward_class_id = int.Parse(reward_parts[0]);
 			// Server class ids are mapped onto local class indexes: 3 to 5, 4 to 4 and 6 to 3. Any
 			// other id leaves class_index at whatever Activity_Exchange gives it by default.
 			switch(reward_class_id)
@@ -342,8 +342,8 @@ public class Action1153:GameAction
 				data.rewards.class_index = 3;
 				break;
 			}
-			data.rewards.type_index = int.Parse(temp[1]);
-			data.rewards.amount = int.Parse(temp[2]);
+			data.rewards.type_index = int.Parse(reward_parts[1]);
+			data.rewards.amount = int.Parse(reward_parts[2]);
 			
 			
 			Game_Data.festival_activity.exchanges.Add(data);
@@ -514,8 +514,8 @@ public class Action1156:GameAction
 		
 		// The data is built into a fresh object and assigned to Game_Data only after every list
 		// has been read, so a partial read never replaces the stored army data.
-		Pvp_Army_Data temp = new Pvp_Army_Data ();		
-		temp.armherodata.Clear ();
+		Pvp_Army_Data army_data = new Pvp_Army_Data ();		
+		army_data.armherodata.Clear ();
 		for (int i=0; i<n; i++) 
 		{
 			ArmyHeroData data = new ArmyHeroData();
@@ -524,11 +524,11 @@ public class Action1156:GameAction
 			data.HeroId = reader.getInt ();
 	        
 			reader.recordEnd ();
-			temp. armherodata.Add (data);
+			army_data. armherodata.Add (data);
 			
 		}
 
-		temp.godEquipment.Clear ();
+		army_data.godEquipment.Clear ();
 		n = reader.getInt ();
 	
 		for (int i=0; i<n; i++) {
@@ -536,13 +536,13 @@ public class Action1156:GameAction
 			reader.recordBegin ();
 	        data.Index = reader.getInt ();
 			data.GodId = reader.getInt ();
-			temp.godEquipment.Add (data);
+			army_data.godEquipment.Add (data);
 			reader.recordEnd ();
 		}
 		
 	
 		
-		temp. godData.Clear();
+		army_data. godData.Clear();
 		n = reader.getInt ();
 		for (int i=0; i<n; i++) {
 			GodData data = new GodData();
@@ -555,11 +555,11 @@ public class Action1156:GameAction
 			
 			reader.recordEnd ();
 			
-			temp.godData.Add (data);
+			army_data.godData.Add (data);
 		}
 		
 		
-		temp.herodata.Clear();
+		army_data.herodata.Clear();
 		n = reader.getInt ();
 		for (int i=0; i<n; i++) {
 			HeroData herodata = new HeroData ();
@@ -680,12 +680,12 @@ public class Action1156:GameAction
 			
 			
 
-			temp.herodata.Add (herodata);
+			army_data.herodata.Add (herodata);
 		}
 		
 		// Sugar and salt come after all hero records, so they are read only once the whole army
 		// has been parsed.
-		Game_Data.pvp_army_data = temp; 
+		Game_Data.pvp_army_data = army_data; 
 		
 		
 		Game_Data.sugar=reader.getInt();
@@ -933,8 +933,8 @@ public class Action1163:GameAction{
 		{
 			// The first loop only creates the entries. The next two record lists fill them by
 			// position, so the second list must not be longer than the first.
-			DailyReward_Data temp=new DailyReward_Data();
-			Game_Data.DayRewardList.Add(temp);
+			DailyReward_Data day_reward=new DailyReward_Data();
+			Game_Data.DayRewardList.Add(day_reward);
 		}
 		
 		for(int i=0;i<nu;i++)
@@ -943,23 +943,23 @@ public class Action1163:GameAction{
 			int index=reader.getInt();
 			bool sign=Convert.ToBoolean(reader.getByte());
 			reader.recordEnd();
-			DailyReward_Data temp=Game_Data.DayRewardList[i];
-			temp.index=index;
+			DailyReward_Data day_reward=Game_Data.DayRewardList[i];
+			day_reward.index=index;
 			// count is set to the same value as index.
-			temp.count=index;
-			temp.canget=sign;
+			day_reward.count=index;
+			day_reward.canget=sign;
 		}
 		
-		int num=reader.getInt();
-		for(int i=0;i<num;i++)
+		int rewarded_count=reader.getInt();
+		for(int i=0;i<rewarded_count;i++)
 		{
 			reader.recordBegin();
 			int index=reader.getInt();
 			bool already=Convert.ToBoolean(reader.getByte());
 			reader.recordEnd();
 			// Entries are matched by position i, not by the index read from the record.
-			DailyReward_Data temp=Game_Data.DayRewardList[i];
-			temp.rewarded=already;
+			DailyReward_Data day_reward=Game_Data.DayRewardList[i];
+			day_reward.rewarded=already;
 		}
 		
 		Game_Data.DayTotalMoney=reader.getInt();
@@ -1230,12 +1230,12 @@ public class Action1302:GameAction
 			int cost=reader.getInt();
 			reader.recordEnd();
 			
-			Score_Sales temp;
-			temp=new Score_Sales();
-			temp.id=id;
-			temp.cost=cost;
-			temp.item=Game_Data.convert_string_to_item_list(items);
-			Game_Data.score_sales.Add(temp);
+			Score_Sales sale;
+			sale=new Score_Sales();
+			sale.id=id;
+			sale.cost=cost;
+			sale.item=Game_Data.convert_string_to_item_list(items);
+			Game_Data.score_sales.Add(sale);
 		}
 		
 		// The sale limit is read only to advance the reader. Only the library limit is stored.

@@ -53,7 +53,7 @@ public class Xinxiang_menu_manager : MonoBehaviour {
 				if (xinxiang_element == null) {
 					xinxiang_element = Resources.Load ("Prefabs/UI/xinxiang_element") as GameObject;
 				}
-				GameObject obj = Instantiate(xinxiang_element) as GameObject;
+				GameObject obj = Instantiate(xinxiang_element);
 				obj.transform.SetParent(Contaner);
 				
 				item = obj.GetComponent<xinxiang_item>();

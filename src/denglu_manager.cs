@@ -117,9 +117,9 @@ public class denglu_manager : MonoBehaviour {
 			Hero new_hero = Game_Data.heroes[id];
 			new_hero.name = heros[1];
 			for(int i=3;i<8;i++) {
-				int tmp = int.Parse(heros[i]);
-				if(tmp>0)
-					new_hero.talents.Add(tmp);
+				int talent_id = int.Parse(heros[i]);
+				if(talent_id>0)
+					new_hero.talents.Add(talent_id);
 			}
 		}
 		string tip = Language_manager.get_value(Define.string_type.Tip, "get_reward");

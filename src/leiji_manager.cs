@@ -33,7 +33,7 @@ public class leiji_manager : MonoBehaviour
             }
             for (int i = 0; i < count; i++)
             {
-                GameObject element_tmp = (GameObject)GameObject.Instantiate(element);
+                GameObject element_tmp = GameObject.Instantiate(element);
                 element_tmp.transform.SetParent(container_trans);
                 element_list.Add(element_tmp.GetComponent<activity_item_small>());
             }
@@ -136,7 +136,7 @@ public class leiji_manager : MonoBehaviour
         }
         
 
-        string str = Language_manager.get_value(Define.string_type.Tip, "get_reward");
-        Common.tip(str);
+        string tip = Language_manager.get_value(Define.string_type.Tip, "get_reward");
+        Common.tip(tip);
     }
 }
