@@ -27,18 +27,18 @@ public class Action1104 : GameAction
 		this.actionResult["MAINTAINTIMER"] = reader.getInt();
 		// Remaining time arrives as a double and is capped at 2147483648.0, so 5e9 stored becomes
 		// 2147483648.0.
-		double num = reader.getDouble();
-		if (num > 2147483648.0)
+		double remain_seconds = reader.getDouble();
+		if (remain_seconds > 2147483648.0)
 		{
-			num = 2147483648.0;
+			remain_seconds = 2147483648.0;
 		}
-		this.actionResult["AREANREMAIN"] = num;
-		num = reader.getDouble();
-		if (num > 2147483648.0)
+		this.actionResult["AREANREMAIN"] = remain_seconds;
+		remain_seconds = reader.getDouble();
+		if (remain_seconds > 2147483648.0)
 		{
-			num = 2147483648.0;
+			remain_seconds = 2147483648.0;
 		}
-		this.actionResult["MARKETREMAIN"] = num;
+		this.actionResult["MARKETREMAIN"] = remain_seconds;
         Define.reborn_rate = reader.getInt();
         Define.double_rate = reader.getInt();
         // Gods come as a list of numbers split on '|'; this list rebuilds god_gallery further
@@ -56,9 +56,9 @@ public class Action1104 : GameAction
         Define.channel_uc = reader.readString();
         Define.channel_youku = reader.readString();
         Define.festival_index = reader.getInt();
-        double num2 = reader.getDouble();
+        double arena_refresh_seconds = reader.getDouble();
         // Seconds from the server become a local deadline, so 60 means one minute from now.
-        Game_Data.arena_refresh_time = DateTime.Now.AddSeconds(num2);
+        Game_Data.arena_refresh_time = DateTime.Now.AddSeconds(arena_refresh_seconds);
         // Three is taken off the server count, so 5 becomes 2 and 0 becomes -3.
         Game_Data.remain_ad_count = reader.getInt() - 3;
 		Game_Data.remain_ad_diamond_count = reader.getInt();
@@ -107,13 +107,13 @@ public class Action1104 : GameAction
 		|| GameSetting.CHANNEL_TYPE == Define.Channel_Type.kDIANHUN)
 			ChatManager.GetInstance().Init();
 
-		char[] define_array = fragment.ToCharArray();
+		char[] lock_chars = fragment.ToCharArray();
         Define.hero_lockes.Clear();
         // Slot 0 is always false, so flag n from the string lands at index n.
         Define.hero_lockes.Add(false);
-        for (int i = 0; i < define_array.Length; i++)
+        for (int i = 0; i < lock_chars.Length; i++)
         {
-            Define.hero_lockes.Add(define_array[i] == '1');
+            Define.hero_lockes.Add(lock_chars[i] == '1');
         }
         // Each god number i sets bit i-1, so gods 1 and 3 give 0b101 = 5.
         Define.god_gallery = 0;

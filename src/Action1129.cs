@@ -16,14 +16,14 @@ public class Action1129 : GameAction
     protected override void DecodePackage(NetReader reader)
     {
         int free_max_count = reader.getInt();
-        string text = reader.readString();
+        string content = reader.readString();
         int cost = reader.getInt();
 
         this.actionResult = new ActionResult();
         // freeCount is stored as a string but cost as an int, so readers must cast them
         // differently.
         this.actionResult["freeCount"] = free_max_count.ToString();
-        this.actionResult["content"] = text;
+        this.actionResult["content"] = content;
         this.actionResult["cost"] = cost;
 
         // The same count drives the red dot.

@@ -44,15 +44,15 @@ public class Action1143 : GameAction
             // Each member record is status, contribution, name, level and avatar.
             reader.recordBegin();
             int status = reader.getInt();
-            int contribution2 = reader.getInt();
-            string name2 = reader.readString();
-            int level2 = reader.getInt();
+            int memberContribution = reader.getInt();
+            string memberName = reader.readString();
+            int memberLevel = reader.getInt();
             string avatar = reader.readString();
             reader.recordEnd();
             clan_member.status = status;
-            clan_member.contribution = contribution2;
-            clan_member.name = name2;
-            clan_member.level = level2;
+            clan_member.contribution = memberContribution;
+            clan_member.name = memberName;
+            clan_member.level = memberLevel;
             clan_member.avatar = avatar;
             Game_Data.my_clan.member_list.Add(clan_member);
         }

@@ -87,11 +87,10 @@ public class Army_menu_manager : MonoBehaviour
         }
     }
 
-    private void tip(string s)
+    private void tip(string msg)
     {
         GameObject obj  = Singleton<ResourcesManager>.GetInstance().CreatePrefab("Prefabs/UI/Tips/TextTip");
         Text_tip tip  = obj.GetComponent<Text_tip>();
-        string msg = s;
         tip.init(msg, 2);
     }
 

@@ -61,10 +61,10 @@ public class BindPhoneNub_popmenu:MonoBehaviour {
         actionParam["Handler"] = "BindVerificationCode";
         actionParam["PassportId"] = GameSetting.Instance.Pid;
         actionParam["Mobile"] = userphone;
-        string target = NetWriter.SessionID;
+        string session_id = NetWriter.SessionID;
         NetWriter.setSessionID(string.Empty);
         Net.Instance.Send(10011, BindVerificationCodeCallback, actionParam, true);
-        NetWriter.setSessionID(target);
+        NetWriter.setSessionID(session_id);
 
         start_timer = true;
         timer = 0f;
@@ -119,10 +119,10 @@ public class BindPhoneNub_popmenu:MonoBehaviour {
         actionParam["Mobile"] = userphone;
         actionParam["Code"] = int.Parse(checkcode);
         actionParam["PassportId"] = GameSetting.Instance.Pid;
-        string target = NetWriter.SessionID;
+        string session_id = NetWriter.SessionID;
         NetWriter.setSessionID(string.Empty);
         Net.Instance.Send(10013, BindPhoneCallClick, actionParam, true);
-        NetWriter.setSessionID(target);
+        NetWriter.setSessionID(session_id);
 
         Define.has_call_back = false;
 
@@ -151,8 +151,7 @@ public class BindPhoneNub_popmenu:MonoBehaviour {
     private void tip(string info) {
         GameObject obj = Singleton<ResourcesManager>.GetInstance().CreatePrefab("Prefabs/UI/Tips/TextTip");
         Text_tip tip = obj.GetComponent<Text_tip>();
-        string str = info;
-        tip.init(str,2.0f);
+        tip.init(info,2.0f);
     }
 
     void Update()

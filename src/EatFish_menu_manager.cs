@@ -263,8 +263,7 @@ public class EatFish_menu_manager : MonoBehaviour {
     {
         if (hero.eatefish_count >= hero.limt_eate_count)
         {
-            string str = Language_manager.get_value(Define.string_type.Tip, "disable_eat_fish");
-            Common.tip(str);
+            Common.tip(Language_manager.get_value(Define.string_type.Tip, "disable_eat_fish"));
         }
         else
         {
@@ -306,7 +305,7 @@ public class EatFish_menu_manager : MonoBehaviour {
 	{
 		if (fish_element == null)
 			fish_element = Resources.Load("Prefabs/UI/fish_element") as GameObject;
-		GameObject element = (GameObject)Instantiate(fish_element);
+		GameObject element = Instantiate(fish_element);
 		element.transform.parent = grid_rect.transform;
 		Fish_item info = element.GetComponent<Fish_item>();
 		info.Id                	  =	-1;

@@ -140,13 +140,13 @@ public class Manual_Panel_manager : MonoBehaviour
 
     private void update_spectrum()
     {
-        float[] temp = m_audio.GetSpectrumData(64, 0, FFTWindow.Rectangular);
+        float[] spectrum = m_audio.GetSpectrumData(64, 0, FFTWindow.Rectangular);
         for (int i = 0; i < 6; i++)
         {
             // Samples bins 12, 21, 30, 39, 48 and 57 of the 64-bin spectrum, scaled by 30. The
             // result can go above 1, and fillAmount clamps it. spectrum_list must hold at least
             // six images.
-            spectrum_list[i].fillAmount = temp[12 + i * 9] * 30;
+            spectrum_list[i].fillAmount = spectrum[12 + i * 9] * 30;
         }
     }
 
@@ -160,12 +160,12 @@ public class Manual_Panel_manager : MonoBehaviour
             if (!has_got_boss)
             {
                 boss_portrait.enabled = true;
-                int temp_type = Define.current_boss[0].fightUnitAttribute.id;
+                int boss_id = Define.current_boss[0].fightUnitAttribute.id;
                 // Ids above boss_start use their own portrait at index id - 901 and their own
                 // name. Lower ids, and an id equal to boss_start, share icon 31 and the elite
                 // name. This check is strict while the background check in reset_panel_layout uses
                 // >=.
-                if (temp_type > Define.boss_start)
+                if (boss_id > Define.boss_start)
                 {
                     boss_portrait.sprite = Preload.getInstance().getIconSpriteByIndext(Define.IconType.ICON_BOSS,
                                 Define.current_boss[0].fightUnitAttribute.id - 901);
@@ -497,14 +497,14 @@ public class Manual_Panel_manager : MonoBehaviour
         descent_effect.gameObject.SetActive(true);
         descent_effect.sprite = god_highlight_sprite[Base_Data.god[god_type].icon_index];
         descent_effect.color = Common.set_color(1f, 1f, 1f, 0.1f);
-        RectTransform temp = descent_effect.GetComponent<RectTransform>();
-        temp.sizeDelta = Common.set_v2(960f, 792f);
-        temp.localPosition = Common.set_v3(0, 200f, 0);
+        RectTransform descent_rect = descent_effect.GetComponent<RectTransform>();
+        descent_rect.sizeDelta = Common.set_v2(960f, 792f);
+        descent_rect.localPosition = Common.set_v3(0, 200f, 0);
         descent_effect.DOFade(1, 0.15f);
-        temp.DOSizeDelta(Common.set_v2(160f, 132f), 0.15f);
+        descent_rect.DOSizeDelta(Common.set_v2(160f, 132f), 0.15f);
         // Flies the portrait into slot power_index. Slots are 164 apart starting at x = -104, so
         // slot 2 lands at x = 224.
-        temp.DOLocalMove(Common.set_v3(power_index * 164 - 104, -134f, 0), 0.15f).OnComplete(() =>
+        descent_rect.DOLocalMove(Common.set_v3(power_index * 164 - 104, -134f, 0), 0.15f).OnComplete(() =>
         {
             descent_effect.gameObject.SetActive(false);
             Define.UI_Root_mngr.shake_ui_screen(0.6f, 20);

@@ -41,7 +41,7 @@ public class Note_item : MonoBehaviour {
 	}
 
 	public void play_exp(int id){
-		string note_idle = "note_" + id + "_exp";
-		anim.Play (note_idle);
+		string note_exp = "note_" + id + "_exp";
+		anim.Play (note_exp);
 	}
 }

@@ -56,8 +56,8 @@ public class Op_menu_manager : MonoBehaviour
         }
         clan_btn.SetActive(Define.is_clan_avaliable);
         
-       foreach(GameObject i in this.branch_obj){
-            i.SetActive(false);
+       foreach(GameObject branch in this.branch_obj){
+            branch.SetActive(false);
            }
        switch (GameSetting.CHANNEL_TYPE) {
         case Define.Channel_Type.kKoreaOneStore:
@@ -111,8 +111,8 @@ public class Op_menu_manager : MonoBehaviour
 
     public void switch_to_setting_menu()
     {
-        var temp=Define.UI_Root_mngr.open_popmenu_and_get_manager<Setting_Pop_Menu_manager>(Define.UI_popmenu.Setting_Popmenu, true, true, false);
-        temp.init();
+        var setting_menu=Define.UI_Root_mngr.open_popmenu_and_get_manager<Setting_Pop_Menu_manager>(Define.UI_popmenu.Setting_Popmenu, true, true, false);
+        setting_menu.init();
     }
 
     public void switch_to_friend_menu()
@@ -128,8 +128,8 @@ public class Op_menu_manager : MonoBehaviour
         if (!Common.get_menu_state(Define.UI_submenu.Shop_menu))
         {
            
-            string a = "4-1" + Language_manager.get_value(Define.string_type.Tip, "unlock");
-            Common.tip(a);
+            string msg = "4-1" + Language_manager.get_value(Define.string_type.Tip, "unlock");
+            Common.tip(msg);
             return;
         }
         if (!Define.has_call_back)
@@ -211,8 +211,8 @@ public class Op_menu_manager : MonoBehaviour
         if (!Common.get_menu_state(Define.UI_submenu.Shop_menu))
         {
             
-            string a = "4-1" + Language_manager.get_value(Define.string_type.Tip, "unlock");
-            Common.tip(a);
+            string msg = "4-1" + Language_manager.get_value(Define.string_type.Tip, "unlock");
+            Common.tip(msg);
             return;
         }
         if (!Define.has_call_back)
@@ -250,8 +250,8 @@ public class Op_menu_manager : MonoBehaviour
             return;
 
         if (Game_Data.tribe.level < 8) {
-             string i=Language_manager.get_value(Define.string_type.Tip, "clan_unlock");
-             Common.tip(i);
+             string msg=Language_manager.get_value(Define.string_type.Tip, "clan_unlock");
+             Common.tip(msg);
             return;
         }
         Define.has_call_back = false;
@@ -348,9 +348,9 @@ public class Op_menu_manager : MonoBehaviour
             return;
         if (Define.has_shop_data_init)
         {
-            var temp=Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Shop_menu_manager>(Define.UI_submenu.Shop_menu, false, false);
+            var shop_menu=Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Shop_menu_manager>(Define.UI_submenu.Shop_menu, false, false);
             if (!TutoralManager.getInstance().get_tutoral_state(Define.Tutoral_Type.FieldTutoral)) {
-                temp.setSeedContanerPosition();
+                shop_menu.setSeedContanerPosition();
                 TutoralManager.getInstance().Next(Define.Tutoral_Type.FieldTutoral);
             }
         }
@@ -384,9 +384,9 @@ public class Op_menu_manager : MonoBehaviour
         Define.has_shop_data_init = true;
         Define.has_call_back = true;
         TimeOutManager.getInstance().stop_timer();
-        var temp=Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Shop_menu_manager>(Define.UI_submenu.Shop_menu, false, false);
+        var shop_menu=Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<Shop_menu_manager>(Define.UI_submenu.Shop_menu, false, false);
         if (!TutoralManager.getInstance().get_tutoral_state(Define.Tutoral_Type.FieldTutoral)) {
-            temp.setSeedContanerPosition();
+            shop_menu.setSeedContanerPosition();
             TutoralManager.getInstance().Next(Define.Tutoral_Type.FieldTutoral);
         }
     }
@@ -440,9 +440,9 @@ public class Op_menu_manager : MonoBehaviour
         Define.has_call_back = true;
         TimeOutManager.getInstance().stop_timer();
         if (GameSetting.CHANNEL_TYPE == Define.Channel_Type.kWide || GameSetting.CHANNEL_TYPE == Define.Channel_Type.kWideA || GameSetting.CHANNEL_TYPE == Define.Channel_Type.kHeroCN || GameSetting.CHANNEL_TYPE == Define.Channel_Type.kHeroEN || GameSetting.CHANNEL_TYPE == Define.Channel_Type.kRALTAFEN) {
-               var temp=Define.UI_Root_mngr.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu_wide, true, true, false);
+               Define.UI_Root_mngr.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu_wide, true, true, false);
             }else {
-              var temp = Define.UI_Root_mngr.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu, true, true, false);
+              Define.UI_Root_mngr.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu, true, true, false);
             }
         if(Define.is_igworks_activity){
             IgaworkUtil.AddInAppActivities("huo_dong");
@@ -479,8 +479,8 @@ public class Op_menu_manager : MonoBehaviour
                 return;
             }
             else {
-                var temp = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<LuckyRoll_menu_manager>(Define.UI_submenu.luckyroll_menu, false, false);
-                temp.init(freeCount, awardContent, cost, 0);
+                var lucky_roll_menu = Define.UI_Root_mngr.switch_to_submenu_and_get_menu_manager<LuckyRoll_menu_manager>(Define.UI_submenu.luckyroll_menu, false, false);
+                lucky_roll_menu.init(freeCount, awardContent, cost, 0);
                 if(Define.is_igworks_activity){
                     IgaworkUtil.AddInAppActivities("zhuan_pan");
                 }
@@ -543,11 +543,11 @@ public class Op_menu_manager : MonoBehaviour
     }
 
     public void tip() {
-         var go1 = Singleton<ResourcesManager>.GetInstance().CreatePrefab("Prefabs/UI/Tips/TextTip");
-         var temp=go1.GetComponent<Text_tip>();
+         var tip_obj = Singleton<ResourcesManager>.GetInstance().CreatePrefab("Prefabs/UI/Tips/TextTip");
+         var text_tip=tip_obj.GetComponent<Text_tip>();
       
         string tip=Language_manager.get_value(Define.string_type.Tip, "temporary_forbiden");
-         temp.init(tip,2.0f);
+         text_tip.init(tip,2.0f);
     
     }
 
@@ -685,11 +685,11 @@ public class Op_menu_manager : MonoBehaviour
         TimeOutManager.getInstance().stop_timer();
         
          if (GameSetting.CHANNEL_TYPE == Define.Channel_Type.kWide ||GameSetting.CHANNEL_TYPE == Define.Channel_Type.kWideA || GameSetting.CHANNEL_TYPE == Define.Channel_Type.kHeroCN || GameSetting.CHANNEL_TYPE == Define.Channel_Type.kHeroEN || GameSetting.CHANNEL_TYPE == Define.Channel_Type.kRALTAFEN)  {
-            var temp=Define.UI_Root_mngr.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu_wide, true, true, false);
-            temp.denglu(null);
+            var huodong_menu=Define.UI_Root_mngr.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu_wide, true, true, false);
+            huodong_menu.denglu(null);
          }else {
-            var temp=Define.UI_Root_mngr.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu, true, true, false);
-            temp.denglu(null);
+            var huodong_menu=Define.UI_Root_mngr.open_popmenu_and_get_manager<Huodong_popmenu_manager>(Define.UI_popmenu.Huodong_popmenu, true, true, false);
+            huodong_menu.denglu(null);
          }
           if(Define.is_igworks_activity){
             IgaworkUtil.AddInAppActivities("huo_dong");

@@ -50,8 +50,8 @@ public class PVP_info_manager : MonoBehaviour {
     {
         if (text_length.Count > 20)
         {
-            int k = text_length.Dequeue();
-            show_info.text = show_info.text.Substring(k);
+            int oldest_length = text_length.Dequeue();
+            show_info.text = show_info.text.Substring(oldest_length);
         }
         show_info.text += info_str;
         text_length.Enqueue(info_str.Length);
@@ -112,8 +112,7 @@ public class PVP_info_manager : MonoBehaviour {
         
         ActionParam param = new ActionParam();
 
-        int win = value;
-        param["win"] = win;
+        param["win"] = value;
         param["ID"] = Game_Data.pvp_target_id;
 
         NetWriter.SetUrl(GameSetting.GameHttpUrl, ResponseContentType.Stream, true);

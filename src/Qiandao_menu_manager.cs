@@ -210,8 +210,8 @@ public class Qiandao_menu_manager : MonoBehaviour
     public void item_click(GameObject go)
     {
         string parent_name = go.transform.parent.name;
-        string yesterday_name = "qiandao_element_" + (qiandao_index + 1);
-        if (parent_name.Equals(yesterday_name))
+        string sign_slot_name = "qiandao_element_" + (qiandao_index + 1);
+        if (parent_name.Equals(sign_slot_name))
         {
             if (can_sign)
             {
@@ -337,13 +337,12 @@ public class Qiandao_menu_manager : MonoBehaviour
                     break;
             }
         }
-        tip_1();
+        sign_success_tip();
     }
 
-    void tip_1()
+    void sign_success_tip()
     {
-        string str_1 = Language_manager.get_value(Define.string_type.Tip, "sing_succ");
-        Common.tip(str_1);
+        Common.tip(Language_manager.get_value(Define.string_type.Tip, "sing_succ"));
     }
 
     public void back()

@@ -335,13 +335,13 @@ public class Rivergod_menu_manager : MonoBehaviour {
         // Once the target passes, the text is hidden on every frame while timer_state stays true.
         if (timer_state)   //需要更新倒计时吧
         {
-            TimeSpan leg = freashDateTime - DateTime.Now;
-            if (leg <= TimeSpan.Zero)
+            TimeSpan time_left = freashDateTime - DateTime.Now;
+            if (time_left <= TimeSpan.Zero)
             {
                 TimeText.gameObject.SetActive(false);
                 return;
             }
-            string time = string.Format("{0:00}:{1:00}:{2:00}", (int)leg.TotalHours, leg.Minutes, leg.Seconds);
+            string time = string.Format("{0:00}:{1:00}:{2:00}", (int)time_left.TotalHours, time_left.Minutes, time_left.Seconds);
             TimeText.text = time.Substring(0, 8);
         }
     }
@@ -362,8 +362,7 @@ public class Rivergod_menu_manager : MonoBehaviour {
     }
     public void item_mask_click()  //点击单个熔炉的显示
     {
-        string str = Language_manager.get_value(Define.string_type.Tip, "task_sucai");
-        Common.tip(str);
+        Common.tip(Language_manager.get_value(Define.string_type.Tip, "task_sucai"));
     }
 
 

@@ -62,8 +62,7 @@ public class Shop_menu_manager : MonoBehaviour {
 			black_market_contaner.resetBtnObj.SetActive(false);
 			black_market_contaner.zuanshiRestObj.SetActive(true);
 			can_reset_blackmarket = false;
-			string s = zero_diff.ToString();
-			black_market_contaner.timeLable.text = s.Substring(0,8);
+			black_market_contaner.timeLable.text = zero_diff.ToString().Substring(0,8);
 		}
 		int i = 0;
 		foreach(BlackMarketData sdata in Game_Data.shop_blackmarket_data.Values){
@@ -80,14 +79,14 @@ public class Shop_menu_manager : MonoBehaviour {
 				if(sdata.buyType == 1){
 
 					base_cost = Int32.Parse(price[0]);
-					float ww = 1+(sdata.currentBuyCount)*(Base_Data.blackmarketData[sdata.Id].increase)*0.01f;
-					base_cost = Mathf.RoundToInt(base_cost*ww);
+					float price_rate = 1+(sdata.currentBuyCount)*(Base_Data.blackmarketData[sdata.Id].increase)*0.01f;
+					base_cost = Mathf.RoundToInt(base_cost*price_rate);
 					cost = Mathf.RoundToInt(base_cost*sdata.discount);
 					item.costImg.sprite = gold_icon;
 				}else{
 					base_cost = Int32.Parse(price[1]);
-					float ww = 1+(sdata.currentBuyCount)*(Base_Data.blackmarketData[sdata.Id].increase)*0.01f;
-					base_cost = Mathf.RoundToInt(base_cost*ww);
+					float price_rate = 1+(sdata.currentBuyCount)*(Base_Data.blackmarketData[sdata.Id].increase)*0.01f;
+					base_cost = Mathf.RoundToInt(base_cost*price_rate);
 					cost = Mathf.RoundToInt(base_cost*sdata.discount);
 					item.costImg.sprite =diamon_icon;
 				}
@@ -118,14 +117,14 @@ public class Shop_menu_manager : MonoBehaviour {
 				if(sdata.buyType == 1){
 					base_cost = Int32.Parse(price[0]);
                     Common.log("黑市base_cost"+base_cost+"/"+sdata.currentBuyCount+"折扣"+sdata.discount+"类型"+id);
-					float ww = 1+(sdata.currentBuyCount)*(Base_Data.blackmarketData[sdata.Id].increase)*0.01f;
-					base_cost = Mathf.RoundToInt(base_cost*ww);
+					float price_rate = 1+(sdata.currentBuyCount)*(Base_Data.blackmarketData[sdata.Id].increase)*0.01f;
+					base_cost = Mathf.RoundToInt(base_cost*price_rate);
 					cost = Mathf.RoundToInt(base_cost*sdata.discount);
 					item.costImg.sprite = gold_icon;
 				}else{
 					base_cost = Int32.Parse(price[1]);
-					float ww = 1+(sdata.currentBuyCount)*(Base_Data.blackmarketData[sdata.Id].increase)*0.01f;
-					base_cost = Mathf.RoundToInt(base_cost*ww);
+					float price_rate = 1+(sdata.currentBuyCount)*(Base_Data.blackmarketData[sdata.Id].increase)*0.01f;
+					base_cost = Mathf.RoundToInt(base_cost*price_rate);
 					cost = Mathf.RoundToInt(base_cost*sdata.discount);
 					item.costImg.sprite =diamon_icon;
 				}
@@ -165,14 +164,14 @@ public class Shop_menu_manager : MonoBehaviour {
 				int base_cost = 0;
 				if(sdata.buyType == 1){
 					base_cost = Int32.Parse(price[0]);
-					float ww = 1+(sdata.currentBuyCount)*(Base_Data.blackmarketData[sdata.Id].increase)*0.01f;
-					base_cost = Mathf.RoundToInt(base_cost*ww);
+					float price_rate = 1+(sdata.currentBuyCount)*(Base_Data.blackmarketData[sdata.Id].increase)*0.01f;
+					base_cost = Mathf.RoundToInt(base_cost*price_rate);
 					cost = Mathf.RoundToInt(base_cost*sdata.discount);
 					item.costImg.sprite = gold_icon;
 				}else{
 					base_cost = Int32.Parse(price[1]);
-					float ww = 1+(sdata.currentBuyCount)*(Base_Data.blackmarketData[sdata.Id].increase)*0.01f;
-					base_cost = Mathf.RoundToInt(base_cost*ww);
+					float price_rate = 1+(sdata.currentBuyCount)*(Base_Data.blackmarketData[sdata.Id].increase)*0.01f;
+					base_cost = Mathf.RoundToInt(base_cost*price_rate);
 					cost = Mathf.RoundToInt(base_cost*sdata.discount);
 					item.costImg.sprite =diamon_icon;
 				}
@@ -310,7 +309,7 @@ public class Shop_menu_manager : MonoBehaviour {
 	void apply_buy_blackmarket_item(){
 		if(!Define.has_call_back){return;}
 		ActionParam prama = new ActionParam();
-		prama ["ID"] = (int)select_bm_item_id;
+		prama ["ID"] = select_bm_item_id;
 		
 		NetWriter.SetUrl(GameSetting.GameHttpUrl, ResponseContentType.Stream);
 		
@@ -329,14 +328,14 @@ public class Shop_menu_manager : MonoBehaviour {
 			int cost =0;
 			if(data.buyType == 1){
 				int base_cost = Int32.Parse(price[0]);
-				float ww = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
-				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*ww)*data.discount);
+				float price_rate = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
+				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*price_rate)*data.discount);
 
 				Game_Data.tribe.gold -= cost;
 			}else{
 				int base_cost = Int32.Parse(price[1]);
-				float ww = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
-				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*ww)*data.discount);
+				float price_rate = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
+				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*price_rate)*data.discount);
 				Game_Data.tribe.diamond -= cost;
 			}
 
@@ -350,13 +349,13 @@ public class Shop_menu_manager : MonoBehaviour {
 			int cost =0;
 			if(data.buyType == 1){
 				int base_cost = Int32.Parse(price[0]);
-				float ww = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
-				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*ww)*data.discount);
+				float price_rate = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
+				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*price_rate)*data.discount);
 				Game_Data.tribe.gold -= cost;
 			}else{
 				int base_cost = Int32.Parse(price[1]);
-				float ww = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
-				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*ww)*data.discount);
+				float price_rate = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
+				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*price_rate)*data.discount);
 				Game_Data.tribe.diamond -= cost;
 			}
 			Game_Data.warehouse_stock.totems[id]++;
@@ -369,13 +368,13 @@ public class Shop_menu_manager : MonoBehaviour {
 			int cost =0;
 			if(data.buyType == 1){
 				int base_cost = Int32.Parse(price[0]);
-				float ww = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
-				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*ww)*data.discount);
+				float price_rate = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
+				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*price_rate)*data.discount);
 				Game_Data.tribe.gold -= cost;
 			}else{
 				int base_cost = Int32.Parse(price[1]);
-				float ww = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
-				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*ww)*data.discount);
+				float price_rate = 1+(data.currentBuyCount)*(Base_Data.blackmarketData[data.Id].increase)*0.01f;
+				cost = Mathf.RoundToInt(Mathf.RoundToInt(base_cost*price_rate)*data.discount);
 				Game_Data.tribe.diamond -= cost;
 			}
 			Game_Data.warehouse_stock.fishes [id]++;
@@ -405,19 +404,19 @@ public class Shop_menu_manager : MonoBehaviour {
         Common.log("刷新次数"+Game_Data.DailyFreashCount);
 		BlackMarketFreash_Data data = Base_Data.blackmarketfreashData[Game_Data.DailyFreashCount+1];
 		Tip_popmenu tip_p = Define.UI_Root_mngr.open_popmenu_and_get_manager<Tip_popmenu>(Define.UI_popmenu.Tip_popmenu , false);
-		string mess_1 = string.Empty;
+		string mess = string.Empty;
 		string cost_str = data.price;
 		string[] price = cost_str.Split('|');
 		int cost = Int32.Parse(price[0]);
-        int cost2 = Int32.Parse(price[1]);
+        int diamond_cost = Int32.Parse(price[1]);
 		if(cost != 0){
-			mess_1 = Language_manager.get_value(Define.string_type.Tip,"shop_ref_cost")+cost+Language_manager.get_value(Define.string_type.Tip,"gold");
+			mess = Language_manager.get_value(Define.string_type.Tip,"shop_ref_cost")+cost+Language_manager.get_value(Define.string_type.Tip,"gold");
 			
 		}else{
-            cost = cost2;
-			mess_1 = Language_manager.get_value(Define.string_type.Tip,"shop_ref_cost")+cost+Language_manager.get_value(Define.string_type.Tip,"diamond");
+            cost = diamond_cost;
+			mess = Language_manager.get_value(Define.string_type.Tip,"shop_ref_cost")+cost+Language_manager.get_value(Define.string_type.Tip,"diamond");
 		}
-        tip_p.init(Language_manager.get_value(Define.string_type.Ui,"title_refresh_shop") , mess_1);
+        tip_p.init(Language_manager.get_value(Define.string_type.Ui,"title_refresh_shop") , mess);
 		tip_p.sure_click -= apply_FreashSundryShopClick;
 		tip_p.sure_click = apply_FreashSundryShopClick;
         Common.log("钻石刷新");
@@ -496,8 +495,7 @@ public class Shop_menu_manager : MonoBehaviour {
 			black_market_contaner.resetBtnObj.SetActive(false);
 			black_market_contaner.zuanshiRestObj.SetActive(true);
 			can_reset_blackmarket = false;
-			string s = zero_diff.ToString();
-			black_market_contaner.timeLable.text = s.Substring(0,8);
+			black_market_contaner.timeLable.text = zero_diff.ToString().Substring(0,8);
 		}
 	}
 
@@ -525,7 +523,7 @@ public class Shop_menu_manager : MonoBehaviour {
 		}
 		Common.log("种子请求"+select_seed_id);
 		ActionParam prama = new ActionParam();
-		prama ["ID"] = (int)select_seed_id;
+		prama ["ID"] = select_seed_id;
 		NetWriter.SetUrl(GameSetting.GameHttpUrl, ResponseContentType.Stream);
 		Net.Instance.Send(1036, buy_seed_callback,prama);
 		Define.has_call_back = false;
@@ -558,8 +556,8 @@ public class Shop_menu_manager : MonoBehaviour {
 		TimeOutManager.getInstance().stop_timer();
 		TutoralManager.getInstance().Next(Define.Tutoral_Type.FieldTutoral);
 		if(TutoralManager.getInstance().get_tutoral_state(Define.Tutoral_Type.FieldTutoral)){
-			ScrollRect s = mask_rect.gameObject.GetComponent<ScrollRect>();
-			s.enabled = true;
+			ScrollRect scroll_rect = mask_rect.gameObject.GetComponent<ScrollRect>();
+			scroll_rect.enabled = true;
 		}
 	}
 
@@ -603,7 +601,7 @@ public class Shop_menu_manager : MonoBehaviour {
 	private void apply_item(){
 		if(!Define.has_call_back){return;}
 		ActionParam prama = new ActionParam();
-		prama ["ID"] = (int)select_item_id;
+		prama ["ID"] = select_item_id;
 		NetWriter.SetUrl(GameSetting.GameHttpUrl, ResponseContentType.Stream);
 		Net.Instance.Send(1036, AddItemCallback,prama);
 		Define.has_call_back = false;
@@ -808,12 +806,12 @@ public class Shop_menu_manager : MonoBehaviour {
 	{
 		if(Define.has_exp_shop){
 			grid_rect.localPosition = new Vector2(grid_rect.localPosition.x, -460);
-			ScrollRect s = mask_rect.gameObject.GetComponent<ScrollRect>();
-			s.enabled = false;
+			ScrollRect scroll_rect = mask_rect.gameObject.GetComponent<ScrollRect>();
+			scroll_rect.enabled = false;
 		}else{
 			grid_rect.localPosition = new Vector2(grid_rect.localPosition.x, -220);
-			ScrollRect s = mask_rect.gameObject.GetComponent<ScrollRect>();
-			s.enabled = false;
+			ScrollRect scroll_rect = mask_rect.gameObject.GetComponent<ScrollRect>();
+			scroll_rect.enabled = false;
 		}
 	}
 

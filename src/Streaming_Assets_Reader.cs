@@ -16,9 +16,7 @@ public class Streaming_Assets_Reader : MonoBehaviour
 
     private IEnumerator LoadCsv(string path)
     {
-		string dt_path = path;
-
-        WWW www = new WWW(dt_path);
+        WWW www = new WWW(path);
         yield return www;
         if (www.error == null)
         {

@@ -232,7 +232,7 @@ public class Totem_menu_manager : MonoBehaviour {
 			// Mixed classes give a random output, shown as a generic icon for level+1, for example
 			// "random_3" when two-level totems go in.
 			if (is_random_result == true) {
-				forge_out_totem_img.sprite= Preload.getInstance().get_item_ui_element_sprite("random_" + ((int)(forge_totem_level + 1)));
+				forge_out_totem_img.sprite= Preload.getInstance().get_item_ui_element_sprite("random_" + (forge_totem_level + 1));
 			} else {
 				
 				int totem_class = Base_Data.totem[in_forge_totem [0]].totem_class ;

@@ -26,11 +26,11 @@ public class Tutoral_Step_Data : Csv_Data
 		full_screen	= int.Parse (str_list [Csv_Data.value_index ["full_screen"]]);
 		menu_index	= int.Parse (str_list [Csv_Data.value_index ["menu_index"]]);
 		headicon_type= int.Parse (str_list [Csv_Data.value_index ["headicon_type"]]);
-		List<int> temp_list1 = String_Tool.prase_to_int_list (str_list [Csv_Data.value_index ["finger_pos"]], '|');
-		finger_pos 	= new Vector2 (temp_list1 [0],temp_list1[1]);
-		List<int> temp_list2 = String_Tool.prase_to_int_list (str_list [Csv_Data.value_index ["top_left"]], '|');
-		top_left 	= new Vector2 (temp_list2 [0],temp_list2[1]);
-		List<int> temp_list3 = String_Tool.prase_to_int_list (str_list [Csv_Data.value_index ["bottom_right"]], '|');
-		bottom_right= new Vector2 (temp_list3 [0],temp_list3[1]);
+		List<int> finger_pos_list = String_Tool.prase_to_int_list (str_list [Csv_Data.value_index ["finger_pos"]], '|');
+		finger_pos 	= new Vector2 (finger_pos_list [0],finger_pos_list[1]);
+		List<int> top_left_list = String_Tool.prase_to_int_list (str_list [Csv_Data.value_index ["top_left"]], '|');
+		top_left 	= new Vector2 (top_left_list [0],top_left_list[1]);
+		List<int> bottom_right_list = String_Tool.prase_to_int_list (str_list [Csv_Data.value_index ["bottom_right"]], '|');
+		bottom_right= new Vector2 (bottom_right_list [0],bottom_right_list[1]);
 	}
 }

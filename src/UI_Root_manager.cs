@@ -212,15 +212,15 @@ public class UI_Root_manager : MonoBehaviour
 
 	// 物品信息弹窗
 	// The item popup for the icon's Info_value: materials, items and totems show their details, with
-	// the stock count when flag is set.
-	public void show_info(GameObject go, bool flag = true)
+	// the stock count when show_count is set.
+	public void show_info(GameObject go, bool show_count = true)
 	{
 		Info_value info = go.GetComponent<Info_value>();
 		Warehouse_item_popmenu popmenu = open_popmenu_and_get_manager<Warehouse_item_popmenu>(Define.UI_popmenu.Warehouse_Item_Popmenu);
 		switch (info.class_index) {
-			case (int)Define.Item_Category.kMaterial: popmenu.init(Define.Item_class.Materials, info.type_index, flag); break;
-			case (int)Define.Item_Category.kHerb: popmenu.init(Define.Item_class.Use_Items, info.type_index, flag); break;
-			case (int)Define.Item_Category.kTotem: popmenu.init(Define.Item_class.Totems, info.type_index, flag); break;
+			case (int)Define.Item_Category.kMaterial: popmenu.init(Define.Item_class.Materials, info.type_index, show_count); break;
+			case (int)Define.Item_Category.kHerb: popmenu.init(Define.Item_class.Use_Items, info.type_index, show_count); break;
+			case (int)Define.Item_Category.kTotem: popmenu.init(Define.Item_class.Totems, info.type_index, show_count); break;
 		}
 	}
 

@@ -48,10 +48,10 @@ public class Xinjian_menu_manager : MonoBehaviour {
 		}
 		item_list.Clear ();
 
-		string temp=data.attach;
-		Common.log(temp);
+		string attach=data.attach;
+		Common.log(attach);
 		// A mail with no attachment offers only delete.
-		if (temp.Equals(string.Empty)) {
+		if (attach.Equals(string.Empty)) {
 			reward_obj.SetActive(false);
 			delate_obj.SetActive(true);
 			return;
@@ -61,7 +61,7 @@ public class Xinjian_menu_manager : MonoBehaviour {
 		}
 		// Attachments are split by "|" into entries of the form "type_id_count". Types 0 and 1,
 		// gold and diamond, carry only an amount, for example "0_500".
-		string[] reward=temp.Split('|');
+		string[] reward=attach.Split('|');
 		int count=reward.Length;
 		for (int i=0; i<count; i++) {
 			GameObject item=Instantiate(xinjian_reward_obj)as GameObject;
@@ -71,9 +71,9 @@ public class Xinjian_menu_manager : MonoBehaviour {
 
 		// Width is at least 400. With five entries it is 5*88+4*4 = 456, and the strip is shifted
 		// left by (400-456)/2 = -28 to stay centred.
-		float contaner_index=Mathf.Max(400,count*88+(count-1)*4);
-		rect_trans.sizeDelta=Common.set_v2(contaner_index,88);
-		rect_trans.localPosition=Common.set_v3((400- contaner_index)/2,0);
+		float contaner_width=Mathf.Max(400,count*88+(count-1)*4);
+		rect_trans.sizeDelta=Common.set_v2(contaner_width,88);
+		rect_trans.localPosition=Common.set_v3((400- contaner_width)/2,0);
 
 		int index=0;
 		for (int i=0; i<count; i++) {
@@ -84,51 +84,51 @@ public class Xinjian_menu_manager : MonoBehaviour {
 			MyButton.Get(item_object).onClick=show_item_info;
 			Common.setButtonEventListener(item_object);
 
-			string[] temp2=reward[i].Split('_');
-			int type=int.Parse(temp2[0]);
+			string[] reward_fields=reward[i].Split('_');
+			int type=int.Parse(reward_fields[0]);
 
 			switch(type){
 			case 0:
-				int gold=int.Parse(temp2[1]);
+				int gold=int.Parse(reward_fields[1]);
 				item_ui.itemIcon.sprite=Preload.getInstance().GoldSprite;
 				item_ui.countText.text=Common.convert_int_to_string(gold);
 				item_type.class_index=1;
 				item_type.type_index=1;
 				break;
 			case 1:
-				int diamond=int.Parse(temp2[1]);
+				int diamond=int.Parse(reward_fields[1]);
 				item_ui.itemIcon.sprite=Preload.getInstance().DiamondSprite;
 				item_ui.countText.text=Common.convert_int_to_string(diamond);
 				item_type.class_index=1;
 				item_type.type_index=3;
 				break;
 			case 2:
-				int fishId=int.Parse(temp2[1]);
-				int fishCount=int.Parse(temp2[2]);
+				int fishId=int.Parse(reward_fields[1]);
+				int fishCount=int.Parse(reward_fields[2]);
 				item_ui.itemIcon.sprite=Preload.getInstance().getIconSpriteByIndext(Define.IconType.ICON_FISH, Base_Data.fish[fishId].icon_index);
 				item_ui.countText.text=Common.convert_int_to_string(fishCount);
 				item_type.class_index=5;
 				item_type.type_index=fishId;
 				break;
 			case 3:
-				int totemId=int.Parse(temp2[1]);
-				int totemCount=int.Parse(temp2[2]);
+				int totemId=int.Parse(reward_fields[1]);
+				int totemCount=int.Parse(reward_fields[2]);
 				item_ui.itemIcon.sprite=Preload.getInstance().getIconSpriteByIndext(Define.IconType.ICON_TOTEM, Base_Data.totem[totemId].icon_index);
 				item_ui.countText.text=Common.convert_int_to_string(totemCount);
 				item_type.class_index=4;
 				item_type.type_index=totemId;
 				break;
 			case 4:
-				int metarialId=int.Parse(temp2[1]);
-				int metarialCount=int.Parse(temp2[2]);
+				int metarialId=int.Parse(reward_fields[1]);
+				int metarialCount=int.Parse(reward_fields[2]);
 				item_ui.itemIcon.sprite=Preload.getInstance().getIconSpriteByIndext(Define.IconType.ICON_MATERIAL, Base_Data.material[metarialId].icon_index);
 				item_ui.countText.text=Common.convert_int_to_string(metarialCount);
 				item_type.class_index=2;
 				item_type.type_index=metarialId;
 				break;
 			case 5:
-				int itemId=int.Parse(temp2[1]);
-				int itemCount=int.Parse(temp2[2]);
+				int itemId=int.Parse(reward_fields[1]);
+				int itemCount=int.Parse(reward_fields[2]);
 				item_ui.itemIcon.sprite=Preload.getInstance().getIconSpriteByIndext(Define.IconType.ICON_ITEM, Base_Data.item[itemId].icon_index);
 				item_ui.countText.text=Common.convert_int_to_string(itemCount);
 				item_type.class_index=3;
@@ -181,38 +181,38 @@ public class Xinjian_menu_manager : MonoBehaviour {
 	private void ReceiveMailRewardCallback(ActionResult result){
 		Mail_Data data=Game_Data.mail_date [id];
 		data.isReward=true;
-		string temp=data.attach;
-		string[] reward=temp.Split('|');
+		string attach=data.attach;
+		string[] reward=attach.Split('|');
 		for (int i=0; i<reward.Length; i++) {
-			string[] temp2=reward[i].Split('_');
-			int type=int.Parse(temp2[0]);
+			string[] reward_fields=reward[i].Split('_');
+			int type=int.Parse(reward_fields[0]);
 			switch(type){
 			case 0:
-				int gold=int.Parse(temp2[1]);
+				int gold=int.Parse(reward_fields[1]);
 				Game_Data.tribe.gold+=gold;
 				break;
 			case 1:
-				int diamond=int.Parse(temp2[1]);
+				int diamond=int.Parse(reward_fields[1]);
 				Game_Data.tribe.diamond+=diamond;
 				break;
 			case 2:
-				int fishId=int.Parse(temp2[1]);
-				int fishCount=int.Parse(temp2[2]);
+				int fishId=int.Parse(reward_fields[1]);
+				int fishCount=int.Parse(reward_fields[2]);
 				Game_Data.warehouse_stock.fishes[fishId]+=fishCount;
 				break;
 			case 3:
-				int totemId=int.Parse(temp2[1]);
-				int totemCount=int.Parse(temp2[2]);
+				int totemId=int.Parse(reward_fields[1]);
+				int totemCount=int.Parse(reward_fields[2]);
 				Game_Data.add_new_totem(totemId,totemCount);
 				break;
 			case 4:
-				int metarialId=int.Parse(temp2[1]);
-				int metarialCount=int.Parse(temp2[2]);
+				int metarialId=int.Parse(reward_fields[1]);
+				int metarialCount=int.Parse(reward_fields[2]);
 				Game_Data.warehouse_stock.materials[metarialId]+=metarialCount;
 				break;
 			case 5:
-				int itemId=int.Parse(temp2[1]);
-				int itemCount=int.Parse(temp2[2]);
+				int itemId=int.Parse(reward_fields[1]);
+				int itemCount=int.Parse(reward_fields[2]);
 				Game_Data.add_new_item(itemId,itemCount);
 				break;
 			}

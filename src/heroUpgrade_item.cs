@@ -271,13 +271,12 @@ public class heroUpgrade_item : MonoBehaviour
 	/// </summary>
 	public void accept_and_upgrade_hero_callback(ActionResult actionResult = null)
 	{
-		string text = actionResult["MSG"].ToString();
-		int num = int.Parse(text);
-		int num2 = num - Game_Data.tribe.skillpoint;
-		Game_Data.tribe.skillpoint = num;
-		if (num2 != 0)
+		int skill_point = int.Parse(actionResult["MSG"].ToString());
+		int skill_point_gain = skill_point - Game_Data.tribe.skillpoint;
+		Game_Data.tribe.skillpoint = skill_point;
+		if (skill_point_gain != 0)
 		{
-			Common.tip(Language_manager.get_value_with_inserted_parameter_value(Define.string_type.Tip, "hero_get_skill_point", num2.ToString()));
+			Common.tip(Language_manager.get_value_with_inserted_parameter_value(Define.string_type.Tip, "hero_get_skill_point", skill_point_gain.ToString()));
 		}
 		// Deducts the same cached cost that was checked before sending, so it must not be reloaded
 		// before this point.
@@ -286,14 +285,14 @@ public class heroUpgrade_item : MonoBehaviour
 		Define.UI_Root_mngr.refresh_date();
 		// Attack is read before and after the level change so the manager gets only the
 		// difference; for example 120 before and 135 after adds 15.
-		int num3 = Common.get_attack_count(hero);
+		int attack_before = Common.get_attack_count(hero);
 		hero.level++;
 		levelText.text = "Lv." + hero.level;
 		// Counts as one daily-task upgrade whatever the number of levels.
 		Game_Data.save_daliytask(Define.DaliyTaskType.kHeroLvUp, 1);
-		int num4 = Common.get_attack_count(hero);
-		AttackText.text = num4.ToString();
-		manager.add_attack(num4 - num3);
+		int attack_after = Common.get_attack_count(hero);
+		AttackText.text = attack_after.ToString();
+		manager.add_attack(attack_after - attack_before);
 		refresh_attribute();
 		refresh_require();
 		manager.refresh_elements(hero.dictionary_index);
@@ -313,28 +312,27 @@ public class heroUpgrade_item : MonoBehaviour
 
 	public void accept_and_ten_upgrade_hero_callback(ActionResult actionResult = null)
 	{
-		string text = actionResult["MSG"].ToString();
-		int num = int.Parse(text);
-		int num2 = num - Game_Data.tribe.skillpoint;
-		Game_Data.tribe.skillpoint = num;
-		if (num2 != 0)
+		int skill_point = int.Parse(actionResult["MSG"].ToString());
+		int skill_point_gain = skill_point - Game_Data.tribe.skillpoint;
+		Game_Data.tribe.skillpoint = skill_point;
+		if (skill_point_gain != 0)
 		{
-			Common.tip(Language_manager.get_value_with_inserted_parameter_value(Define.string_type.Tip, "hero_get_skill_point", num2.ToString()));
+			Common.tip(Language_manager.get_value_with_inserted_parameter_value(Define.string_type.Tip, "hero_get_skill_point", skill_point_gain.ToString()));
 		}
 		// Uses the totals cached by refresh_ten_ui; calling that again before this point would
 		// change them.
 		Game_Data.tribe.gold -= ten_glod_cost;
 		Game_Data.tribe.exp -= ten_glory_cost;
 		Define.UI_Root_mngr.refresh_date();
-		int num3 = Common.get_attack_count(hero);
-		int num5 = ten_add_level;
+		int attack_before = Common.get_attack_count(hero);
+		int added_level = ten_add_level;
 		hero.level += ten_add_level;
 		levelText.text = "Lv." + hero.level;
 		// A multi-level upgrade still counts as a single daily-task step.
 		Game_Data.save_daliytask(Define.DaliyTaskType.kHeroLvUp, 1);
-		int num4 = Common.get_attack_count(hero);
-		AttackText.text = num4.ToString();
-		manager.add_attack(num4 - num3);
+		int attack_after = Common.get_attack_count(hero);
+		AttackText.text = attack_after.ToString();
+		manager.add_attack(attack_after - attack_before);
 		refresh_attribute();
 		refresh_require();
 		manager.refresh_elements(hero.dictionary_index);
@@ -347,7 +345,7 @@ public class heroUpgrade_item : MonoBehaviour
 		{
 			refresh_ten_ui();
 		}
-		play_up_effect(num5);
+		play_up_effect(added_level);
 		Audio_manager.Ins().play_hero_lvup_sound();
 		Define.has_call_back = true;
 		TimeOutManager.getInstance().stop_timer();
@@ -358,13 +356,13 @@ public class heroUpgrade_item : MonoBehaviour
 	/// </summary>
 	private void tutoral_callback()
 	{
-		int num = Common.get_attack_count(hero);
-		int num3 = ten_add_level;
+		int attack_before = Common.get_attack_count(hero);
+		int added_level = ten_add_level;
 		hero.level += ten_add_level;
 		levelText.text = "Lv." + hero.level;
-		int num2 = Common.get_attack_count(hero);
-		AttackText.text = num2.ToString();
-		manager.add_attack(num2 - num);
+		int attack_after = Common.get_attack_count(hero);
+		AttackText.text = attack_after.ToString();
+		manager.add_attack(attack_after - attack_before);
 		refresh_attribute();
 		refresh_require();
 		manager.refresh_elements(hero.dictionary_index);
@@ -378,7 +376,7 @@ public class heroUpgrade_item : MonoBehaviour
 		}
 		Define.has_call_back = true;
 		TimeOutManager.getInstance().stop_timer();
-		play_up_effect(num3);
+		play_up_effect(added_level);
 		Audio_manager.Ins().play_hero_lvup_sound();
 	}
 
@@ -386,11 +384,11 @@ public class heroUpgrade_item : MonoBehaviour
 	{
 		// upgrade_cost stays null for a hero that has never had a next-level cost loaded, for
 		// example one opened straight into evolve mode.
-		if (!(upgrade_cost == null))
+		if (upgrade_cost != null)
 		{
-			// flag stays true only if both gold and exp cover the next level; a shortfall shows
+			// can_afford stays true only if both gold and exp cover the next level; a shortfall shows
 			// that number in red.
-			bool flag = true;
+			bool can_afford = true;
 			if (Game_Data.tribe.gold >= upgrade_cost.gold)
 			{
 				GodAddText.text = Common.convert_int_to_string(upgrade_cost.gold);
@@ -398,7 +396,7 @@ public class heroUpgrade_item : MonoBehaviour
 			else
 			{
 				GodAddText.text = "<color=" + Define.UI_color_str_red + ">" + Common.convert_int_to_string(upgrade_cost.gold) + "</color>";
-				flag = false;
+				can_afford = false;
 			}
 			if (Game_Data.tribe.exp >= upgrade_cost.exp)
 			{
@@ -407,16 +405,16 @@ public class heroUpgrade_item : MonoBehaviour
 			else
 			{
 				ExpText.text = "<color=" + Define.UI_color_str_red + ">" + Common.convert_int_to_string(upgrade_cost.exp) + "</color>";
-				flag = false;
+				can_afford = false;
 			}
 			if (!evolve_state && (Base_Data.creature[hero.type].rank < 4 || hero.level < Base_Data.creature[hero.type].max_level))
 			{
-				if (!flag)
+				if (!can_afford)
 				{
 					TenAddBtn.SetActive(false);
 				}
 				// The mask blocks the single-level upgrade, and its click explains the shortage.
-				Mask.SetActive(!flag);
+				Mask.SetActive(!can_afford);
 			}
 			else
 			{
@@ -490,19 +488,19 @@ public class heroUpgrade_item : MonoBehaviour
 		{
 			TenAddBtn.SetActive(true);
 			ten_out_state = true;
-			Image[] componentsInChildren = TenAddBtn.transform.GetComponentsInChildren<Image>();
-			Text[] componentsInChildren2 = TenAddBtn.transform.GetComponentsInChildren<Text>();
-			for (int i = 0; i < componentsInChildren.Length; i++)
+			Image[] images = TenAddBtn.transform.GetComponentsInChildren<Image>();
+			Text[] texts = TenAddBtn.transform.GetComponentsInChildren<Text>();
+			for (int i = 0; i < images.Length; i++)
 			{
-				Image image = componentsInChildren[i];
+				Image image = images[i];
 				// Kills running fades so an older fade-out cannot finish and hide the button
 				// again.
 				image.DOKill();
 				image.DOFade(1f, 0.01f);
 			}
-			for (int j = 0; j < componentsInChildren2.Length; j++)
+			for (int j = 0; j < texts.Length; j++)
 			{
-				Text text = componentsInChildren2[j];
+				Text text = texts[j];
 				text.DOKill();
 				text.DOFade(1f, 0.01f);
 			}
@@ -513,19 +511,19 @@ public class heroUpgrade_item : MonoBehaviour
 
 	private void ten_add_btn_in()
 	{
-		Image[] componentsInChildren = TenAddBtn.transform.GetComponentsInChildren<Image>();
-		Text[] componentsInChildren2 = TenAddBtn.transform.GetComponentsInChildren<Text>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Image[] images = TenAddBtn.transform.GetComponentsInChildren<Image>();
+		Text[] texts = TenAddBtn.transform.GetComponentsInChildren<Text>();
+		for (int i = 0; i < images.Length; i++)
 		{
-			Image image = componentsInChildren[i];
+			Image image = images[i];
 			image.DOKill();
 			// Only the Image fades call fade_in_complete, which hides the button; the Text fades
 			// just follow along.
 			image.DOFade(0f, 1f).OnComplete(fade_in_complete);
 		}
-		for (int j = 0; j < componentsInChildren2.Length; j++)
+		for (int j = 0; j < texts.Length; j++)
 		{
-			Text text = componentsInChildren2[j];
+			Text text = texts[j];
 			text.DOKill();
 			text.DOFade(0f, 1f);
 		}
@@ -558,41 +556,41 @@ public class heroUpgrade_item : MonoBehaviour
 			// Near max level the cap shrinks, for example level 47 of 50 gives at most 3.
 			ten_add_level = Base_Data.creature[hero.type].max_level - hero.level;
 		}
-		int num = 0;
-		int num2 = 0;
-		// Running gold sum: num becomes the last level whose total cost is still covered. With
-		// gold 250 and costs 100, 100, 100 the totals are 100, 200, 300, so num is 2.
+		int gold_levels = 0;
+		int exp_levels = 0;
+		// Running gold sum: gold_levels becomes the last level whose total cost is still covered. With
+		// gold 250 and costs 100, 100, 100 the totals are 100, 200, 300, so gold_levels is 2.
 		for (int i = 1; i <= ten_add_level; i++)
 		{
-			Resource_Cost resource_Cost = Base_Data.creature[hero.type].level_data[hero.level + i].upgrade_cost;
-			ten_glod_cost += resource_Cost.gold;
+			Resource_Cost level_cost = Base_Data.creature[hero.type].level_data[hero.level + i].upgrade_cost;
+			ten_glod_cost += level_cost.gold;
 			if (Game_Data.tribe.gold >= ten_glod_cost)
 			{
-				num = i;
+				gold_levels = i;
 				continue;
 			}
 			break;
 		}
 		for (int j = 1; j <= ten_add_level; j++)
 		{
-			Resource_Cost resource_Cost = Base_Data.creature[hero.type].level_data[hero.level + j].upgrade_cost;
-			ten_glory_cost += resource_Cost.exp;
+			Resource_Cost level_cost = Base_Data.creature[hero.type].level_data[hero.level + j].upgrade_cost;
+			ten_glory_cost += level_cost.exp;
 			if (Game_Data.tribe.exp >= ten_glory_cost)
 			{
-				num2 = j;
+				exp_levels = j;
 				continue;
 			}
 			break;
 		}
 		// The amount of levels is limited by whichever resource runs out first.
-		ten_add_level = Mathf.Min(num, num2);
+		ten_add_level = Mathf.Min(gold_levels, exp_levels);
 		ten_glod_cost = 0;
 		ten_glory_cost = 0;
 		for (int k = 1; k <= ten_add_level; k++)
 		{
-			Resource_Cost resource_Cost = Base_Data.creature[hero.type].level_data[hero.level + k].upgrade_cost;
-			ten_glod_cost += resource_Cost.gold;
-			ten_glory_cost += resource_Cost.exp;
+			Resource_Cost level_cost = Base_Data.creature[hero.type].level_data[hero.level + k].upgrade_cost;
+			ten_glod_cost += level_cost.gold;
+			ten_glory_cost += level_cost.exp;
 		}
 		// Any zero total hides the button; this includes levels that cost no gold or no exp.
 		if (ten_glod_cost == 0 || ten_glory_cost == 0 || ten_add_level == 0)
@@ -642,11 +640,11 @@ public class heroUpgrade_item : MonoBehaviour
 			// The prefab is loaded once and cached for later upgrades.
 			UpgreadEffect = Resources.Load("Prefabs/UI/Effect/UpgeradAnim") as GameObject;
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(UpgreadEffect);
-		UpgeradEffectAnim component = gameObject.GetComponent<UpgeradEffectAnim>();
-		gameObject.transform.SetParent(EffectParent);
-		gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-		component.Play();
+		GameObject effect_obj = UnityEngine.Object.Instantiate(UpgreadEffect);
+		UpgeradEffectAnim effect_anim = effect_obj.GetComponent<UpgeradEffectAnim>();
+		effect_obj.transform.SetParent(EffectParent);
+		effect_obj.transform.localPosition = new Vector3(0f, 0f, 0f);
+		effect_anim.Play();
 		up_effect_end();
 	}
 
@@ -656,16 +654,14 @@ public class heroUpgrade_item : MonoBehaviour
 		{
 			UIEffectNum = (Resources.Load("Prefabs/UI/Effect/UIEffectNum") as GameObject);
 		}
-		GameObject obj = UnityEngine.Object.Instantiate(UIEffectNum);
-		UIEffectNumAnim component = obj.GetComponent<UIEffectNumAnim>();
-		obj.transform.SetParent(NumAnimParent);
-		string val = "+" + temp_add_level;
-		component.init(val);
+		GameObject num_obj = UnityEngine.Object.Instantiate(UIEffectNum);
+		UIEffectNumAnim num_anim = num_obj.GetComponent<UIEffectNumAnim>();
+		num_obj.transform.SetParent(NumAnimParent);
+		num_anim.init("+" + temp_add_level);
 	}
 
 	private void mask_click(GameObject go)
 	{
-		string value = Language_manager.get_value(Define.string_type.Tip, "gold_or_exp_nomach");
-		Common.tip(value);
+		Common.tip(Language_manager.get_value(Define.string_type.Tip, "gold_or_exp_nomach"));
 	}
 }

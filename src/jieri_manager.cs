@@ -240,7 +240,7 @@ public class jieri_manager : Icon_container
                 {
                     reward_element = Resources.Load("Prefabs/UI/festival_element") as GameObject;
                 }
-                reward_list.Add((GameObject)GameObject.Instantiate(reward_element));
+                reward_list.Add(GameObject.Instantiate(reward_element));
                 reward_list[i].transform.SetParent(reward_rect);
                 // Rows are 120 apart and centred on the count at creation time, e.g. with size 3
                 // the first row sits at -88.

@@ -222,7 +222,6 @@ public class quanmin_manager : Icon_container
             }
         }
 
-        string str = Language_manager.get_value(Define.string_type.Tip, "get_reward");
-        Common.tip(str);
+        Common.tip(Language_manager.get_value(Define.string_type.Tip, "get_reward"));
     }
 }
